@@ -117,7 +117,7 @@ namespace AspxFormsGen45ProPlus
                                 }
                                 else
                                 {
-                                    new DbaseFileVB(dbaseHelperFile, TxtNamespace.Text, TxtServer.Text, TxtDatabase.Text, TxtUserName.Text, TxtPassword.Text, ApplicationType.NORMAL, String.Empty);
+                                    new DbaseFileVB(dbaseHelperFile, TxtNamespace.Text, TxtServer.Text, TxtDatabase.Text, TxtUserName.Text, TxtPassword.Text, ApplicationType.ASPNET, String.Empty);
                                 }
                             }
                             else
@@ -216,7 +216,7 @@ namespace AspxFormsGen45ProPlus
                         GenerateCodeHtm();
 
                         // Both branches report the same text. They differ only in the application
-                        // type passed: NORMAL always copies with ApplicationType.NORMAL rather
+                        // type passed: NORMAL always copies with ApplicationType.ASPNET rather
                         // than MySettings.AppType. Global.asax, Bundle.config, packages.config and
                         // the friendly-URL files are checked after this copy. If the copied folder
                         // holds a file of the same name, the existence test counts it as already
@@ -231,7 +231,7 @@ namespace AspxFormsGen45ProPlus
                         {
                             ReportProgress("Copying miscellaneous files");
 
-                            Functions.CopyFolder(_appFilesDirectory, _path, ApplicationType.NORMAL, false, String.Empty);
+                            Functions.CopyFolder(_appFilesDirectory, _path, ApplicationType.ASPNET, false, String.Empty);
                         }
 
                         
@@ -448,7 +448,7 @@ namespace AspxFormsGen45ProPlus
             string codePath = _path + "\\App_Code";
             string namespaceName = TxtNamespace.Text;
             // The target framework is fixed for every generated class.
-            TargetFramework targetFramework = TargetFramework.NET_Framework_45;
+            TargetFramework targetFramework = TargetFramework.Net45;
             string fileExtension = _fileExtension;
 
             // Built once per table from the folder and prefix fields and shared by all form
@@ -528,7 +528,7 @@ namespace AspxFormsGen45ProPlus
 
             // Web forms are produced only when generating from tables, for non-NORMAL versions,
             // and only for tables that hold more than primary and foreign key columns.
-            if (_generateFrom == DatabaseObjectToGenerateFrom.Table && !table.IsContainsPrimaryAndForeignKeyColumnsOnly && MySettings.AppVersion != ApplicationVersion.NORMAL)
+            if (_generateFrom == DatabaseObjectToGenerateFrom.Tables && !table.IsContainsPrimaryAndForeignKeyColumnsOnly && MySettings.AppVersion != ApplicationVersion.NORMAL)
             {
                 // These stay empty unless organizing is on. Every page path then collapses to
                 // _path, and all forms land in one folder.
@@ -614,7 +614,7 @@ namespace AspxFormsGen45ProPlus
 
                 if (_isCheckedWebFormGridView)
                 {
-                    new GridView(GridViewType.Normal, _gridViewStyle, table, tables, _referencedTables, fileExtension, namespaceName, _language, _languageAbbreviation, _path + strCheckedFolderGridView, _isOrganizeGeneratedWebForms, oW, MySettings.AppVersion, _isJQueryValidationChecked, MySettings.AppType, _isSqlVersion2012OrHigher, _isUseFriendlyUrls);
+                    new GridView(GridViewType.Redirect, _gridViewStyle, table, tables, _referencedTables, fileExtension, namespaceName, _language, _languageAbbreviation, _path + strCheckedFolderGridView, _isOrganizeGeneratedWebForms, oW, MySettings.AppVersion, _isJQueryValidationChecked, MySettings.AppType, _isSqlVersion2012OrHigher, _isUseFriendlyUrls);
                 }
 
                 if (_isCheckedWebFormGridViewAddEdit)
@@ -629,12 +629,12 @@ namespace AspxFormsGen45ProPlus
 
                 if (_isCheckedWebFormGridViewMoreInfo)
                 {
-                    new GridView(GridViewType.MoreInfo, _gridViewStyle, table, tables, _referencedTables, fileExtension, namespaceName, _language, _languageAbbreviation, _path + strCheckedFolderGridViewMoreInfo, _isOrganizeGeneratedWebForms, oW, MySettings.AppVersion, _isJQueryValidationChecked, MySettings.AppType, _isSqlVersion2012OrHigher, _isUseFriendlyUrls);
+                    new GridView(GridViewType.MoreInfoOnly, _gridViewStyle, table, tables, _referencedTables, fileExtension, namespaceName, _language, _languageAbbreviation, _path + strCheckedFolderGridViewMoreInfo, _isOrganizeGeneratedWebForms, oW, MySettings.AppVersion, _isJQueryValidationChecked, MySettings.AppType, _isSqlVersion2012OrHigher, _isUseFriendlyUrls);
                 }
 
                 if (_isCheckedWebFormGridViewFilterBy)
                 {
-                    new GridView(GridViewType.AutoPostbackCascading, _gridViewStyle, table, tables, _referencedTables, fileExtension, namespaceName, _language, _languageAbbreviation, _path + strCheckedFolderGridViewFilterBy, _isOrganizeGeneratedWebForms, oW, MySettings.AppVersion, _isJQueryValidationChecked, MySettings.AppType, _isSqlVersion2012OrHigher, _isUseFriendlyUrls);
+                    new GridView(GridViewType.FilterBy, _gridViewStyle, table, tables, _referencedTables, fileExtension, namespaceName, _language, _languageAbbreviation, _path + strCheckedFolderGridViewFilterBy, _isOrganizeGeneratedWebForms, oW, MySettings.AppVersion, _isJQueryValidationChecked, MySettings.AppType, _isSqlVersion2012OrHigher, _isUseFriendlyUrls);
                 }
 
                 // The totals grid also needs a money or decimal column. Its folder was created
@@ -685,7 +685,7 @@ namespace AspxFormsGen45ProPlus
             // A view always gets just a read-only grid, whatever boxes are checked, and friendly
             // URLs are forced off for it. With organizing off the folder string is empty, so
             // CreateDirectory is called on _path itself.
-            if (_generateFrom == DatabaseObjectToGenerateFrom.View && MySettings.AppVersion != ApplicationVersion.NORMAL)
+            if (_generateFrom == DatabaseObjectToGenerateFrom.Views && MySettings.AppVersion != ApplicationVersion.NORMAL)
             {
                 string strCheckedFolderGridViewReadOnly = string.Empty;
 

@@ -104,7 +104,7 @@ namespace AspxFormsGen45ProPlus
 
         private int _spPrefixSuffixIndex = 1;
 
-        const TargetFramework _targetFramework = TargetFramework.Net40;
+        const TargetFramework _targetFramework = TargetFramework.DotNetFramework4;
         /// <summary>
         /// Fixed number of progress steps after the per-object files are written. It is added to
         /// every progress maximum, so it must track the worker's final steps.
@@ -493,11 +493,11 @@ namespace AspxFormsGen45ProPlus
                 // Every other choice, all views or selected views, generates from views.
                 if (RbtnGenerateFromAllTables.Checked || RbtnGenerateFromSelectedTables.Checked)
                 {
-                    _generateFrom = DatabaseObjectToGenerateFrom.Table;
+                    _generateFrom = DatabaseObjectToGenerateFrom.Tables;
                 }
                 else
                 {
-                    _generateFrom = DatabaseObjectToGenerateFrom.View;
+                    _generateFrom = DatabaseObjectToGenerateFrom.Views;
                 }
 
                 // Any language other than C# is treated as VB.
@@ -640,7 +640,7 @@ namespace AspxFormsGen45ProPlus
             Dbase db = new Dbase(_connectionString);
 
             // The list of objects matches the generation source: tables or views.
-            if (_generateFrom == DatabaseObjectToGenerateFrom.Table)
+            if (_generateFrom == DatabaseObjectToGenerateFrom.Tables)
             {
                 _dsAllTables = db.GetDataSet(_sqlGetAllTables, true);
             }

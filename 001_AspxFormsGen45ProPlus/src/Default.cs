@@ -1,5 +1,4 @@
 using CodeGenAPI45;
-using CodeGenAPI45.DbObjects;
 using CodeGenAPI45.Enum;
 using Microsoft.Win32;
 using System;

@@ -101,7 +101,7 @@ namespace CodeGenAPI45
             // both code-behind generators build their file and class names from those fields.
             GenerateWebForm();
 
-            if (_language == Language.CS)
+            if (_language == Language.CSharp)
                 GenerateCodeCS();
             else
                 GenerateCodeVB();

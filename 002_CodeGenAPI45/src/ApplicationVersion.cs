@@ -6,6 +6,10 @@ namespace CodeGenAPI45
     public enum ApplicationVersion
     {
         Express = 0,
-        ProfessionalPlus = 1
+        ProfessionalPlus = 1,
+        Free = 2,
+        NORMAL = 3,
+        Trial = 4,
+        Windows = 5
     }
 }

@@ -35,7 +35,7 @@ namespace CodeGenAPI45
             _language = language;
 
             // Only CS selects the C# output; every other Language value produces VB.
-            if (_language == CodeGenAPI45.Enum.Language.CS)
+            if (_language == CodeGenAPI45.Enum.Language.CSharp)
             {
                 GenerateCodeCS();
             }

@@ -420,7 +420,7 @@ namespace CodeGenAPI45
                     // For the 4.0 target the comparison is a Shared Comparison field holding a
                     // multi-line lambda. Every other target, 4.5 included, gets a Shared Function.
                     // Both forms are closed by the same End Function line further down.
-                    if (_targetFramework == TargetFramework.DotNetFramework40)
+                    if (_targetFramework == TargetFramework.DotNetFramework4)
                     {
                         sb.Append("         Public Shared By" + column.Name + " As Comparison(Of " + _table.Name + ") = \r\n");
                         sb.Append("         Function(ByVal x As " + _table.Name + ", ByVal y As " + _table.Name + ") \r\n");

@@ -154,7 +154,7 @@ namespace CodeGenAPI45
 		{
 			// Only the 4.0 and 3.5 targets get linked-object properties. Every other target,
 			// including 2.0 and 4.5, falls to the plain-column writer.
-			if (_targetFramework == TargetFramework.DotNetFramework40 || _targetFramework == TargetFramework.DotNetFramework35)
+			if (_targetFramework == TargetFramework.DotNetFramework4 || _targetFramework == TargetFramework.DotNetFramework35)
 			{
 				WritePropertiesFor4or35(sb);
 			}

@@ -119,7 +119,7 @@ namespace CodeGenAPI45
         sb.AppendLine("    End Sub");
 
         // first write to stringBuilder
-        if (_generateFrom == DatabaseObjectToGenerateFrom.TablesAndViews)
+        if (_generateFrom == DatabaseObjectToGenerateFrom.Tables)
         {
           // Select All
           this.WriteSelectAllExample(sb);

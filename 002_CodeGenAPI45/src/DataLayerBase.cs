@@ -1301,7 +1301,7 @@ namespace CodeGenAPI45
             foreach (Column col in _table.Columns)
             {
                 if (col.IsNullable 
-                    && (_appType == ApplicationType.ASP || _appType == ApplicationType.ASPNET45) 
+                    && (_appType == ApplicationType.ASPNET || _appType == ApplicationType.ASPNET45) 
                     || 
                     (col.IsNullable && _appType == ApplicationType.ASPNETMVC && col.SQLDataType != SQLType.bit))
                 {

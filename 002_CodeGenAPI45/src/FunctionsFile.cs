@@ -26,7 +26,7 @@ namespace CodeGenAPI45
             _appType = appType;
             _websiteName = websiteName;
 
-            if (_language == Language.CS)
+            if (_language == Language.CSharp)
             {
                 GenerateCodeCS();
             }

@@ -230,7 +230,7 @@ namespace CodeGenAPI45
             {
                 // Generating from a non-table object (such as a view) only yields a SelectAll
                 // procedure per object.
-                if (_generateFrom == DatabaseObjectToGenerateFrom.Table)
+                if (_generateFrom == DatabaseObjectToGenerateFrom.Tables)
                 {
                     GenerateStoredProcLinks(sb, table, StoredProcName.Delete);
 

@@ -1,4 +1,5 @@
 using System;
+using CodeGenAPI45.Enum;
 using System.Linq;
 using System.Text;
 using System.IO;
@@ -120,7 +121,7 @@ namespace CodeGenAPI45
 					}
 				}
 
-				if (_gridViewType == GridViewType.AdminOnly)
+				if (_gridViewType == GridViewType.Redirect)
 				{
 					if (_appType == ApplicationType.ASPNET45)
 					{
@@ -193,7 +194,7 @@ namespace CodeGenAPI45
 
 				// Inline and Search get no generated JavaScript here. Their behaviour comes from
 				// the script files referenced above.
-				if (_gridViewType == GridViewType.AdminOnly)
+				if (_gridViewType == GridViewType.Redirect)
 				{
 					this.AppendJavaScriptForAdminOnly(sb);
 				}
@@ -241,7 +242,7 @@ namespace CodeGenAPI45
 					sb.AppendLine("");
 				}
 
-				if (_gridViewType == GridViewType.AdminOnly ||
+				if (_gridViewType == GridViewType.Redirect ||
 				    _gridViewType == GridViewType.AddEdit ||
 				    _gridViewType == GridViewType.Inline ||
 					_gridViewType == GridViewType.Search)
@@ -261,7 +262,7 @@ namespace CodeGenAPI45
 					sb.AppendLine("");
 				}
 
-				if (_gridViewType == GridViewType.AdminOnly || _gridViewType == GridViewType.Search)
+				if (_gridViewType == GridViewType.Redirect || _gridViewType == GridViewType.Search)
 				{
 					// SPECIAL CASE!
 					addNewRecordFolder = _organizeWebForm.PrefixForCheckedWebFormAddEdit + _table.Name + MyConstants.WordDotAspx;
@@ -384,7 +385,7 @@ namespace CodeGenAPI45
 					// no handler.
 					deleteCommand = string.Empty;
 					updateCommand = string.Empty;
-					if (_gridViewType == GridViewType.AdminOnly ||
+					if (_gridViewType == GridViewType.Redirect ||
 						_gridViewType == GridViewType.AddEdit ||
 						_gridViewType == GridViewType.Inline)
 					{
@@ -468,7 +469,7 @@ namespace CodeGenAPI45
 					// Search emit nothing for the column, and Inline emits a read-only BoundField.
 					if (col.IsForeignKey)
 					{
-						if (_gridViewType == GridViewType.AdminOnly ||
+						if (_gridViewType == GridViewType.Redirect ||
 							_gridViewType == GridViewType.Search)
 						{
 							tempTable = Functions.GetForeignTable(_table, col, _selectedTables);
@@ -754,7 +755,7 @@ namespace CodeGenAPI45
 							// fields.
 							if (col.IsForeignKey)
 							{
-								if (_gridViewType == GridViewType.AdminOnly ||
+								if (_gridViewType == GridViewType.Redirect ||
 									_gridViewType == GridViewType.Search)
 								{
 									tempTable = Functions.GetForeignTable(_table, col, _selectedTables);
@@ -817,7 +818,7 @@ namespace CodeGenAPI45
 				}
 
 				// Delete
-				if (_gridViewType == GridViewType.AdminOnly ||
+				if (_gridViewType == GridViewType.Redirect ||
 					_gridViewType == GridViewType.AddEdit ||
 					_gridViewType == GridViewType.Search)
 				{
@@ -868,7 +869,7 @@ namespace CodeGenAPI45
 				// Done with the HTML so go back and fill in the ObjectDataSource1's
 				if (_appType != ApplicationType.ASPNET45)
 				{
-					if (_gridViewType == GridViewType.AdminOnly ||
+					if (_gridViewType == GridViewType.Redirect ||
 					    _gridViewType == GridViewType.AddEdit)
 					{
 						this.AppendObjectDataSourceWithDelete(sb);

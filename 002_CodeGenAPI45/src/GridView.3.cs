@@ -39,7 +39,7 @@ namespace CodeGenAPI45
                 // ReadOnly add nothing beyond System unless the application type is ASPNET45,
                 // because only that type emits the model-binding GetGridData that uses the
                 // BusinessObject types.
-                if (_gridViewType == GridViewType.Default || _gridViewType == GridViewType.AddEdit || _gridViewType == GridViewType.MoreInfoOnly)
+                if (_gridViewType == GridViewType.Redirect || _gridViewType == GridViewType.AddEdit || _gridViewType == GridViewType.MoreInfoOnly)
                 {
                     sb.AppendLine("using System.Web.UI;");
                     sb.AppendLine("using " + _nameSpace + ".BusinessObject;");
@@ -433,7 +433,7 @@ namespace CodeGenAPI45
                     }
                 }
 
-                if (_gridViewType == GridViewType.Default || _gridViewType == GridViewType.AddEdit || _gridViewType == GridViewType.Inline)
+                if (_gridViewType == GridViewType.Redirect || _gridViewType == GridViewType.AddEdit || _gridViewType == GridViewType.Inline)
                 {
                     AppendObjectDataSourceDeletedEvent(sb);
                 }

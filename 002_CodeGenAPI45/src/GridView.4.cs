@@ -35,7 +35,7 @@ namespace CodeGenAPI45
                 // ReadOnly, on whether the app type is ASPNET45. The
                 // System.Runtime.InteropServices import below is added for every type, because the
                 // emitted GetGridData uses <Out()>.
-                if (_gridViewType == GridViewType.ReadOnlyWithPaging || _gridViewType == GridViewType.AddEdit || _gridViewType == GridViewType.MoreInfoOnly)
+                if (_gridViewType == GridViewType.Redirect || _gridViewType == GridViewType.AddEdit || _gridViewType == GridViewType.MoreInfoOnly)
                 {
                     sb.AppendLine("Imports System.Web.UI");
                     sb.AppendLine("Imports " + _nameSpace + ".BusinessObject");
@@ -378,7 +378,7 @@ namespace CodeGenAPI45
                         AppendDropDownListDataModelBindingVB(sb);
                 }
 
-                if (_gridViewType == GridViewType.ReadOnlyWithPaging || _gridViewType == GridViewType.AddEdit || _gridViewType == GridViewType.Inline)
+                if (_gridViewType == GridViewType.Redirect || _gridViewType == GridViewType.AddEdit || _gridViewType == GridViewType.Inline)
                     AppendObjectDataSourceDeletedEventVB(sb);
 
                 if (_gridViewType == GridViewType.AddEdit)

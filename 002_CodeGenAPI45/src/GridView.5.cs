@@ -301,7 +301,7 @@ namespace CodeGenAPI45
             // script can read the key values of the clicked row.
             string stringValues = Functions.GetDelimitedEvalPrimaryKeys(_table, _language);
             string stringValuesItem = Functions.GetDelimitedItemPrimaryKeys(_table, _language);
-            if (_gridViewType == GridViewType.NoAction || _gridViewType == GridViewType.Search)
+            if (_gridViewType == GridViewType.Redirect || _gridViewType == GridViewType.Search)
             {
                 string webForm = _organizeWebForm.PrefixForCheckedWebFormAddEdit + _table.Name + MyConstants.WordDotAspx;
                 // Organized output places the edit form in its own folder under the table name

@@ -111,7 +111,7 @@ namespace CodeGenAPI45
                 int counter;
                 foreach (Column column in _table.Columns)
                 {
-                    if (column.SQLDataType == CodeGenAPI45.Enum.SQLType.bit)
+                    if (column.SQLDataType == SQLType.bit)
                     {
                         sb.AppendLine("");
                         sb.AppendLine("        protected void IBtn" + column.Name + "_Click(object sender, System.Web.UI.ImageClickEventArgs e)");
@@ -185,7 +185,7 @@ namespace CodeGenAPI45
                 int counter;
                 foreach (Column column in _table.Columns)
                 {
-                    if (column.SQLDataType == CodeGenAPI45.Enum.SQLType.bit)
+                    if (column.SQLDataType == SQLType.bit)
                     {
                         sb.AppendLine("");
                         sb.AppendLine("        Protected Sub IBtn" + column.Name + "_Click(sender As Object, e As ImageClickEventArgs)");
@@ -373,7 +373,7 @@ namespace CodeGenAPI45
                         webControls.AppendLine("	        	    <td style=\"width:100px; text-align: center;\"><asp:TextBox ID=\"Txt" + column.Name + "\" SkinID=\"TextBoxInline\" runat=\"server\" /></td>");
                     }
                 }
-                else if (column.SQLDataType == CodeGenAPI45.Enum.SQLType.bit)
+                else if (column.SQLDataType == SQLType.bit)
                 {
                     // In Search mode a bit column gets a dropdown with a third, empty-valued
                     // choice besides true and false. IBtnCancelSearch_Click resets it by setting
@@ -628,7 +628,7 @@ namespace CodeGenAPI45
                     // "Select One" item rather than through
                     // WebControlFieldAssignmentReverseClearValues. Binary and spatial columns are
                     // skipped because Search mode rendered no control for them.
-                    if (column.SQLDataType == CodeGenAPI45.Enum.SQLType.bit)
+                    if (column.SQLDataType == SQLType.bit)
                         sb.AppendLine("           Ddl" + column.Name + ".SelectedValue = String.Empty;");
                     else
                         sb.AppendLine("           " + column.WebControlFieldAssignmentReverseClearValues);
@@ -699,7 +699,7 @@ namespace CodeGenAPI45
             {
                 if (!column.IsPrimaryKey && !column.IsBinaryOrSpatialDataType)
                 {
-                    if (column.SQLDataType == CodeGenAPI45.Enum.SQLType.bit)
+                    if (column.SQLDataType == SQLType.bit)
                         sb.AppendLine("           Ddl" + column.Name + ".SelectedValue = String.Empty");
                     else
                         sb.AppendLine("           " + column.WebControlFieldAssignmentReverseClearValues);

@@ -43,7 +43,7 @@ namespace CodeGenAPI45
                 {
                     if (isFillValidation)
                     {
-                        if (_language == Enum.Language.CS)
+                        if (_language == Enum.Language.CSharp)
                         {
                             // The emitted check runs only for non-empty input, so a blank field is
                             // never reported here. It only flags text that fails TryParse for the
@@ -109,7 +109,7 @@ namespace CodeGenAPI45
 
                     if (isFillFieldValueVariablesWithStringDataType)
                     {
-                        if (_language == Enum.Language.CS)
+                        if (_language == Enum.Language.CSharp)
                         {
                             if (!fieldValueVariablesWithStringDataType.ToString().Contains("string " + column.NameCamelStyle + "Value"))
                             {
@@ -131,7 +131,7 @@ namespace CodeGenAPI45
                         {
                             if (isColumnValid && !column.IsIdentity && !column.IsComputed && !column.IsUniqueIdWithNewId && !column.IsDateWithGetDate)
                             {
-                                if (_language == Enum.Language.CS)
+                                if (_language == Enum.Language.CSharp)
                                 {
                                     // The index is the column's position in e.NewValues. For
                                     // unitPrice at index 2 this emits "string unitPriceValue =

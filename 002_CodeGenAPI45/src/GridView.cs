@@ -130,7 +130,7 @@ namespace CodeGenAPI45
             GenerateWebForm();
 
             // Any language other than CS produces VB code-behind.
-            if (_language == Language.CS)
+            if (_language == Language.CSharp)
             {
                 GenerateCodeCS();
             }

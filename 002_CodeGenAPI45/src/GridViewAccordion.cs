@@ -121,7 +121,7 @@ namespace CodeGenAPI45
                                     {
                                         _referencingColumnName = referencingColumnName;
                                         GenerateWebForm();
-                                        if (_language == Enum.Language.CS)
+                                        if (_language == Enum.Language.CSharp)
                                         {
                                             GenerateCodeCS();
                                         }

@@ -7,6 +7,7 @@ namespace CodeGenAPI45
     {
         DotNetFramework4 = 0,
         DotNetFramework35 = 1,
-        DotNetFramework20 = 2
+        DotNetFramework20 = 2,
+        Net45 = 3
     }
 }

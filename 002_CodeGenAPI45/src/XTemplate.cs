@@ -40,7 +40,7 @@ namespace CodeGenAPI45
             // _fileExtension, so the two sit side by side. StreamWriter overwrites any existing
             // file at either path.
             GenerateWebForm();
-            if (_language == Enum.Language.CS)
+            if (_language == Enum.Language.CSharp)
             {
                 GenerateCodeCS();
             }
