@@ -448,7 +448,7 @@ namespace AspxFormsGen45ProPlus
             string codePath = _path + "\\App_Code";
             string namespaceName = TxtNamespace.Text;
             // The target framework is fixed for every generated class.
-            TargetFramework targetFramework = TargetFramework.Net45;
+            TargetFramework targetFramework = TargetFramework.DotNetFramework4;
             string fileExtension = _fileExtension;
 
             // Built once per table from the folder and prefix fields and shared by all form

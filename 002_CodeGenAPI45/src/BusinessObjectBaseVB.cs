@@ -1104,9 +1104,9 @@ namespace CodeGenAPI45
 
             foreach (Column column in _table.Columns)
             {
-                // XElement columns are skipped here and in WriteComparison, since no comparison
+                // XElement and Binary columns are skipped here and in WriteComparison, since no comparison
                 // for them is generated and each Case must have a matching By field.
-                if (column.SystemType != "System.Xml.Linq.XElement")
+                if (column.SystemType != "System.Xml.Linq.XElement" && column.SystemType != "System.Data.Linq.Binary")
                 {
                     sb.AppendLine("                 Case \"" + column.Name + "\"");
                     sb.AppendLine("                     " + _table.VariableObjCollectionName + ".Sort(" + _nameSpaceDot + MyConstants.WordBusinessObject + "." + _table.Name + ".By" + column.Name + ")");
@@ -1190,7 +1190,7 @@ namespace CodeGenAPI45
         {
             foreach (Column column in _table.Columns)
             {
-                if (column.SystemType != "System.Xml.Linq.XElement")
+                if (column.SystemType != "System.Xml.Linq.XElement" && column.SystemType != "System.Data.Linq.Binary")
                 {
                     sb.AppendLine("");
                     sb.AppendLine("         ''' <summary>");

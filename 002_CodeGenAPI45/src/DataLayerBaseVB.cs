@@ -301,7 +301,7 @@ namespace CodeGenAPI45
                     {
                         sb.AppendLine("                  " + this._table.VariableObjName + "." + c.Name + " = System.Xml.Linq.XElement.Parse(ds.Tables(0).Rows(0)(\"" + c.Name + "\").ToString())");
                     }
-                    else if (c.StoredProcParameter == "uniqueidentifier")
+                    else if (c.StoredProcParameter == "uniqueidentifier" && c.SystemType.ToLower() == "string")
                     {
                         sb.AppendLine("                  " + this._table.VariableObjName + "." + c.Name + " = ds.Tables(0).Rows(0)(\"" + c.Name + "\").ToString()");
                     }

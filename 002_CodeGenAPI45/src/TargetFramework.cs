@@ -7,7 +7,6 @@ namespace CodeGenAPI45
     {
         DotNetFramework4 = 0,
         DotNetFramework35 = 1,
-        DotNetFramework20 = 2,
-        Net45 = 3
+        DotNetFramework20 = 2
     }
 }

@@ -3,23 +3,39 @@ using System.Text;
 
 namespace CodeGenAPI45
 {
-    public class DataLayerVB_Old
+    public class DataLayerVB
     {
         private Table _table;
         private string _fileExtension;
         private string _nameSpace;
         private string _directory;
+        private ApplicationType _appType;
+        private string _websiteName;
 
         // constructor
-        public DataLayerVB_Old() {}
+        public DataLayerVB() {}
 
         // constructor
-        public DataLayerVB_Old(Table table, string fileExtension, string nameSpace, string path, string dataLayerDirectory)
+        public DataLayerVB(Table table, string fileExtension, string nameSpace, string path, string dataLayerDirectory)
         {
             _table = table;
             _fileExtension = fileExtension;
             _nameSpace = nameSpace;
             _directory = path + dataLayerDirectory;
+
+            Generate();
+        }
+
+        // constructor; writes into path + MyConstants.DirectoryDataLayer, and for ASPNETMVC
+        // takes its namespaces from websiteName, as DataLayerBaseVB does
+        public DataLayerVB(Table table, string nameSpace, string path, ApplicationType appType, string websiteName)
+        {
+            _table = table;
+            _fileExtension = ".vb";
+            _nameSpace = nameSpace;
+            _directory = path + MyConstants.DirectoryDataLayer;
+            _appType = appType;
+            _websiteName = websiteName.Trim();
 
             Generate();
         }
@@ -36,9 +52,19 @@ namespace CodeGenAPI45
                 {
                     StringBuilder sb = new StringBuilder();
                     sb.Append("Imports System \r\n");
-                    sb.Append("Imports " + _nameSpace + ".DataLayer.Base \r\n");
-                    sb.Append(" \r\n");
-                    sb.Append("Namespace " + _nameSpace + ".DataLayer \r\n");
+
+                    if (_appType == ApplicationType.ASPNETMVC)
+                    {
+                        sb.Append("Imports " + _websiteName + ".DataLayer.Base \r\n");
+                        sb.Append(" \r\n");
+                        sb.Append("Namespace DataLayer \r\n");
+                    }
+                    else
+                    {
+                        sb.Append("Imports " + _nameSpace + ".DataLayer.Base \r\n");
+                        sb.Append(" \r\n");
+                        sb.Append("Namespace " + _nameSpace + ".DataLayer \r\n");
+                    }
                     sb.Append(" \r\n");
                     sb.Append("     ''' <summary>\r\n");
                     sb.Append("     ''' This file will not be overwritten.  You can put \r\n");

@@ -8,23 +8,25 @@ namespace CodeGenAPI45
 	/// Writes a typed list class for one table, overwriting any existing file. The generated class
 	/// needs no code of its own, since List(Of T) supplies the behaviour.
 	/// </summary>
-	public class BusinessObjectCollectionVB_Old
+	public class BusinessObjectCollectionVB
 	{
 		private Table _table;
 		private string _fileExtension;
 		private string _nameSpace;
 		private string _directory;
+		private ApplicationType _appType;
+		private string _websiteName;
 
 		/// <summary>
 		/// A blank contructor.  Most likely, this was used to generate a business object
 		/// for a table that doesn't require links to any other tables, so you don't have to specify
 		/// any specific foreign key links.
 		/// </summary>
-		public BusinessObjectCollectionVB_Old()
+		public BusinessObjectCollectionVB()
 		{	
 		}
 
-		public BusinessObjectCollectionVB_Old(Table table, string nameSpace, string path, string businessObjectCollectionDirectory, string fileExtension)
+		public BusinessObjectCollectionVB(Table table, string nameSpace, string path, string businessObjectCollectionDirectory, string fileExtension)
 		{
 			_table = table;
 			_fileExtension = fileExtension;
@@ -33,6 +35,22 @@ namespace CodeGenAPI45
 
 			Generate();
 
+		}
+
+		/// <summary>
+		/// Writes into path + MyConstants.DirectoryBusinessObjectCollection. For ASPNETMVC the
+		/// namespaces come from websiteName, as in BusinessObjectBaseVB.
+		/// </summary>
+		public BusinessObjectCollectionVB(Table table, string nameSpace, string path, ApplicationType appType, string websiteName)
+		{
+			_table = table;
+			_fileExtension = ".vb";
+			_nameSpace = nameSpace;
+			_directory = path + MyConstants.DirectoryBusinessObjectCollection;
+			_appType = appType;
+			_websiteName = websiteName.Trim();
+
+			Generate();
 		}
 
 
@@ -45,9 +63,18 @@ namespace CodeGenAPI45
 				StringBuilder sb = new StringBuilder();
 				sb.Append("Imports System \r\n");
 				sb.Append("Imports System.Collections.Generic \r\n");
-				sb.Append("Imports " + _nameSpace + ".BusinessObject \r\n");
-				sb.Append(" \r\n");
-				sb.Append("Namespace " + _nameSpace + ".BusinessObject \r\n");
+				if (_appType == ApplicationType.ASPNETMVC)
+				{
+					sb.Append("Imports " + _websiteName + ".BusinessObject \r\n");
+					sb.Append(" \r\n");
+					sb.Append("Namespace BusinessObject \r\n");
+				}
+				else
+				{
+					sb.Append("Imports " + _nameSpace + ".BusinessObject \r\n");
+					sb.Append(" \r\n");
+					sb.Append("Namespace " + _nameSpace + ".BusinessObject \r\n");
+				}
 				sb.Append("     ''' <summary>\r\n");
 				sb.Append("     ''' This class inherits from the Generic List of " + _table.Name + ". \r\n");
 				sb.Append("     ''' It's used so that you can iterate through the list or collection of the \r\n");

@@ -1,0 +1,142 @@
+using System;
+using System.Data;
+using System.Data.SqlClient;
+using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
+using CodeGenAPI45;
+using CodeGenAPI45.Code.Enum;
+using CodeGenAPI45.Enum;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>
+    /// The C# code example, the C# dynamic SQL and the stored procedure generators, called as the
+    /// window's GenerateFiles calls them, for tables of the sample database served by the SQL
+    /// Server stand-in.
+    /// </summary>
+    public class SqlGeneratorTests : IDisposable
+    {
+        private const string _connectionString = "Data Source=127.0.0.1;Initial Catalog=SampleDb;User ID=codegen;Password=codegen";
+        private const string _nameSpace = "SampleSite";
+        private readonly string _path = Path.Combine(Path.GetTempPath(), "SqlGeneratorTests" + Guid.NewGuid().ToString("N"));
+        private readonly string _codePath;
+
+        public SqlGeneratorTests()
+        {
+            _codePath = _path + "\\App_Code";
+            foreach (string directory in new[] { MyConstants.DirectoryDataLayerBase, MyConstants.DirectoryExamples, MyConstants.DirectoryDynamicSQL })
+            {
+                Directory.CreateDirectory(_codePath + directory);
+            }
+        }
+
+        public void Dispose()
+        {
+            Directory.Delete(_path, true);
+        }
+
+        [Fact]
+        public void CodeExample_WritesTheExampleClassOverTheBusinessObject()
+        {
+            Table table = LoadTable("TABLE", "Products");
+
+            new CodeExample(table, new Tables { table }, null, _nameSpace, _codePath, TargetFramework.DotNetFramework4, false, _connectionString, DatabaseObjectToGenerateFrom.Tables, ApplicationType.ASPNET45);
+
+            string code = File.ReadAllText(_codePath + MyConstants.DirectoryExamples + "ProductsExample.cs");
+            Assert.Contains("using SampleSite.BusinessObject;", code);
+            Assert.Contains("public sealed class ProductsExample", code);
+            Assert.Contains("ProductsCollection objProductsCollection = Products.SelectAll();", code);
+            Assert.Contains("int newlyCreatedPrimaryKey = objProducts.Insert();", code);
+        }
+
+        [Fact]
+        public void DynamicSql_WritesEveryMethodTheDataLayerBaseCalls()
+        {
+            Table table = LoadTable("TABLE", "Products");
+            Tables tables = new Tables { table };
+
+            DataTable referencedTables = new Dbase(_connectionString).GetReferencedTables("SampleDb");
+
+            new DataLayerBase(table, tables, referencedTables, _nameSpace, _codePath, TargetFramework.DotNetFramework4, false, 1, "", "", DatabaseObjectToGenerateFrom.Tables, ApplicationVersion.ProfessionalPlus, ApplicationType.ASPNET45);
+            new DynamicSql(table, tables, _nameSpace, _codePath, DatabaseObjectToGenerateFrom.Tables, ApplicationType.ASPNET45, true);
+
+            string dataLayerBase = File.ReadAllText(_codePath + MyConstants.DirectoryDataLayerBase + "ProductsDataLayerBase.cs");
+            string sql = File.ReadAllText(_codePath + MyConstants.DirectoryDynamicSQL + "ProductsSql.cs");
+            string[] calls = Regex.Matches(dataLayerBase, @"ProductsSql\.(\w+)\(").Cast<Match>().Select(m => m.Groups[1].Value).Distinct().ToArray();
+            Assert.Contains("SelectAllByCategoryID", calls);
+            Assert.Contains("SelectSkipAndTakeDynamicWhere", calls);
+            Assert.All(calls, call => Assert.Contains("internal static string " + call + "(", sql));
+            Assert.Contains("namespace SampleSite.DataLayer.Base", sql);
+        }
+
+        [Theory]
+        [InlineData(true, "OFFSET @start ROWS FETCH NEXT (@end - @start) ROWS ONLY")]
+        [InlineData(false, "WHERE [RowNumber] > @start AND [RowNumber] <= @end")]
+        public void DynamicSql_PagesByTheServerVersion(bool isSqlVersion2012OrHigher, string paging)
+        {
+            new DynamicSql(LoadTable("TABLE", "Products"), new Tables(), _nameSpace, _codePath, DatabaseObjectToGenerateFrom.Tables, ApplicationType.ASPNET45, isSqlVersion2012OrHigher);
+
+            Assert.Contains(paging, File.ReadAllText(_codePath + MyConstants.DirectoryDynamicSQL + "ProductsSql.cs"));
+        }
+
+        [Fact]
+        public void DynamicSql_InsertsOnlyTheColumnsTheDataLayerPasses()
+        {
+            new DynamicSql(LoadTable("TABLE", "Products"), new Tables(), _nameSpace, _codePath, DatabaseObjectToGenerateFrom.Tables, ApplicationType.ASPNET45, true);
+
+            string sql = File.ReadAllText(_codePath + MyConstants.DirectoryDynamicSQL + "ProductsSql.cs");
+            string insert = sql.Substring(sql.IndexOf("string Insert()"), sql.IndexOf("string Update()") - sql.IndexOf("string Insert()"));
+            Assert.Contains("INSERT INTO [dbo].[Products] ([ProductName], [CategoryID],", insert);
+            Assert.Contains("OUTPUT inserted.[ProductID]", insert);
+            Assert.DoesNotContain("@productID", insert);
+        }
+
+        [Fact]
+        public void StoredProcedure_CreatesTheProceduresInTheDatabase()
+        {
+            Table table = LoadTable("TABLE", "Products");
+            string name = Functions.GetStoredProcNameBy(table, table.Columns.Single(c => c.Name == "CategoryID"), 2, "test_", "", StoredProcName.SelectSkipAndTakeBy);
+            Execute("IF OBJECT_ID(N'[dbo].[" + name + "]', N'P') IS NOT NULL DROP PROCEDURE [dbo].[" + name + "]");
+
+            new StoredProcedure(table, _codePath, _connectionString, true, 2, "test_", "", DatabaseObjectToGenerateFrom.Tables, _path + "\\sprocErrors.txt", ApplicationType.ASPNET45, true);
+
+            Assert.Equal(name, Execute("SELECT name FROM sys.procedures WHERE name = @name", name));
+            Assert.False(File.Exists(_path + "\\sprocErrors.txt"));
+        }
+
+        [Fact]
+        public void StoredProcedure_AppendsAFailureToTheErrorFile()
+        {
+            string errorFile = _path + "\\sprocErrors.txt";
+            File.WriteAllText(errorFile, "earlier error" + Environment.NewLine);
+
+            new StoredProcedure(LoadTable("TABLE", "Categories"), _codePath, _connectionString.Replace("SampleDb", "NoSuchDb"), true, 1, "", "", DatabaseObjectToGenerateFrom.Tables, errorFile, ApplicationType.ASPNET45, true);
+
+            string[] errors = File.ReadAllLines(errorFile);
+            Assert.Equal("earlier error", errors[0]);
+            Assert.Contains("[dbo].[Categories]", errors[1]);
+        }
+
+        private static object Execute(string sql, string name = null)
+        {
+            using (SqlConnection connection = new SqlConnection(_connectionString))
+            using (SqlCommand command = new SqlCommand(sql, connection))
+            {
+                if (name != null)
+                    command.Parameters.AddWithValue("@name", name);
+
+                connection.Open();
+                return command.ExecuteScalar();
+            }
+        }
+
+        private Table LoadTable(string tableType, string name)
+        {
+            DataSet dataSet = new Dbase(_connectionString).GetDataSet("EXEC sp_tables @table_type = \"'" + tableType + "'\"", false);
+            DataRow dataRow = dataSet.Tables[0].Select("TABLE_NAME = '" + name + "'").Single();
+            return new Table(dataRow, _connectionString, TargetFramework.DotNetFramework4, Language.CSharp, _path, false);
+        }
+    }
+}

@@ -1,0 +1,202 @@
+using System;
+using System.Data;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
+using CodeGenAPI45;
+using CodeGenAPI45.Enum;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>
+    /// The VB data and business layer generators, called as the window's GenerateFiles calls them,
+    /// for tables of the sample database served by the SQL Server stand-in.
+    /// </summary>
+    public class VBLayerTests : IDisposable
+    {
+        private const string _connectionString = "Data Source=127.0.0.1;Initial Catalog=SampleDb;User ID=codegen;Password=codegen";
+        private const string _nameSpace = "SampleSite";
+        private readonly string _path = Path.Combine(Path.GetTempPath(), "VBLayerTests" + Guid.NewGuid().ToString("N"));
+        private readonly string _codePath;
+
+        public VBLayerTests()
+        {
+            _codePath = _path + "\\App_Code";
+            foreach (string directory in new[] { MyConstants.DirectoryDataLayerBase, MyConstants.DirectoryDataLayer, MyConstants.DirectoryBusinessObject, MyConstants.DirectoryBusinessObjectCollection, MyConstants.DirectoryDynamicSQL })
+            {
+                Directory.CreateDirectory(_codePath + directory);
+            }
+        }
+
+        public void Dispose()
+        {
+            Directory.Delete(_path, true);
+        }
+
+        [Fact]
+        public void DataLayerVB_WritesTheDataLayerClassOverItsBase()
+        {
+            new DataLayerVB(LoadTable("TABLE", "Products"), _nameSpace, _codePath, ApplicationType.ASPNET45, "");
+
+            string code = File.ReadAllText(_codePath + MyConstants.DirectoryDataLayer + "ProductsDataLayer.vb");
+            Assert.Contains("Namespace SampleSite.DataLayer", code);
+            Assert.Contains("Public Class ProductsDataLayer", code);
+            Assert.Contains("Inherits ProductsDataLayerBase", code);
+        }
+
+        [Fact]
+        public void DataLayerVB_LeavesAnExistingFileAsItIs()
+        {
+            string file = _codePath + MyConstants.DirectoryDataLayer + "ProductsDataLayer.vb";
+            File.WriteAllText(file, "' own code");
+
+            new DataLayerVB(LoadTable("TABLE", "Products"), _nameSpace, _codePath, ApplicationType.ASPNET45, "");
+
+            Assert.Equal("' own code", File.ReadAllText(file));
+        }
+
+        [Fact]
+        public void BusinessObjectVB_WritesTheBusinessObjectOverItsBase()
+        {
+            new BusinessObjectVB(LoadTable("TABLE", "Products"), _nameSpace, _codePath, ApplicationType.ASPNET45, "");
+
+            string code = File.ReadAllText(_codePath + MyConstants.DirectoryBusinessObject + "Products.vb");
+            Assert.Contains("Namespace SampleSite.BusinessObject", code);
+            Assert.Contains("Public Class Products", code);
+            Assert.Contains("Inherits ProductsBase", code);
+            Assert.Contains("Public Sub New()", code);
+        }
+
+        [Fact]
+        public void BusinessObjectCollectionVB_WritesAListOfTheBusinessObject()
+        {
+            new BusinessObjectCollectionVB(LoadTable("TABLE", "Products"), _nameSpace, _codePath, ApplicationType.ASPNET45, "");
+
+            string code = File.ReadAllText(_codePath + MyConstants.DirectoryBusinessObjectCollection + "ProductsCollection.vb");
+            Assert.Contains("Namespace SampleSite.BusinessObject", code);
+            Assert.Contains("Public Class ProductsCollection", code);
+            Assert.Contains("Inherits List(Of Products)", code);
+        }
+
+        [Fact]
+        public void DynamicSqlVB_WritesEveryMethodTheDataLayerBaseCalls()
+        {
+            Table table = LoadTable("TABLE", "Products");
+            Tables tables = new Tables { table };
+
+            DataTable referencedTables = new Dbase(_connectionString).GetReferencedTables("SampleDb");
+
+            new DataLayerBaseVB(table, tables, referencedTables, _nameSpace, _codePath, TargetFramework.DotNetFramework4, false, 1, "", "", DatabaseObjectToGenerateFrom.Tables, ApplicationVersion.ProfessionalPlus, ApplicationType.ASPNET45, "");
+            new DynamicSqlVB(table, tables, _nameSpace, _codePath, DatabaseObjectToGenerateFrom.Tables, ApplicationType.ASPNET45, true, "");
+
+            string dataLayerBase = File.ReadAllText(_codePath + MyConstants.DirectoryDataLayerBase + "ProductsDataLayerBase.vb");
+            string sql = File.ReadAllText(_codePath + MyConstants.DirectoryDynamicSQL + "ProductsSql.vb");
+            string[] calls = Regex.Matches(dataLayerBase, @"ProductsSql\.(\w+)\(").Cast<Match>().Select(m => m.Groups[1].Value).Distinct().ToArray();
+            Assert.Contains("SelectAllByCategories", calls);
+            Assert.Contains("SelectSkipAndTakeDynamicWhere", calls);
+            Assert.All(calls, call => Assert.Contains("Friend Shared Function " + call + "(", sql));
+            Assert.Contains("Namespace SampleSite.DataLayer.Base", sql);
+        }
+
+        [Fact]
+        public void DynamicSqlVB_LeavesTheComputedColumnOutOfInsertAndUpdate()
+        {
+            new DynamicSqlVB(LoadTable("TABLE", "Products"), new Tables(), _nameSpace, _codePath, DatabaseObjectToGenerateFrom.Tables, ApplicationType.ASPNET45, true, "");
+
+            string sql = File.ReadAllText(_codePath + MyConstants.DirectoryDynamicSQL + "ProductsSql.vb");
+            string insertAndUpdate = sql.Substring(sql.IndexOf("Function Insert()"), sql.IndexOf("Function Delete()") - sql.IndexOf("Function Insert()"));
+            Assert.Contains("[ProductName]", insertAndUpdate);
+            Assert.DoesNotContain("[TotalValue]", insertAndUpdate);
+        }
+
+        [Theory]
+        [InlineData(true, "OFFSET @start ROWS FETCH NEXT (@end - @start) ROWS ONLY")]
+        [InlineData(false, "WHERE [RowNumber] > @start AND [RowNumber] <= @end")]
+        public void DynamicSqlVB_PagesByTheServerVersion(bool isSqlVersion2012OrHigher, string paging)
+        {
+            new DynamicSqlVB(LoadTable("TABLE", "Products"), new Tables(), _nameSpace, _codePath, DatabaseObjectToGenerateFrom.Tables, ApplicationType.ASPNET45, isSqlVersion2012OrHigher, "");
+
+            Assert.Contains(paging, File.ReadAllText(_codePath + MyConstants.DirectoryDynamicSQL + "ProductsSql.vb"));
+        }
+
+        [Fact]
+        public void DynamicSqlVB_WritesOnlySelectAllForAView()
+        {
+            new DynamicSqlVB(LoadTable("VIEW", "ProductsView"), new Tables(), _nameSpace, _codePath, DatabaseObjectToGenerateFrom.Views, ApplicationType.ASPNET45, true, "");
+
+            string sql = File.ReadAllText(_codePath + MyConstants.DirectoryDynamicSQL + "ProductsViewSql.vb");
+            Assert.Contains("Friend Shared Function SelectAll()", sql);
+            Assert.DoesNotContain("Function Insert()", sql);
+        }
+
+        [Fact]
+        public void MvcApplicationTakesTheNamespacesFromTheWebsiteName()
+        {
+            Table table = LoadTable("TABLE", "Products");
+
+            new DataLayerVB(table, _nameSpace, _codePath, ApplicationType.ASPNETMVC, "MySite ");
+            new BusinessObjectVB(table, _nameSpace, _codePath, ApplicationType.ASPNETMVC, "MySite ");
+            new BusinessObjectCollectionVB(table, _nameSpace, _codePath, ApplicationType.ASPNETMVC, "MySite ");
+            new DynamicSqlVB(table, new Tables(), _nameSpace, _codePath, DatabaseObjectToGenerateFrom.Tables, ApplicationType.ASPNETMVC, true, "MySite ");
+
+            string dataLayer = File.ReadAllText(_codePath + MyConstants.DirectoryDataLayer + "ProductsDataLayer.vb");
+            string businessObject = File.ReadAllText(_codePath + MyConstants.DirectoryBusinessObject + "Products.vb");
+            string collection = File.ReadAllText(_codePath + MyConstants.DirectoryBusinessObjectCollection + "ProductsCollection.vb");
+            string sql = File.ReadAllText(_codePath + MyConstants.DirectoryDynamicSQL + "ProductsSql.vb");
+            Assert.Contains("Imports MySite.DataLayer.Base", dataLayer);
+            Assert.Contains("Namespace DataLayer", dataLayer);
+            Assert.Contains("Imports MySite.BusinessObject.Base", businessObject);
+            Assert.Contains("Namespace BusinessObject", businessObject);
+            Assert.Contains("Namespace BusinessObject", collection);
+            Assert.Contains("Namespace DataLayer.Base", sql);
+            Assert.DoesNotContain(_nameSpace, dataLayer + businessObject + collection + sql);
+        }
+
+        [Fact]
+        public void GeneratedAppCodeCompiles()
+        {
+            Dbase dbase = new Dbase(_connectionString);
+            DataTable referencedTables = dbase.GetReferencedTables("SampleDb");
+            Tables tables = new Tables();
+            foreach (DataRow dataRow in dbase.GetDataSet("EXEC sp_tables @table_type = \"'TABLE'\"", false).Tables[0].Rows)
+            {
+                tables.Add(new Table(dataRow, _connectionString, TargetFramework.DotNetFramework4, Language.VB, _path, false));
+            }
+            foreach (string directory in new[] { MyConstants.DirectoryBusinessObjectBase, MyConstants.DirectoryExamples, MyConstants.DirectoryHelper })
+            {
+                Directory.CreateDirectory(_codePath + directory);
+            }
+
+            new DbaseFileVB(_codePath + MyConstants.DirectoryHelper + MyConstants.WordDbase + ".vb", _nameSpace, "127.0.0.1", "SampleDb", "codegen", "codegen", ApplicationType.ASPNET, String.Empty);
+            new FunctionsFile(_codePath + MyConstants.DirectoryHelper + MyConstants.WordFunctions + ".vb", _nameSpace, Language.VB, ApplicationType.ASPNET45, String.Empty);
+            foreach (Table table in tables)
+            {
+                new DataLayerBaseVB(table, tables, referencedTables, _nameSpace, _codePath, TargetFramework.DotNetFramework4, false, 1, "", "", DatabaseObjectToGenerateFrom.Tables, ApplicationVersion.ProfessionalPlus, ApplicationType.ASPNET45, "");
+                new DataLayerVB(table, _nameSpace, _codePath, ApplicationType.ASPNET45, "");
+                new BusinessObjectBaseVB(table, tables, referencedTables, _nameSpace, _codePath, TargetFramework.DotNetFramework4, DatabaseObjectToGenerateFrom.Tables, false, ApplicationVersion.ProfessionalPlus, ApplicationType.ASPNET45, "");
+                new BusinessObjectVB(table, _nameSpace, _codePath, ApplicationType.ASPNET45, "");
+                new BusinessObjectCollectionVB(table, _nameSpace, _codePath, ApplicationType.ASPNET45, "");
+                new CodeExampleVB(table, tables, referencedTables, _nameSpace, _codePath, TargetFramework.DotNetFramework4, false, _connectionString, DatabaseObjectToGenerateFrom.Tables, ApplicationType.ASPNET45, "");
+                new DynamicSqlVB(table, tables, _nameSpace, _codePath, DatabaseObjectToGenerateFrom.Tables, ApplicationType.ASPNET45, true, "");
+            }
+
+            // App_Code as an ASP.NET 4.5 site compiles it: one VB assembly over the site's references
+            File.WriteAllText(Path.Combine(_path, "AppCode.vbproj"), "<Project Sdk=\"Microsoft.NET.Sdk\"><PropertyGroup><TargetFramework>net48</TargetFramework><RootNamespace></RootNamespace><OptionStrict>Off</OptionStrict></PropertyGroup>"
+                + "<ItemGroup><PackageReference Include=\"Microsoft.NETFramework.ReferenceAssemblies.net48\" Version=\"1.0.3\" PrivateAssets=\"all\" /><Import Include=\"Microsoft.VisualBasic\" />"
+                + "<Reference Include=\"System.Web\" /><Reference Include=\"System.Web.Extensions\" /><Reference Include=\"System.Data\" /><Reference Include=\"System.Data.Linq\" /><Reference Include=\"System.Xml.Linq\" /><Reference Include=\"System.ComponentModel.DataAnnotations\" /><Reference Include=\"System.Configuration\" /></ItemGroup></Project>");
+            Process build = Process.Start(new ProcessStartInfo("dotnet", "build \"" + Path.Combine(_path, "AppCode.vbproj") + "\"") { UseShellExecute = false, RedirectStandardOutput = true });
+            string output = build.StandardOutput.ReadToEnd();
+            build.WaitForExit();
+            Assert.True(build.ExitCode == 0, output);
+        }
+
+        private Table LoadTable(string tableType, string name)
+        {
+            DataSet dataSet = new Dbase(_connectionString).GetDataSet("EXEC sp_tables @table_type = \"'" + tableType + "'\"", false);
+            DataRow dataRow = dataSet.Tables[0].Select("TABLE_NAME = '" + name + "'").Single();
+            return new Table(dataRow, _connectionString, TargetFramework.DotNetFramework4, Language.VB, _path, false);
+        }
+    }
+}

@@ -1,0 +1,313 @@
+using System;
+using System.Collections.Generic;
+using System.Configuration;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.InteropServices;
+using System.Windows.Forms;
+using AspxFormsGen45ProPlus;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>
+    /// The program's start, and the jobs of its window. The window's tests create the window
+    /// themselves and call its handlers; they never run its Load, which runs the licence check.
+    /// A timer answers the message boxes and dialogs a handler opens.
+    /// </summary>
+    public class WindowTests : IDisposable
+    {
+        private const string AppTitle = "AspxFormsGen 4.5 Professional Plus";
+        private const BindingFlags Private = BindingFlags.NonPublic | BindingFlags.Instance;
+
+        private readonly ApplicationSettingsBase _settings = (ApplicationSettingsBase)typeof(Default).Assembly
+            .GetType("AspxFormsGen45ProPlus.Properties.Settings").GetProperty("Default").GetValue(null);
+        private readonly Default _window;
+        private readonly List<string> _boxes = new List<string>();
+
+        public WindowTests()
+        {
+            _settings.Reset();
+            _window = new Default();
+        }
+
+        public void Dispose()
+        {
+            _window.Dispose();
+            _settings.Reset();
+        }
+
+        [Fact]
+        public void Start_RefusesTheCopyThatIsNotActivatedAndEnds()
+        {
+            StartProductService();
+            ProcessStartInfo start = new ProcessStartInfo("mono", "\"" + typeof(Default).Assembly.Location + "\"") { UseShellExecute = false };
+            start.EnvironmentVariables["MONO_IOMAP"] = "all";
+
+            using (Process program = Process.Start(start))
+            {
+                try
+                {
+                    // The refusal is the first window titled with the program's name; closing it ends the program.
+                    Stopwatch waited = Stopwatch.StartNew();
+                    while (!XWindow.Close(AppTitle) && waited.Elapsed < TimeSpan.FromSeconds(60))
+                        System.Threading.Thread.Sleep(250);
+
+                    Assert.True(program.WaitForExit(20000));
+                    Assert.Equal(1, program.ExitCode);
+                }
+                finally
+                {
+                    if (!program.HasExited)
+                        program.Kill();
+                }
+            }
+        }
+
+        [Fact]
+        public void Window_HasEveryControlOnItsSixTabsAndRestoresTheSettings()
+        {
+            ToolTip toolTip = Get<ToolTip>("toolTip1");
+            foreach (FieldInfo field in typeof(Default).GetFields(Private | BindingFlags.DeclaredOnly).Where(f => typeof(Control).IsAssignableFrom(f.FieldType)))
+            {
+                Control control = (Control)field.GetValue(_window);
+                Assert.Same(_window, control.FindForm());
+                if (control is PictureBox)
+                    Assert.NotEmpty(toolTip.GetToolTip(control));
+            }
+            TabControl tabs = Get<TabControl>("TabControl1");
+            Assert.Equal(new[] { "TabSelectedTables", "TabSelectedViews", "TabDatabase", "TabGeneratedCode", "TabUISettings", "TabAppSettings" },
+                tabs.TabPages.Cast<TabPage>().Select(t => t.Name));
+
+            Call("GetSavedApplicationSettings");
+
+            Assert.Equal(2, tabs.SelectedIndex);
+            Assert.Equal("localhost", Get<TextBox>("TxtServer").Text);
+            Assert.Equal("C#", Get<ComboBox>("CbxLanguage").SelectedItem);
+            Assert.Equal("Professional", Get<ComboBox>("CbxGridViewTheme").SelectedItem);
+            Assert.Equal(13, Get<ComboBox>("CbxJQueryUITheme").SelectedIndex);
+        }
+
+        [Fact]
+        public void About_ShowsTheProductAndItsVersion()
+        {
+            Answer(() => Call("BtnAbout_Click"), DialogResult.OK);
+
+            Assert.Contains("Product: " + AppTitle, _boxes.Single());
+            Assert.Contains("Version: 4.5. 1, ProfessionalPlus", _boxes.Single());
+        }
+
+        [Fact]
+        public void CheckForUpdates_RemovesTheSerialFileOfAnUnlicensedCopy()
+        {
+            StartProductService();
+            string serialFile = Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), "SerialNumber.txt");
+            File.WriteAllLines(serialFile, new[] { "serial number: 1111-2222", "activation code: 3333" });
+            try
+            {
+                // The unlicensed message is followed by the licence check, whose refusal ends the
+                // program; the run is stopped at that refusal so that the test runner goes on.
+                Assert.Throws<TargetInvocationException>(() => Answer(() => Call("BtnCheckForUpdates_Click"), DialogResult.OK, "is not activated"));
+
+                Assert.False(File.Exists(serialFile));
+                Assert.Contains("may be unlicensed", _boxes[0]);
+                Assert.Contains("is not activated", _boxes[1]);
+            }
+            finally
+            {
+                File.Delete(serialFile);
+            }
+        }
+
+        [Fact]
+        public void RestoreAllSettings_PutsTheDefaultsBackAndForgetsThePassword()
+        {
+            Get<TextBox>("TxtServer").Text = "db-host";
+            Get<TextBox>("TxtPassword").Text = "secret";
+
+            Answer(() => Call("BtnRestoreAllSettings_Click"), DialogResult.Yes);
+
+            Assert.Contains("restore all settings", _boxes.Single());
+            Assert.Equal("localhost", Get<TextBox>("TxtServer").Text);
+            Assert.Equal("", Get<TextBox>("TxtPassword").Text);
+        }
+
+        [Fact]
+        public void Close_SavesTheSettingsThatTheNextWindowRestores()
+        {
+            ShowWithoutLoad();
+            Get<TextBox>("TxtServer").Text = "db-host";
+
+            Call("BtnClose_Click");
+            _settings.Reload();
+
+            using (Default next = new Default())
+            {
+                Call("GetSavedApplicationSettings", next);
+                Assert.Equal("db-host", Get<TextBox>("TxtServer", next).Text);
+            }
+        }
+
+        [Fact]
+        public void RememberPassword_ShowsThePasswordOnlyWhileChecked()
+        {
+            CheckBox remember = Get<CheckBox>("CbxRememberPassword");
+
+            remember.Checked = true;
+            Assert.Equal('\0', Get<TextBox>("TxtPassword").PasswordChar);
+            remember.Checked = false;
+            Assert.Equal('*', Get<TextBox>("TxtPassword").PasswordChar);
+        }
+
+        [Fact]
+        public void BrowseButtons_PutTheChosenFolderWithABackslashInTheirBoxes()
+        {
+            foreach (string name in new[] { "CodeDirectory", "AppDirectory" })
+            {
+                Answer(() => Call("BtnBrowse" + name + "_Click"), dialog =>
+                {
+                    TreeView folders = dialog.Controls.OfType<TreeView>().Single();
+                    folders.SelectedNode = folders.Nodes[0].Nodes.Cast<TreeNode>().Single(n => "/".Equals(n.Tag));
+                    dialog.Controls.OfType<Button>().Single(b => b.Text == "OK").PerformClick();
+                });
+            }
+
+            Assert.Equal("/\\", Get<TextBox>("TxtDirectory").Text);
+            Assert.Equal("/\\", Get<TextBox>("TxtAppFilesDirectory").Text);
+        }
+
+        [Fact]
+        public void Tabs_MoveTheFocusToTheirFirstBox()
+        {
+            ShowWithoutLoad();
+            TabControl tabs = Get<TabControl>("TabControl1");
+
+            foreach (KeyValuePair<int, string> tab in new Dictionary<int, string> { { 2, "TxtServer" }, { 3, "TxtWebsiteName" }, { 4, "TxtGridViewRedirect" }, { 5, "TxtAppFilesDirectory" } })
+            {
+                tabs.SelectedIndex = tab.Key;
+                Application.DoEvents();
+                Assert.True(Get<TextBox>(tab.Value).Focused, tab.Value);
+            }
+        }
+
+        private T Get<T>(string field, Default window = null)
+        {
+            return (T)typeof(Default).GetField(field, Private).GetValue(window ?? _window);
+        }
+
+        private void Call(string method, Default window = null)
+        {
+            MethodInfo info = typeof(Default).GetMethod(method, Private);
+            info.Invoke(window ?? _window, info.GetParameters().Length == 0 ? null : new object[] { _window, EventArgs.Empty });
+        }
+
+        /// <summary>
+        /// Shows the window without its Load handler, which runs the licence check.
+        /// </summary>
+        private void ShowWithoutLoad()
+        {
+            _window.Load -= (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), _window, typeof(Default).GetMethod("Default_Load", Private));
+            _window.Show();
+            Application.DoEvents();
+        }
+
+        /// <summary>
+        /// Runs act while a timer gives each message box it opens the answer; the boxes' texts go to
+        /// _boxes. A box whose text holds stopAt is not answered: the timer throws instead, which
+        /// ends the box and act.
+        /// </summary>
+        private void Answer(Action act, DialogResult answer, string stopAt = null)
+        {
+            Answer(act, box =>
+            {
+                string text = (string)box.GetType().GetField("msgbox_text", Private).GetValue(box);
+                _boxes.Add(text);
+                if (stopAt != null && text.Contains(stopAt))
+                    throw new OperationCanceledException(text);
+                box.DialogResult = answer;
+            });
+        }
+
+        private void Answer(Action act, Action<Form> respond)
+        {
+            List<Form> answered = new List<Form>();
+            using (Timer timer = new Timer { Interval = 200 })
+            {
+                timer.Tick += (sender, e) =>
+                {
+                    Form modal = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal && !answered.Contains(f));
+                    if (modal != null)
+                    {
+                        answered.Add(modal);
+                        respond(modal);
+                    }
+                };
+                timer.Start();
+                try
+                {
+                    act();
+                }
+                finally
+                {
+                    timer.Stop();
+                    answered.ForEach(f => f.Dispose());
+                }
+            }
+        }
+
+        private static void StartProductService()
+        {
+            string root = Path.GetDirectoryName(typeof(WindowTests).Assembly.Location);
+            while (!File.Exists(Path.Combine(root, "stubs", "ProductService", "start.sh")))
+                root = Path.GetDirectoryName(root);
+            using (Process start = Process.Start("bash", Path.Combine(root, "stubs", "ProductService", "start.sh")))
+                start.WaitForExit();
+        }
+
+        /// <summary>
+        /// Closes another program's window as a window manager's close button does (Xlib).
+        /// </summary>
+        private static class XWindow
+        {
+            [DllImport("libX11.so.6")] private static extern IntPtr XOpenDisplay(IntPtr name);
+            [DllImport("libX11.so.6")] private static extern int XCloseDisplay(IntPtr display);
+            [DllImport("libX11.so.6")] private static extern IntPtr XDefaultRootWindow(IntPtr display);
+            [DllImport("libX11.so.6")] private static extern int XQueryTree(IntPtr display, IntPtr window, out IntPtr root, out IntPtr parent, out IntPtr children, out int count);
+            [DllImport("libX11.so.6")] private static extern int XFetchName(IntPtr display, IntPtr window, out IntPtr name);
+            [DllImport("libX11.so.6")] private static extern IntPtr XInternAtom(IntPtr display, string name, bool onlyIfExists);
+            [DllImport("libX11.so.6")] private static extern int XSendEvent(IntPtr display, IntPtr window, bool propagate, IntPtr mask, long[] xevent);
+
+            public static bool Close(string title)
+            {
+                IntPtr display = XOpenDisplay(IntPtr.Zero), root, parent, children, name;
+                int count;
+                try
+                {
+                    XQueryTree(display, XDefaultRootWindow(display), out root, out parent, out children, out count);
+                    for (int i = 0; i < count; i++)
+                    {
+                        IntPtr window = Marshal.ReadIntPtr(children, i * IntPtr.Size);
+                        if (XFetchName(display, window, out name) == 0 || Marshal.PtrToStringAnsi(name) != title)
+                            continue;
+                        // A ClientMessage (33) of WM_PROTOCOLS, format 32, carrying WM_DELETE_WINDOW.
+                        long[] message = new long[24];
+                        message[0] = 33;
+                        message[4] = (long)window;
+                        message[5] = (long)XInternAtom(display, "WM_PROTOCOLS", false);
+                        message[6] = 32;
+                        message[7] = (long)XInternAtom(display, "WM_DELETE_WINDOW", false);
+                        XSendEvent(display, window, false, IntPtr.Zero, message);
+                        return true;
+                    }
+                    return false;
+                }
+                finally
+                {
+                    XCloseDisplay(display);
+                }
+            }
+        }
+    }
+}
