@@ -112,13 +112,15 @@ namespace Tests
         }
 
         [Theory]
-        [InlineData(true, "OFFSET @start ROWS FETCH NEXT (@end - @start) ROWS ONLY")]
-        [InlineData(false, "WHERE [RowNumber] > @start AND [RowNumber] <= @end")]
-        public void DynamicSqlVB_PagesByTheServerVersion(bool isSqlVersion2012OrHigher, string paging)
+        [InlineData(true, "OFFSET @start ROWS FETCH NEXT (@end - @start) ROWS ONLY", "OFFSET @start ROWS FETCH NEXT @end ROWS ONLY")]
+        [InlineData(false, "[RowNumber] <= @end ", "[RowNumber] <= @start + @end ")]
+        public void DynamicSqlVB_PagesByTheServerVersionAndTheSearchPageTakesACount(bool isSqlVersion2012OrHigher, string paging, string searchPaging)
         {
             new DynamicSqlVB(LoadTable("TABLE", "Products"), new Tables(), _nameSpace, _codePath, DatabaseObjectToGenerateFrom.Tables, ApplicationType.ASPNET45, isSqlVersion2012OrHigher, "");
 
-            Assert.Contains(paging, File.ReadAllText(_codePath + MyConstants.DirectoryDynamicSQL + "ProductsSql.vb"));
+            string sql = File.ReadAllText(_codePath + MyConstants.DirectoryDynamicSQL + "ProductsSql.vb");
+            Assert.Contains(paging, sql);
+            Assert.Contains(searchPaging, sql);
         }
 
         [Fact]

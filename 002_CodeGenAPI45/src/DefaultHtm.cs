@@ -25,7 +25,9 @@ namespace CodeGenAPI45
         private bool _isUseFriendlyUrls;
 
         /// <summary>
-        /// Writes fullFileNamePath at once, replacing any file there.
+        /// Writes fullFileNamePath at once, replacing any file there. The page names are the same
+        /// for every language and application type. Links name the .aspx files, which friendly
+        /// URLs serve too.
         /// </summary>
         public DefaultHtm(string fullFileNamePath, string appTitle, Tables selectedTables, Language language, bool isOrganizeGeneratedWebForms, OrganizeWebForm organizeWebForm, IsCheckedWebForm isCheckedWebForm, DatabaseObjectToGenerateFrom generateFrom, DataTable referencedTables, ApplicationVersion appVersion, ApplicationType appType, bool isUseFriendlyUrls)
         {

@@ -12,7 +12,6 @@ namespace CodeGenAPI45
         private DatabaseObjectToGenerateFrom _generateFrom;
         private ApplicationType _appType;
         private bool _isSqlVersion2012OrHigher;
-        private string _websiteName;
 
         public DynamicSqlVB() {}
 
@@ -28,7 +27,8 @@ namespace CodeGenAPI45
         }
 
         // constructor; writes into path + MyConstants.DirectoryDynamicSQL the Sql class whose
-        // methods DataLayerBaseVB calls when stored procedures are not used
+        // methods DataLayerBaseVB calls when stored procedures are not used (its ASPNETMVC
+        // namespace, like DataLayerBaseVB's, needs no websiteName)
         public DynamicSqlVB(Table table, Tables selectedTables, string nameSpace, string path, DatabaseObjectToGenerateFrom generateFrom, ApplicationType appType, bool isSqlVersion2012OrHigher, string websiteName)
         {
             _table = table;
@@ -38,7 +38,6 @@ namespace CodeGenAPI45
             _generateFrom = generateFrom;
             _appType = appType;
             _isSqlVersion2012OrHigher = isSqlVersion2012OrHigher;
-            _websiteName = websiteName.Trim();
 
             Generate();
         }
@@ -148,8 +147,8 @@ namespace CodeGenAPI45
             sb.AppendLine("        End Function ");
         }
 
-        // builds GetRecordCountBy methods, one per foreign key column; the value is passed
-        // as the parameter @column
+        // builds GetRecordCountBy methods, one per foreign key column; DataLayerBaseVB passes
+        // the value as a parameter
         private void BuildGetRecordCountBy(StringBuilder sb)
         {
             foreach (Column column in _table.Columns)
@@ -189,7 +188,7 @@ namespace CodeGenAPI45
         {
             sb.AppendLine("");
             sb.AppendLine("        Friend Shared Function SelectSkipAndTake() As String ");
-            sb.Append(GetSkipAndTakeStatement(string.Empty));
+            sb.Append(GetSkipAndTakeStatement(string.Empty, false));
             sb.AppendLine("        End Function ");
         }
 
@@ -205,18 +204,19 @@ namespace CodeGenAPI45
 
                     sb.AppendLine("");
                     sb.AppendLine("        Friend Shared Function SelectSkipAndTakeBy" + column.Name + "(ByVal " + column.NameCamelStyle + " As " + column.SystemType + ") As String ");
-                    sb.Append(GetSkipAndTakeStatement(where.ToString()));
+                    sb.Append(GetSkipAndTakeStatement(where.ToString(), false));
                     sb.AppendLine("        End Function ");
                 }
             }
         }
 
-        // builds SelectSkipAndTakeDynamicWhere method
+        // builds SelectSkipAndTakeDynamicWhere method; the search page passes the number of
+        // records to take as @end, as to the stored procedure
         private void BuildSelectSkipAndTakeDynamicWhere(StringBuilder sb)
         {
             sb.AppendLine("");
             sb.AppendLine("        Friend Shared Function SelectSkipAndTakeDynamicWhere() As String ");
-            sb.Append(GetSkipAndTakeStatement(GetSearchWhereStatement()));
+            sb.Append(GetSkipAndTakeStatement(GetSearchWhereStatement(), true));
             sb.AppendLine("        End Function ");
         }
 
@@ -462,8 +462,9 @@ namespace CodeGenAPI45
 
         // builds the body of a SelectSkipAndTake method: the rows of the select statement,
         // filtered by the given where lines, sorted by @sortByExpression (a column name,
-        // followed by " DESC" when descending), from row @start up to row @end
-        private string GetSkipAndTakeStatement(string where)
+        // followed by " DESC" when descending) and then by the primary key, skipping @start
+        // rows up to row @end, or, when isEndTheRecordCount, taking @end rows
+        private string GetSkipAndTakeStatement(string where, bool isEndTheRecordCount)
         {
             StringBuilder sb = new System.Text.StringBuilder();
             StringBuilder orderByStringBuilder = new System.Text.StringBuilder();
@@ -475,6 +476,10 @@ namespace CodeGenAPI45
                     orderByStringBuilder.AppendLine("            sb.Append(\"CASE WHEN @sortByExpression = '" + column.Name + "' THEN [" + column.Name + "] END ASC, \") ");
                     orderByStringBuilder.AppendLine("            sb.Append(\"CASE WHEN @sortByExpression = '" + column.Name + " DESC' THEN [" + column.Name + "] END DESC, \") ");
                 }
+            }
+            foreach (Column column in _table.PrimaryKeyColumns)
+            {
+                orderByStringBuilder.AppendLine("            sb.Append(\"[" + column.Name + "], \") ");
             }
             orderByStringBuilder.Replace(",", "", orderByStringBuilder.ToString().LastIndexOf(","), 1);
 
@@ -490,7 +495,14 @@ namespace CodeGenAPI45
                 sb.AppendLine("            sb.Append(\") AS [Rows] \") ");
                 sb.AppendLine("            sb.Append(\"ORDER BY \") ");
                 sb.Append(orderByStringBuilder.ToString());
-                sb.AppendLine("            sb.Append(\"OFFSET @start ROWS FETCH NEXT (@end - @start) ROWS ONLY \") ");
+                if (isEndTheRecordCount)
+                {
+                    sb.AppendLine("            sb.Append(\"OFFSET @start ROWS FETCH NEXT @end ROWS ONLY \") ");
+                }
+                else
+                {
+                    sb.AppendLine("            sb.Append(\"OFFSET @start ROWS FETCH NEXT (@end - @start) ROWS ONLY \") ");
+                }
             }
             else
             {
@@ -500,7 +512,15 @@ namespace CodeGenAPI45
                 sb.AppendLine("            sb.Append(selectStatement) ");
                 sb.Append(where);
                 sb.AppendLine("            sb.Append(\") AS [Rows]) AS [NumberedRows] \") ");
-                sb.AppendLine("            sb.Append(\"WHERE [RowNumber] > @start AND [RowNumber] <= @end \") ");
+                if (isEndTheRecordCount)
+                {
+                    sb.AppendLine("            sb.Append(\"WHERE [RowNumber] > @start AND [RowNumber] <= @start + @end \") ");
+                }
+                else
+                {
+                    sb.AppendLine("            sb.Append(\"WHERE [RowNumber] > @start AND [RowNumber] <= @end \") ");
+                }
+                sb.AppendLine("            sb.Append(\"ORDER BY [RowNumber] \") ");
             }
 
             sb.AppendLine("");
@@ -510,7 +530,7 @@ namespace CodeGenAPI45
         }
 
         // builds search where-statement string: each column whose search parameter
-        // DataLayerBaseVB sets matches it, or the parameter is null
+        // DataLayerBaseVB sets matches it (text columns contain it), or the parameter is null
         private string GetSearchWhereStatement()
         {
             int counter = 0;
@@ -519,13 +539,20 @@ namespace CodeGenAPI45
             sb.AppendLine("            sb.Append(\"WHERE \") ");
             foreach (Column column in _table.Columns)
             {
-                if (IsComparable(column))
+                if (column.IsStringField || IsComparable(column))
                 {
                     if (counter > 0)
                     {
                         sb.AppendLine("            sb.Append(\"AND \") ");
                     }
-                    sb.AppendLine("            sb.Append(\"([" + column.NameOriginal + "] = @" + column.NameCamelStyle + " OR @" + column.NameCamelStyle + " IS NULL) \") ");
+                    if (column.IsStringField)
+                    {
+                        sb.AppendLine("            sb.Append(\"([" + column.NameOriginal + "] LIKE '%' + @" + column.NameCamelStyle + " + '%' OR @" + column.NameCamelStyle + " IS NULL) \") ");
+                    }
+                    else
+                    {
+                        sb.AppendLine("            sb.Append(\"([" + column.NameOriginal + "] = @" + column.NameCamelStyle + " OR @" + column.NameCamelStyle + " IS NULL) \") ");
+                    }
                     counter += 1;
                 }
             }

@@ -24,7 +24,8 @@ namespace CodeGenAPI45
 
         /// <summary>
         /// Writes fullFileNamePath, and fullFileNamePath plus fileExtension for the code-behind,
-        /// at once, replacing any files there.
+        /// at once, replacing any files there. Both paths come from fullFileNamePath, so path
+        /// (the site folder) adds nothing.
         /// </summary>
         public MasterPage(string fullFileNamePath, string fileExtension, string nameSpace, string path, Language language, string languageAbbreviation, ApplicationType appType, string websiteName)
         {
