@@ -19,8 +19,8 @@ namespace Tests
     /// </summary>
     public class WindowTests : IDisposable
     {
-        private const string AppTitle = "AspxFormsGen 4.5 Professional Plus";
-        private const BindingFlags Private = BindingFlags.NonPublic | BindingFlags.Instance;
+        private const string _appTitle = "AspxFormsGen 4.5 Professional Plus";
+        private const BindingFlags _nonPublic = BindingFlags.NonPublic | BindingFlags.Instance;
 
         private readonly ApplicationSettingsBase _settings = (ApplicationSettingsBase)typeof(Default).Assembly
             .GetType("AspxFormsGen45ProPlus.Properties.Settings").GetProperty("Default").GetValue(null);
@@ -52,8 +52,10 @@ namespace Tests
                 {
                     // The refusal is the first window titled with the program's name; closing it ends the program.
                     Stopwatch waited = Stopwatch.StartNew();
-                    while (!XWindow.Close(AppTitle) && waited.Elapsed < TimeSpan.FromSeconds(60))
+                    while (!XWindow.Close(_appTitle) && waited.Elapsed < TimeSpan.FromSeconds(60))
+                    {
                         System.Threading.Thread.Sleep(250);
+                    }
 
                     Assert.True(program.WaitForExit(20000));
                     Assert.Equal(1, program.ExitCode);
@@ -61,7 +63,9 @@ namespace Tests
                 finally
                 {
                     if (!program.HasExited)
+                    {
                         program.Kill();
+                    }
                 }
             }
         }
@@ -70,12 +74,14 @@ namespace Tests
         public void Window_HasEveryControlOnItsSixTabsAndRestoresTheSettings()
         {
             ToolTip toolTip = Get<ToolTip>("toolTip1");
-            foreach (FieldInfo field in typeof(Default).GetFields(Private | BindingFlags.DeclaredOnly).Where(f => typeof(Control).IsAssignableFrom(f.FieldType)))
+            foreach (FieldInfo field in typeof(Default).GetFields(_nonPublic | BindingFlags.DeclaredOnly).Where(f => typeof(Control).IsAssignableFrom(f.FieldType)))
             {
                 Control control = (Control)field.GetValue(_window);
                 Assert.Same(_window, control.FindForm());
                 if (control is PictureBox)
+                {
                     Assert.NotEmpty(toolTip.GetToolTip(control));
+                }
             }
             TabControl tabs = Get<TabControl>("TabControl1");
             Assert.Equal(new[] { "TabSelectedTables", "TabSelectedViews", "TabDatabase", "TabGeneratedCode", "TabUISettings", "TabAppSettings" },
@@ -95,7 +101,7 @@ namespace Tests
         {
             Answer(() => Call("BtnAbout_Click"), DialogResult.OK);
 
-            Assert.Contains("Product: " + AppTitle, _boxes.Single());
+            Assert.Contains("Product: " + _appTitle, _boxes.Single());
             Assert.Contains("Version: 4.5. 1, ProfessionalPlus", _boxes.Single());
         }
 
@@ -194,12 +200,12 @@ namespace Tests
 
         private T Get<T>(string field, Default window = null)
         {
-            return (T)typeof(Default).GetField(field, Private).GetValue(window ?? _window);
+            return (T)typeof(Default).GetField(field, _nonPublic).GetValue(window ?? _window);
         }
 
         private void Call(string method, Default window = null)
         {
-            MethodInfo info = typeof(Default).GetMethod(method, Private);
+            MethodInfo info = typeof(Default).GetMethod(method, _nonPublic);
             info.Invoke(window ?? _window, info.GetParameters().Length == 0 ? null : new object[] { _window, EventArgs.Empty });
         }
 
@@ -208,7 +214,7 @@ namespace Tests
         /// </summary>
         private void ShowWithoutLoad()
         {
-            _window.Load -= (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), _window, typeof(Default).GetMethod("Default_Load", Private));
+            _window.Load -= (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), _window, typeof(Default).GetMethod("Default_Load", _nonPublic));
             _window.Show();
             Application.DoEvents();
         }
@@ -222,10 +228,12 @@ namespace Tests
         {
             Answer(act, box =>
             {
-                string text = (string)box.GetType().GetField("msgbox_text", Private).GetValue(box);
+                string text = (string)box.GetType().GetField("msgbox_text", _nonPublic).GetValue(box);
                 _boxes.Add(text);
                 if (stopAt != null && text.Contains(stopAt))
+                {
                     throw new OperationCanceledException(text);
+                }
                 box.DialogResult = answer;
             });
         }
@@ -261,9 +269,13 @@ namespace Tests
         {
             string root = Path.GetDirectoryName(typeof(WindowTests).Assembly.Location);
             while (!File.Exists(Path.Combine(root, "stubs", "ProductService", "start.sh")))
+            {
                 root = Path.GetDirectoryName(root);
+            }
             using (Process start = Process.Start("bash", Path.Combine(root, "stubs", "ProductService", "start.sh")))
+            {
                 start.WaitForExit();
+            }
         }
 
         /// <summary>
@@ -290,7 +302,9 @@ namespace Tests
                     {
                         IntPtr window = Marshal.ReadIntPtr(children, i * IntPtr.Size);
                         if (XFetchName(display, window, out name) == 0 || Marshal.PtrToStringAnsi(name) != title)
+                        {
                             continue;
+                        }
                         // A ClientMessage (33) of WM_PROTOCOLS, format 32, carrying WM_DELETE_WINDOW.
                         long[] message = new long[24];
                         message[0] = 33;

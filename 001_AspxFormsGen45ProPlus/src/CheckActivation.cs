@@ -15,7 +15,7 @@ namespace AspxFormsGen45ProPlus
             if (!IsActivated())
             {
                 MessageBox.Show("This copy of " + MySettings.AppTitle + " is not activated.  Please contact us at support@vendor.example to activate it.  The program will now close.", MySettings.AppTitle);
-                //X
+                Environment.Exit(1);
             }
         }
 
