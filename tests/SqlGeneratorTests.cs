@@ -1,6 +1,5 @@
 using System;
 using System.Data;
-using System.Data.SqlClient;
 using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
@@ -98,11 +97,11 @@ namespace Tests
         {
             Table table = LoadTable("TABLE", "Products");
             string name = Functions.GetStoredProcNameBy(table, table.Columns.Single(c => c.Name == "CategoryID"), 2, "test_", "", StoredProcName.SelectSkipAndTakeBy);
-            Execute("IF OBJECT_ID(N'[dbo].[" + name + "]', N'P') IS NOT NULL DROP PROCEDURE [dbo].[" + name + "]");
+            TestHelpers.Execute("IF OBJECT_ID(N'[dbo].[" + name + "]', N'P') IS NOT NULL DROP PROCEDURE [dbo].[" + name + "]");
 
             new StoredProcedure(table, _codePath, _connectionString, true, 2, "test_", "", DatabaseObjectToGenerateFrom.Tables, _path + "\\sprocErrors.txt", ApplicationType.ASPNET45, true);
 
-            Assert.Equal(name, Execute("SELECT name FROM sys.procedures WHERE name = @name", name));
+            Assert.Equal(name, TestHelpers.Execute("SELECT name FROM sys.procedures WHERE name = @name", name));
             Assert.False(File.Exists(_path + "\\sprocErrors.txt"));
         }
 
@@ -117,19 +116,6 @@ namespace Tests
             string[] errors = File.ReadAllLines(errorFile);
             Assert.Equal("earlier error", errors[0]);
             Assert.Contains("[dbo].[Categories]", errors[1]);
-        }
-
-        private static object Execute(string sql, string name = null)
-        {
-            using (SqlConnection connection = new SqlConnection(_connectionString))
-            using (SqlCommand command = new SqlCommand(sql, connection))
-            {
-                if (name != null)
-                    command.Parameters.AddWithValue("@name", name);
-
-                connection.Open();
-                return command.ExecuteScalar();
-            }
         }
 
         private Table LoadTable(string tableType, string name)

@@ -1,6 +1,5 @@
 using System;
 using System.Data;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
@@ -184,14 +183,9 @@ namespace Tests
                 new DynamicSqlVB(table, tables, _nameSpace, _codePath, DatabaseObjectToGenerateFrom.Tables, ApplicationType.ASPNET45, true, "");
             }
 
-            // App_Code as an ASP.NET 4.5 site compiles it: one VB assembly over the site's references
-            File.WriteAllText(Path.Combine(_path, "AppCode.vbproj"), "<Project Sdk=\"Microsoft.NET.Sdk\"><PropertyGroup><TargetFramework>net48</TargetFramework><RootNamespace></RootNamespace><OptionStrict>Off</OptionStrict></PropertyGroup>"
-                + "<ItemGroup><PackageReference Include=\"Microsoft.NETFramework.ReferenceAssemblies.net48\" Version=\"1.0.3\" PrivateAssets=\"all\" /><Import Include=\"Microsoft.VisualBasic\" />"
-                + "<Reference Include=\"System.Web\" /><Reference Include=\"System.Web.Extensions\" /><Reference Include=\"System.Data\" /><Reference Include=\"System.Data.Linq\" /><Reference Include=\"System.Xml.Linq\" /><Reference Include=\"System.ComponentModel.DataAnnotations\" /><Reference Include=\"System.Configuration\" /></ItemGroup></Project>");
-            Process build = Process.Start(new ProcessStartInfo("dotnet", "build \"" + Path.Combine(_path, "AppCode.vbproj") + "\"") { UseShellExecute = false, RedirectStandardOutput = true });
-            string output = build.StandardOutput.ReadToEnd();
-            build.WaitForExit();
-            Assert.True(build.ExitCode == 0, output);
+            int exitCode;
+            string output = TestHelpers.BuildAppCode(_path, ".vbproj", out exitCode);
+            Assert.True(exitCode == 0, output);
         }
 
         private Table LoadTable(string tableType, string name)

@@ -17,6 +17,7 @@ namespace Tests
     /// themselves and call its handlers; they never run its Load, which runs the licence check.
     /// A timer answers the message boxes and dialogs a handler opens.
     /// </summary>
+    [Collection("Window")]
     public class WindowTests : IDisposable
     {
         private const string _appTitle = "AspxFormsGen 4.5 Professional Plus";
@@ -172,7 +173,7 @@ namespace Tests
         {
             foreach (string name in new[] { "CodeDirectory", "AppDirectory" })
             {
-                Answer(() => Call("BtnBrowse" + name + "_Click"), dialog =>
+                TestHelpers.Answer(() => Call("BtnBrowse" + name + "_Click"), dialog =>
                 {
                     TreeView folders = dialog.Controls.OfType<TreeView>().Single();
                     folders.SelectedNode = folders.Nodes[0].Nodes.Cast<TreeNode>().Single(n => "/".Equals(n.Tag));
@@ -200,13 +201,12 @@ namespace Tests
 
         private T Get<T>(string field, Default window = null)
         {
-            return (T)typeof(Default).GetField(field, _nonPublic).GetValue(window ?? _window);
+            return TestHelpers.Get<T>(window ?? _window, field);
         }
 
         private void Call(string method, Default window = null)
         {
-            MethodInfo info = typeof(Default).GetMethod(method, _nonPublic);
-            info.Invoke(window ?? _window, info.GetParameters().Length == 0 ? null : new object[] { _window, EventArgs.Empty });
+            TestHelpers.Call(window ?? _window, method);
         }
 
         /// <summary>
@@ -219,50 +219,9 @@ namespace Tests
             Application.DoEvents();
         }
 
-        /// <summary>
-        /// Runs act while a timer gives each message box it opens the answer; the boxes' texts go to
-        /// _boxes. A box whose text holds stopAt is not answered: the timer throws instead, which
-        /// ends the box and act.
-        /// </summary>
         private void Answer(Action act, DialogResult answer, string stopAt = null)
         {
-            Answer(act, box =>
-            {
-                string text = (string)box.GetType().GetField("msgbox_text", _nonPublic).GetValue(box);
-                _boxes.Add(text);
-                if (stopAt != null && text.Contains(stopAt))
-                {
-                    throw new OperationCanceledException(text);
-                }
-                box.DialogResult = answer;
-            });
-        }
-
-        private void Answer(Action act, Action<Form> respond)
-        {
-            List<Form> answered = new List<Form>();
-            using (Timer timer = new Timer { Interval = 200 })
-            {
-                timer.Tick += (sender, e) =>
-                {
-                    Form modal = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal && !answered.Contains(f));
-                    if (modal != null)
-                    {
-                        answered.Add(modal);
-                        respond(modal);
-                    }
-                };
-                timer.Start();
-                try
-                {
-                    act();
-                }
-                finally
-                {
-                    timer.Stop();
-                    answered.ForEach(f => f.Dispose());
-                }
-            }
+            TestHelpers.Answer(act, answer, _boxes, stopAt);
         }
 
         private static void StartProductService()

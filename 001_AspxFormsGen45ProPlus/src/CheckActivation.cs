@@ -14,7 +14,7 @@ namespace AspxFormsGen45ProPlus
         {
             if (!IsActivated())
             {
-                MessageBox.Show("This copy of " + MySettings.AppTitle + " is not activated.  Please contact us at support@vendor.example to activate it.  The program will now close.", MySettings.AppTitle);
+                MessageBox.Show("This copy of " + MySettings.AppTitle + " is not activated.  The program will now close.", MySettings.AppTitle);
                 Environment.Exit(1);
             }
         }

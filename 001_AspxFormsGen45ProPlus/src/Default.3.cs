@@ -282,7 +282,7 @@ namespace AspxFormsGen45ProPlus
 						if (tableName == "sysdiagrams" || tableName == "dtproperties" ||
 							ownerName == "sys" || ownerName == "information_schema") continue;
 
-						var table = new Table(dr, _connectionString, TargetFramework.DotNetFramework4,_language, TxtDirectory.Text,
+						var table = new Table(dr, _connectionString, TargetFramework.DotNetFramework4,_language, _path,
 							_isJQueryValidationChecked);
 
 						// Tables without a primary key are skipped, while views are kept
@@ -362,7 +362,7 @@ namespace AspxFormsGen45ProPlus
 					// The item text must equal "owner.name" exactly. Single throws when no row or
 					// more than one row matches.
 					var dataRow = _dsAllTables.Tables[0].Select("TABLE_OWNER + '.' + TABLE_NAME = '" + itemName + "'").Single();
-					var table = new Table(dataRow, _connectionString, TargetFramework.DotNetFramework4, _language, TxtDirectory.Text,
+					var table = new Table(dataRow, _connectionString, TargetFramework.DotNetFramework4, _language, _path,
 						_isJQueryValidationChecked);
 
 					if (_generateFrom == DatabaseObjectToGenerateFrom.Tables &&

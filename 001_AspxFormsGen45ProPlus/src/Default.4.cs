@@ -435,6 +435,7 @@ namespace AspxFormsGen45ProPlus
             }
 
             System.IO.Directory.CreateDirectory(_path + "\\Styles");
+            System.IO.Directory.CreateDirectory(_path + "\\Scripts");
         }
 
         /// <summary>

@@ -732,7 +732,8 @@ namespace AspxFormsGen45ProPlus
         
         private void BtnClearSelectedTables_Click(object sender, EventArgs e)
         {
-            foreach (int itemChecked in ClbxTables.CheckedIndices)
+            // Over a copy: unticking changes CheckedIndices, and Mono's enumerator throws then.
+            foreach (int itemChecked in new System.Collections.ArrayList(ClbxTables.CheckedIndices))
             {
                 ClbxTables.SetItemChecked(itemChecked, false);
             }
@@ -764,7 +765,8 @@ namespace AspxFormsGen45ProPlus
 
         private void BtnClearSelectedViews_Click(object sender, EventArgs e)
         {
-            foreach (int itemChecked in ClbxViews.CheckedIndices)
+            // Over a copy: unticking changes CheckedIndices, and Mono's enumerator throws then.
+            foreach (int itemChecked in new System.Collections.ArrayList(ClbxViews.CheckedIndices))
             {
                 ClbxViews.SetItemChecked(itemChecked, false);
             }

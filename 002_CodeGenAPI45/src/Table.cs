@@ -48,6 +48,7 @@ namespace CodeGenAPI45
         {
             _dbase = new Dbase(connectionString, directory);
 
+            Language = language;
             OwnerOriginal = dataRow["TABLE_OWNER"].ToString();
             NameOriginal = dataRow["TABLE_NAME"].ToString();
             Owner = Functions.ConvertToPascal(OwnerOriginal);
@@ -66,6 +67,8 @@ namespace CodeGenAPI45
 
         #region Properties
 
+        /// <summary>The language the table's code is generated in.</summary>
+        public Language Language { get; }
         /// <summary>The table name as a usable identifier (Pascal case, no spaces or special characters).</summary>
         public string Name { get; set; }
         /// <summary>The table name as stored in the database.</summary>

@@ -36,7 +36,13 @@ namespace CodeGenAPI45
             sb.AppendLine("    <add key=\"ArrowDown\" value=\"Images/ArrowDown.png\" />");
             sb.AppendLine("  </appSettings>");
             sb.AppendLine("  <system.web>");
-            sb.AppendLine("    <compilation debug=\"true\" targetFramework=\"4.5\" />");
+            // The VB model maps binary columns to System.Data.Linq.Binary, and ASP.NET 4's root
+            // web.config no longer lists System.Data.Linq among the assemblies it compiles with.
+            sb.AppendLine("    <compilation debug=\"true\" targetFramework=\"4.5\">");
+            sb.AppendLine("      <assemblies>");
+            sb.AppendLine("        <add assembly=\"System.Data.Linq, Version=4.0.0.0, Culture=neutral, PublicKeyToken=B77A5C561934E089\" />");
+            sb.AppendLine("      </assemblies>");
+            sb.AppendLine("    </compilation>");
             sb.AppendLine("    <httpRuntime targetFramework=\"4.5\" />");
             // Without the theme the SkinID values in the pages have nothing to match. As a style
             // sheet theme its skins only give defaults, so what a page sets itself wins.
