@@ -54,13 +54,13 @@ namespace Tests
 
             new MasterPage(_path + "\\" + MyConstants.WordSite + MyConstants.WordDotMaster, ".cs", _nameSpace, _path, Language.CSharp, "C#", ApplicationType.ASPNET45, "Sample Website");
 
-            string master = Read("Site.Master");
+            string master = Read("Site.master");
             string page = Read("AddEdit_Products.aspx");
             Assert.Contains("MasterPageFile=\"~/Site.master\"", page);
             Assert.NotEmpty(Matches(page, "ContentPlaceHolderID=\"([^\"]+)\""));
             Assert.Empty(Matches(page, "ContentPlaceHolderID=\"([^\"]+)\"").Except(Matches(master, "<asp:ContentPlaceHolder ID=\"([^\"]+)\"")));
-            Assert.Contains("CodeFile=\"Site.Master.cs\" Inherits=\"SampleSite.SiteMaster\"", master);
-            Assert.Contains("public partial class SiteMaster : System.Web.UI.MasterPage", Read("Site.Master.cs"));
+            Assert.Contains("CodeFile=\"Site.master.cs\" Inherits=\"SampleSite.SiteMaster\"", master);
+            Assert.Contains("public partial class SiteMaster : System.Web.UI.MasterPage", Read("Site.master.cs"));
         }
 
         [Fact]
@@ -75,7 +75,7 @@ namespace Tests
             Assert.NotNull(webConfig.SelectSingleNode("/configuration/appSettings/add[@key='ArrowUp']"));
             Assert.NotNull(webConfig.SelectSingleNode("/configuration/appSettings/add[@key='ArrowDown']"));
             string stylePath = LoadXml(MyConstants.WordBundleDotConfig).SelectSingleNode("/bundles/styleBundle/@path").Value;
-            Assert.Contains("<webopt:BundleReference runat=\"server\" Path=\"" + stylePath + "\" />", Read("Site.Master"));
+            Assert.Contains("<webopt:BundleReference runat=\"server\" Path=\"" + stylePath + "\" />", Read("Site.master"));
         }
 
         [Fact]
@@ -158,7 +158,7 @@ namespace Tests
             new SiteMobileMaster(_path + "\\" + MyConstants.WordSite + MyConstants.WordDotMobile + MyConstants.WordDotMaster, Language.CSharp, ".cs");
             new ViewSwitcherUserControl(_path + "\\" + MyConstants.WordViewSwitcherDotAscx, Language.CSharp, ".cs");
 
-            string mobileMaster = Read("Site.Mobile.Master");
+            string mobileMaster = Read("Site.Mobile.master");
             Assert.Equal(new[] { "HeadContent", "MainContent" }, Matches(mobileMaster, "<asp:ContentPlaceHolder ID=\"([^\"]+)\""));
             Assert.Contains("<%@ Register Src=\"~/ViewSwitcher.ascx\" TagPrefix=\"friendlyUrls\" TagName=\"ViewSwitcher\" %>", mobileMaster);
             Assert.Contains("<friendlyUrls:ViewSwitcher runat=\"server\" />", mobileMaster);

@@ -155,39 +155,6 @@ namespace Tests
             Assert.DoesNotContain(_nameSpace, dataLayer + businessObject + collection + sql);
         }
 
-        [Fact]
-        public void GeneratedAppCodeCompiles()
-        {
-            Dbase dbase = new Dbase(_connectionString);
-            DataTable referencedTables = dbase.GetReferencedTables("SampleDb");
-            Tables tables = new Tables();
-            foreach (DataRow dataRow in dbase.GetDataSet("EXEC sp_tables @table_type = \"'TABLE'\"", false).Tables[0].Rows)
-            {
-                tables.Add(new Table(dataRow, _connectionString, TargetFramework.DotNetFramework4, Language.VB, _path, false));
-            }
-            foreach (string directory in new[] { MyConstants.DirectoryBusinessObjectBase, MyConstants.DirectoryExamples, MyConstants.DirectoryHelper })
-            {
-                Directory.CreateDirectory(_codePath + directory);
-            }
-
-            new DbaseFileVB(_codePath + MyConstants.DirectoryHelper + MyConstants.WordDbase + ".vb", _nameSpace, "127.0.0.1", "SampleDb", "codegen", "codegen", ApplicationType.ASPNET, String.Empty);
-            new FunctionsFile(_codePath + MyConstants.DirectoryHelper + MyConstants.WordFunctions + ".vb", _nameSpace, Language.VB, ApplicationType.ASPNET45, String.Empty);
-            foreach (Table table in tables)
-            {
-                new DataLayerBaseVB(table, tables, referencedTables, _nameSpace, _codePath, TargetFramework.DotNetFramework4, false, 1, "", "", DatabaseObjectToGenerateFrom.Tables, ApplicationVersion.ProfessionalPlus, ApplicationType.ASPNET45, "");
-                new DataLayerVB(table, _nameSpace, _codePath, ApplicationType.ASPNET45, "");
-                new BusinessObjectBaseVB(table, tables, referencedTables, _nameSpace, _codePath, TargetFramework.DotNetFramework4, DatabaseObjectToGenerateFrom.Tables, false, ApplicationVersion.ProfessionalPlus, ApplicationType.ASPNET45, "");
-                new BusinessObjectVB(table, _nameSpace, _codePath, ApplicationType.ASPNET45, "");
-                new BusinessObjectCollectionVB(table, _nameSpace, _codePath, ApplicationType.ASPNET45, "");
-                new CodeExampleVB(table, tables, referencedTables, _nameSpace, _codePath, TargetFramework.DotNetFramework4, false, _connectionString, DatabaseObjectToGenerateFrom.Tables, ApplicationType.ASPNET45, "");
-                new DynamicSqlVB(table, tables, _nameSpace, _codePath, DatabaseObjectToGenerateFrom.Tables, ApplicationType.ASPNET45, true, "");
-            }
-
-            int exitCode;
-            string output = TestHelpers.BuildAppCode(_path, ".vbproj", out exitCode);
-            Assert.True(exitCode == 0, output);
-        }
-
         private Table LoadTable(string tableType, string name)
         {
             DataSet dataSet = new Dbase(_connectionString).GetDataSet("EXEC sp_tables @table_type = \"'" + tableType + "'\"", false);

@@ -5,7 +5,7 @@ using CodeGenAPI45.Enum;
 namespace CodeGenAPI45
 {
     /// <summary>
-    /// Writes the master page Site.Master and its code-behind in C# or VB in the constructor.
+    /// Writes the master page Site.master and its code-behind in C# or VB in the constructor.
     /// The master page holds the content placeholders the pages of appType name, loads jQuery,
     /// jQuery UI, the modernizr bundle and the "~/Styles/css" bundle of Bundle.config, and defines
     /// the script functions every page may call: ShowError and ShowHtmlError (registered by the

@@ -63,7 +63,7 @@ namespace CodeGenAPI45
         public const string WordDefaultDotHtm = "Default.htm";
         public const string WordDotAspx = ".aspx";
         public const string WordDotCSS = ".css";
-        public const string WordDotMaster = ".Master";
+        public const string WordDotMaster = ".master";
         public const string WordDotMobile = ".Mobile";
         public const string WordGeneratedCodeDotHtm = "GeneratedCode.htm";
         public const string WordGlobal = "global";

@@ -5,8 +5,8 @@ using CodeGenAPI45.Enum;
 namespace CodeGenAPI45
 {
     /// <summary>
-    /// Writes Site.Mobile.Master in the constructor. With friendly URLs on, mobile browsers get
-    /// the pages through this master instead of Site.Master, so it has the same content
+    /// Writes Site.Mobile.master in the constructor. With friendly URLs on, mobile browsers get
+    /// the pages through this master instead of Site.master, so it has the same content
     /// placeholders, scripts and page-called functions, a ScriptManager for the pages'
     /// UpdatePanels, and the ViewSwitcher control. It has no server code, so no code-behind is
     /// written.

@@ -5,7 +5,7 @@ using CodeGenAPI45.Enum;
 namespace CodeGenAPI45
 {
     /// <summary>
-    /// Writes ViewSwitcher.ascx in the constructor: the link Site.Mobile.Master shows to switch
+    /// Writes ViewSwitcher.ascx in the constructor: the link Site.Mobile.master shows to switch
     /// between the mobile and the desktop view through the friendly URL switch route. Its code is
     /// inline, in C# or VB, so no code-behind is written. It hides itself when friendly URLs are
     /// off.
