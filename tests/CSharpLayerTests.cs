@@ -17,7 +17,7 @@ namespace Tests
     /// </summary>
     public class CSharpLayerTests : IDisposable
     {
-        private const string _connectionString = "Data Source=127.0.0.1;Initial Catalog=SampleDb;User ID=codegen;Password=codegen";
+        private const string _connectionString = TestHelpers.ConnectionString;
         private const string _nameSpace = "SampleSite";
         private readonly string _path = Path.Combine(Path.GetTempPath(), "CSharpLayerTests" + Guid.NewGuid().ToString("N"));
         private readonly string _codePath;
@@ -39,7 +39,7 @@ namespace Tests
         [Fact]
         public void DataLayer_WritesTheDataLayerClassOverItsBase()
         {
-            new DataLayer(LoadTable("TABLE", "Products"), _nameSpace, _codePath);
+            new DataLayer(TestHelpers.LoadTable("TABLE", "Products", Language.CSharp, _path), _nameSpace, _codePath);
 
             string code = File.ReadAllText(_codePath + MyConstants.DirectoryDataLayer + "ProductsDataLayer.cs");
             Assert.Contains("namespace SampleSite.DataLayer", code);
@@ -52,7 +52,7 @@ namespace Tests
             string file = _codePath + MyConstants.DirectoryDataLayer + "ProductsDataLayer.cs";
             File.WriteAllText(file, "// own code");
 
-            new DataLayer(LoadTable("TABLE", "Products"), _nameSpace, _codePath);
+            new DataLayer(TestHelpers.LoadTable("TABLE", "Products", Language.CSharp, _path), _nameSpace, _codePath);
 
             Assert.Equal("// own code", File.ReadAllText(file));
         }
@@ -60,7 +60,7 @@ namespace Tests
         [Fact]
         public void BusinessObjectBase_CallsTheDataLayerByForeignKeyColumn()
         {
-            Table table = LoadTable("TABLE", "Products");
+            Table table = TestHelpers.LoadTable("TABLE", "Products", Language.CSharp, _path);
 
             new BusinessObjectBase(table, new Tables { table }, new Dbase(_connectionString).GetReferencedTables("SampleDb"), _nameSpace, _codePath, TargetFramework.DotNetFramework4, DatabaseObjectToGenerateFrom.Tables, false, ApplicationVersion.ProfessionalPlus, ApplicationType.ASPNET45, "");
 
@@ -74,7 +74,7 @@ namespace Tests
         [Fact]
         public void BusinessObjectBase_WritesALazyCollectionOfEachReferencingTable()
         {
-            Tables tables = new Tables { LoadTable("TABLE", "Categories"), LoadTable("TABLE", "Products") };
+            Tables tables = new Tables { TestHelpers.LoadTable("TABLE", "Categories", Language.CSharp, _path), TestHelpers.LoadTable("TABLE", "Products", Language.CSharp, _path) };
             DataTable referencedTables = new Dbase(_connectionString).GetReferencedTables("SampleDb");
 
             new BusinessObjectBase(tables[0], tables, referencedTables, _nameSpace, _codePath, TargetFramework.DotNetFramework4, DatabaseObjectToGenerateFrom.Tables, false, ApplicationVersion.ProfessionalPlus, ApplicationType.ASPNET45, "");
@@ -87,7 +87,7 @@ namespace Tests
         [Fact]
         public void BusinessObjectBase_WritesOnlyReadMethodsForAView()
         {
-            Table view = LoadTable("VIEW", "ProductsView");
+            Table view = TestHelpers.LoadTable("VIEW", "ProductsView", Language.CSharp, _path);
 
             new BusinessObjectBase(view, new Tables { view }, new Dbase(_connectionString).GetReferencedTables("SampleDb"), _nameSpace, _codePath, TargetFramework.DotNetFramework4, DatabaseObjectToGenerateFrom.Views, false, ApplicationVersion.ProfessionalPlus, ApplicationType.ASPNET45, "");
 
@@ -99,7 +99,7 @@ namespace Tests
         [Fact]
         public void BusinessObject_WritesTheBusinessObjectOverItsBase()
         {
-            new BusinessObject(LoadTable("TABLE", "Products"), _nameSpace, _codePath);
+            new BusinessObject(TestHelpers.LoadTable("TABLE", "Products", Language.CSharp, _path), _nameSpace, _codePath);
 
             string code = File.ReadAllText(_codePath + MyConstants.DirectoryBusinessObject + "Products.cs");
             Assert.Contains("namespace SampleSite.BusinessObject", code);
@@ -110,7 +110,7 @@ namespace Tests
         [Fact]
         public void BusinessObjectCollection_WritesAListOfTheBusinessObject()
         {
-            new BusinessObjectCollection(LoadTable("TABLE", "Products"), _nameSpace, _codePath);
+            new BusinessObjectCollection(TestHelpers.LoadTable("TABLE", "Products", Language.CSharp, _path), _nameSpace, _codePath);
 
             string code = File.ReadAllText(_codePath + MyConstants.DirectoryBusinessObjectCollection + "ProductsCollection.cs");
             Assert.Contains("public class ProductsCollection : List<Products>", code);
@@ -135,7 +135,7 @@ namespace Tests
             Tables tables = new Tables();
             foreach (string name in new[] { "Categories", "Products", "Orders", "OrderDetails" })
             {
-                tables.Add(LoadTable("TABLE", name));
+                tables.Add(TestHelpers.LoadTable("TABLE", name, Language.CSharp, _path));
             }
             DataTable referencedTables = new Dbase(_connectionString).GetReferencedTables("SampleDb");
 
@@ -156,13 +156,6 @@ namespace Tests
             CompilerResults results = new CSharpCodeProvider().CompileAssemblyFromFile(parameters, Directory.GetFiles(_codePath, "*.cs", SearchOption.AllDirectories));
 
             Assert.Empty(results.Errors.Cast<CompilerError>().Where(error => !error.IsWarning).Select(error => error.ToString()));
-        }
-
-        private Table LoadTable(string tableType, string name)
-        {
-            DataSet dataSet = new Dbase(_connectionString).GetDataSet("EXEC sp_tables @table_type = \"'" + tableType + "'\"", false);
-            DataRow dataRow = dataSet.Tables[0].Select("TABLE_NAME = '" + name + "'").Single();
-            return new Table(dataRow, _connectionString, TargetFramework.DotNetFramework4, Language.CSharp, _path, false);
         }
     }
 }

@@ -15,7 +15,6 @@ namespace Tests
     /// </summary>
     public class FunctionsTests : IDisposable
     {
-        private const string _connectionString = "Data Source=127.0.0.1;Initial Catalog=SampleDb;User ID=codegen;Password=codegen";
         private readonly string _path = Path.Combine(Path.GetTempPath(), "FunctionsTests" + Guid.NewGuid().ToString("N"));
 
         public FunctionsTests()
@@ -31,7 +30,7 @@ namespace Tests
         [Fact]
         public void GetStoredProcName_AddsThePrefixOrSuffixTheWindowChose()
         {
-            Table table = LoadTable("Products");
+            Table table = TestHelpers.LoadTable("TABLE", "Products", Language.CSharp, _path);
             Column categoryID = table.Columns.Single(c => c.Name == "CategoryID");
 
             Assert.Equal("Products_SelectAll", Functions.GetStoredProcName(table, StoredProcName.SelectAll, 1, "usp_", "_sp"));
@@ -52,8 +51,8 @@ namespace Tests
         [Fact]
         public void KeyLists_ListEveryKeyColumnInKeyOrder()
         {
-            Table products = LoadTable("Products");
-            Table orderDetails = LoadTable("OrderDetails");
+            Table products = TestHelpers.LoadTable("TABLE", "Products", Language.CSharp, _path);
+            Table orderDetails = TestHelpers.LoadTable("TABLE", "OrderDetails", Language.CSharp, _path);
 
             Assert.Equal("int productID", Functions.GetCommaDelimitedPrimaryKeysAndType(products, Language.CSharp));
             Assert.Equal("int orderID, int productID", Functions.GetCommaDelimitedPrimaryKeysAndType(orderDetails, Language.CSharp));
@@ -76,13 +75,6 @@ namespace Tests
 
             Assert.Equal("copied", File.ReadAllText(Path.Combine(destination, "Images", "Add.gif")));
             Assert.Equal("own", File.ReadAllText(Path.Combine(destination, "Site.css")));
-        }
-
-        private Table LoadTable(string name)
-        {
-            DataSet dataSet = new Dbase(_connectionString).GetDataSet("EXEC sp_tables @table_type = \"'TABLE'\"", false);
-            DataRow dataRow = dataSet.Tables[0].Select("TABLE_NAME = '" + name + "'").Single();
-            return new Table(dataRow, _connectionString, TargetFramework.DotNetFramework4, Language.CSharp, _path, false);
         }
     }
 }

@@ -15,7 +15,7 @@ namespace Tests
     /// </summary>
     public class ModelTests : IDisposable
     {
-        private const string _connectionString = "Data Source=127.0.0.1;Initial Catalog=SampleDb;User ID=codegen;Password=codegen";
+        private const string _connectionString = TestHelpers.ConnectionString;
         private readonly string _path = Path.Combine(Path.GetTempPath(), "ModelTests" + Guid.NewGuid().ToString("N"));
 
         public ModelTests()
@@ -31,7 +31,7 @@ namespace Tests
         [Fact]
         public void Table_ReadsColumnsInOrderWithTypesKeysIdentityAndComputedColumns()
         {
-            Table products = LoadTable("TABLE", "Products", Language.CSharp);
+            Table products = TestHelpers.LoadTable("TABLE", "Products", Language.CSharp, _path);
 
             Assert.Equal(new[] { "ProductID", "ProductName", "CategoryID", "UnitPrice", "UnitsInStock", "Discontinued", "DateAdded", "Unit Name", "Weight", "StockWeight" },
                 products.Columns.Select(c => c.NameOriginal));
@@ -45,7 +45,7 @@ namespace Tests
             Assert.Equal("ProductName", products.DataTextField);
 
             // Two-column key that the database does not fill in.
-            Table orderDetails = LoadTable("TABLE", "OrderDetails", Language.CSharp);
+            Table orderDetails = TestHelpers.LoadTable("TABLE", "OrderDetails", Language.CSharp, _path);
             Assert.Equal("OrderID,ProductID", orderDetails.DataKeyNames);
             Assert.Equal(2, orderDetails.PrimaryKeyCount);
             Assert.Equal(0, orderDetails.PrimaryKeyAutoFilledCount);
@@ -57,9 +57,9 @@ namespace Tests
         [Fact]
         public void Table_ForeignKeysNameTheReferencedTableAsItIsLoaded()
         {
-            Table categories = LoadTable("TABLE", "Categories", Language.CSharp);
-            Table orders = LoadTable("TABLE", "Orders", Language.CSharp);
-            Table orderDetails = LoadTable("TABLE", "OrderDetails", Language.CSharp);
+            Table categories = TestHelpers.LoadTable("TABLE", "Categories", Language.CSharp, _path);
+            Table orders = TestHelpers.LoadTable("TABLE", "Orders", Language.CSharp, _path);
+            Table orderDetails = TestHelpers.LoadTable("TABLE", "OrderDetails", Language.CSharp, _path);
 
             Column orderId = orderDetails.Columns.Single(c => c.Name == "OrderID");
             Assert.True(orderId.IsForeignKey && orderId.IsPrimaryKey);
@@ -74,7 +74,7 @@ namespace Tests
         [Fact]
         public void Table_OfAViewHasColumnsButNoPrimaryKey()
         {
-            Table view = LoadTable("VIEW", "ProductsView", Language.CSharp);
+            Table view = TestHelpers.LoadTable("VIEW", "ProductsView", Language.CSharp, _path);
 
             Assert.Equal("ProductsView", view.Name);
             Assert.Equal(0, view.PrimaryKeyCount);
@@ -86,7 +86,7 @@ namespace Tests
         [Fact]
         public void Column_NameWithASpaceIsUsedAsAnIdentifierAndKeptAsStored()
         {
-            Column unitName = LoadTable("TABLE", "Products", Language.CSharp).Columns.Single(c => c.NameOriginal == "Unit Name");
+            Column unitName = TestHelpers.LoadTable("TABLE", "Products", Language.CSharp, _path).Columns.Single(c => c.NameOriginal == "Unit Name");
 
             Assert.Equal("UnitName", unitName.Name);
             Assert.Equal("TxtUnitName", unitName.WebControlID);
@@ -98,7 +98,7 @@ namespace Tests
         [InlineData(Language.VB, "Decimal", "objProducts.UnitPrice = Convert.ToDecimal(TxtUnitPrice.Text)", "Dim unitPrice As Decimal? = Nothing", "CbxDiscontinued.Checked = False")]
         public void Column_WritesCodeInTheTablesLanguage(Language language, string systemType, string fieldAssignment, string searchVariable, string clearCheckBox)
         {
-            Table products = LoadTable("TABLE", "Products", language);
+            Table products = TestHelpers.LoadTable("TABLE", "Products", language, _path);
             Column unitPrice = products.Columns.Single(c => c.Name == "UnitPrice");
 
             Assert.Equal(systemType, unitPrice.SystemType);
@@ -135,13 +135,6 @@ namespace Tests
 
             Assert.Null(dbase.GetDataSet(sql, true));
             Assert.Contains(sql, File.ReadAllText(_path + "\\ErrorLog.txt"));
-        }
-
-        private Table LoadTable(string tableType, string name, Language language)
-        {
-            DataSet dataSet = new Dbase(_connectionString).GetDataSet("EXEC sp_tables @table_type = \"'" + tableType + "'\"", false);
-            DataRow dataRow = dataSet.Tables[0].Select("TABLE_NAME = '" + name + "'").Single();
-            return new Table(dataRow, _connectionString, TargetFramework.DotNetFramework4, language, _path, false);
         }
     }
 }

@@ -16,7 +16,7 @@ namespace Tests
     /// </summary>
     public class OtherGeneratorTests : IDisposable
     {
-        private const string _connectionString = "Data Source=127.0.0.1;Initial Catalog=SampleDb;User ID=codegen;Password=codegen";
+        private const string _connectionString = TestHelpers.ConnectionString;
         private const string _websiteName = "SampleSite";
         private readonly string _path = Path.Combine(Path.GetTempPath(), "OtherGeneratorTests" + Guid.NewGuid().ToString("N"));
         private readonly Dbase _dbase = new Dbase(_connectionString);

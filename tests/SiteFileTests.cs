@@ -18,7 +18,7 @@ namespace Tests
     /// </summary>
     public class SiteFileTests : IDisposable
     {
-        private const string _connectionString = "Data Source=127.0.0.1;Initial Catalog=SampleDb;User ID=codegen;Password=codegen";
+        private const string _connectionString = TestHelpers.ConnectionString;
         private const string _nameSpace = "SampleSite";
         private readonly string _path = Path.Combine(Path.GetTempPath(), "SiteFileTests" + Guid.NewGuid().ToString("N"));
         private readonly OrganizeWebForm _organizeWebForm = new OrganizeWebForm
@@ -230,11 +230,10 @@ namespace Tests
 
         private Tables LoadTables(string tableType, params string[] names)
         {
-            DataSet dataSet = new Dbase(_connectionString).GetDataSet("EXEC sp_tables @table_type = \"'" + tableType + "'\"", false);
             Tables tables = new Tables();
             foreach (string name in names)
             {
-                tables.Add(new Table(dataSet.Tables[0].Select("TABLE_NAME = '" + name + "'").Single(), _connectionString, TargetFramework.DotNetFramework4, Language.CSharp, _path, true));
+                tables.Add(TestHelpers.LoadTable(tableType, name, Language.CSharp, _path, true));
             }
             return tables;
         }

@@ -17,7 +17,7 @@ namespace Tests
     /// </summary>
     public class SqlGeneratorTests : IDisposable
     {
-        private const string _connectionString = "Data Source=127.0.0.1;Initial Catalog=SampleDb;User ID=codegen;Password=codegen";
+        private const string _connectionString = TestHelpers.ConnectionString;
         private const string _nameSpace = "SampleSite";
         private readonly string _path = Path.Combine(Path.GetTempPath(), "SqlGeneratorTests" + Guid.NewGuid().ToString("N"));
         private readonly string _codePath;
@@ -39,7 +39,7 @@ namespace Tests
         [Fact]
         public void CodeExample_WritesTheExampleClassOverTheBusinessObject()
         {
-            Table table = LoadTable("TABLE", "Products");
+            Table table = TestHelpers.LoadTable("TABLE", "Products", Language.CSharp, _path);
 
             new CodeExample(table, new Tables { table }, null, _nameSpace, _codePath, TargetFramework.DotNetFramework4, false, _connectionString, DatabaseObjectToGenerateFrom.Tables, ApplicationType.ASPNET45);
 
@@ -53,7 +53,7 @@ namespace Tests
         [Fact]
         public void DynamicSql_WritesEveryMethodTheDataLayerBaseCalls()
         {
-            Table table = LoadTable("TABLE", "Products");
+            Table table = TestHelpers.LoadTable("TABLE", "Products", Language.CSharp, _path);
             Tables tables = new Tables { table };
 
             DataTable referencedTables = new Dbase(_connectionString).GetReferencedTables("SampleDb");
@@ -75,7 +75,7 @@ namespace Tests
         [InlineData(false, "WHERE [RowNumber] > @start AND [RowNumber] <= @end")]
         public void DynamicSql_PagesByTheServerVersion(bool isSqlVersion2012OrHigher, string paging)
         {
-            new DynamicSql(LoadTable("TABLE", "Products"), new Tables(), _nameSpace, _codePath, DatabaseObjectToGenerateFrom.Tables, ApplicationType.ASPNET45, isSqlVersion2012OrHigher);
+            new DynamicSql(TestHelpers.LoadTable("TABLE", "Products", Language.CSharp, _path), new Tables(), _nameSpace, _codePath, DatabaseObjectToGenerateFrom.Tables, ApplicationType.ASPNET45, isSqlVersion2012OrHigher);
 
             Assert.Contains(paging, File.ReadAllText(_codePath + MyConstants.DirectoryDynamicSQL + "ProductsSql.cs"));
         }
@@ -83,7 +83,7 @@ namespace Tests
         [Fact]
         public void DynamicSql_InsertsOnlyTheColumnsTheDataLayerPasses()
         {
-            new DynamicSql(LoadTable("TABLE", "Products"), new Tables(), _nameSpace, _codePath, DatabaseObjectToGenerateFrom.Tables, ApplicationType.ASPNET45, true);
+            new DynamicSql(TestHelpers.LoadTable("TABLE", "Products", Language.CSharp, _path), new Tables(), _nameSpace, _codePath, DatabaseObjectToGenerateFrom.Tables, ApplicationType.ASPNET45, true);
 
             string sql = File.ReadAllText(_codePath + MyConstants.DirectoryDynamicSQL + "ProductsSql.cs");
             string insert = sql.Substring(sql.IndexOf("string Insert()"), sql.IndexOf("string Update()") - sql.IndexOf("string Insert()"));
@@ -95,7 +95,7 @@ namespace Tests
         [Fact]
         public void StoredProcedure_CreatesTheProceduresInTheDatabase()
         {
-            Table table = LoadTable("TABLE", "Products");
+            Table table = TestHelpers.LoadTable("TABLE", "Products", Language.CSharp, _path);
             string name = Functions.GetStoredProcNameBy(table, table.Columns.Single(c => c.Name == "CategoryID"), 2, "test_", "", StoredProcName.SelectSkipAndTakeBy);
             TestHelpers.Execute("IF OBJECT_ID(N'[dbo].[" + name + "]', N'P') IS NOT NULL DROP PROCEDURE [dbo].[" + name + "]");
 
@@ -111,18 +111,11 @@ namespace Tests
             string errorFile = _path + "\\sprocErrors.txt";
             File.WriteAllText(errorFile, "earlier error" + Environment.NewLine);
 
-            new StoredProcedure(LoadTable("TABLE", "Categories"), _codePath, _connectionString.Replace("SampleDb", "NoSuchDb"), true, 1, "", "", DatabaseObjectToGenerateFrom.Tables, errorFile, ApplicationType.ASPNET45, true);
+            new StoredProcedure(TestHelpers.LoadTable("TABLE", "Categories", Language.CSharp, _path), _codePath, _connectionString.Replace("SampleDb", "NoSuchDb"), true, 1, "", "", DatabaseObjectToGenerateFrom.Tables, errorFile, ApplicationType.ASPNET45, true);
 
             string[] errors = File.ReadAllLines(errorFile);
             Assert.Equal("earlier error", errors[0]);
             Assert.Contains("[dbo].[Categories]", errors[1]);
-        }
-
-        private Table LoadTable(string tableType, string name)
-        {
-            DataSet dataSet = new Dbase(_connectionString).GetDataSet("EXEC sp_tables @table_type = \"'" + tableType + "'\"", false);
-            DataRow dataRow = dataSet.Tables[0].Select("TABLE_NAME = '" + name + "'").Single();
-            return new Table(dataRow, _connectionString, TargetFramework.DotNetFramework4, Language.CSharp, _path, false);
         }
     }
 }

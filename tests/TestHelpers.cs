@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Data;
 using System.Data.SqlClient;
 using System.Diagnostics;
 using System.IO;
@@ -7,6 +8,8 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using AspxFormsGen45ProPlus;
+using CodeGenAPI45;
+using CodeGenAPI45.Enum;
 
 namespace Tests
 {
@@ -16,7 +19,7 @@ namespace Tests
     /// </summary>
     internal static class TestHelpers
     {
-        private const string _connectionString = "Data Source=127.0.0.1;Initial Catalog=SampleDb;User ID=codegen;Password=codegen";
+        internal const string ConnectionString = "Data Source=127.0.0.1;Initial Catalog=SampleDb;User ID=codegen;Password=codegen";
         private const BindingFlags _nonPublic = BindingFlags.NonPublic | BindingFlags.Instance;
 
         internal static T Get<T>(Default window, string field)
@@ -85,11 +88,21 @@ namespace Tests
         }
 
         /// <summary>
+        /// Reads a table or view of the sample database as the window does: from its sp_tables row.
+        /// </summary>
+        internal static Table LoadTable(string tableType, string name, Language language, string directory, bool isJQueryValidation = false)
+        {
+            DataSet dataSet = new Dbase(ConnectionString).GetDataSet("EXEC sp_tables @table_type = \"'" + tableType + "'\"", false);
+            DataRow dataRow = dataSet.Tables[0].Select("TABLE_NAME = '" + name + "'").Single();
+            return new Table(dataRow, ConnectionString, TargetFramework.DotNetFramework4, language, directory, isJQueryValidation);
+        }
+
+        /// <summary>
         /// Runs sql on the sample database, with name as @name, and returns the first value.
         /// </summary>
         internal static object Execute(string sql, string name = null)
         {
-            using (SqlConnection connection = new SqlConnection(_connectionString))
+            using (SqlConnection connection = new SqlConnection(ConnectionString))
             using (SqlCommand command = new SqlCommand(sql, connection))
             {
                 if (name != null)

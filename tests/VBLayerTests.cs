@@ -15,7 +15,7 @@ namespace Tests
     /// </summary>
     public class VBLayerTests : IDisposable
     {
-        private const string _connectionString = "Data Source=127.0.0.1;Initial Catalog=SampleDb;User ID=codegen;Password=codegen";
+        private const string _connectionString = TestHelpers.ConnectionString;
         private const string _nameSpace = "SampleSite";
         private readonly string _path = Path.Combine(Path.GetTempPath(), "VBLayerTests" + Guid.NewGuid().ToString("N"));
         private readonly string _codePath;
@@ -37,7 +37,7 @@ namespace Tests
         [Fact]
         public void DataLayerVB_WritesTheDataLayerClassOverItsBase()
         {
-            new DataLayerVB(LoadTable("TABLE", "Products"), _nameSpace, _codePath, ApplicationType.ASPNET45, "");
+            new DataLayerVB(TestHelpers.LoadTable("TABLE", "Products", Language.VB, _path), _nameSpace, _codePath, ApplicationType.ASPNET45, "");
 
             string code = File.ReadAllText(_codePath + MyConstants.DirectoryDataLayer + "ProductsDataLayer.vb");
             Assert.Contains("Namespace SampleSite.DataLayer", code);
@@ -51,7 +51,7 @@ namespace Tests
             string file = _codePath + MyConstants.DirectoryDataLayer + "ProductsDataLayer.vb";
             File.WriteAllText(file, "' own code");
 
-            new DataLayerVB(LoadTable("TABLE", "Products"), _nameSpace, _codePath, ApplicationType.ASPNET45, "");
+            new DataLayerVB(TestHelpers.LoadTable("TABLE", "Products", Language.VB, _path), _nameSpace, _codePath, ApplicationType.ASPNET45, "");
 
             Assert.Equal("' own code", File.ReadAllText(file));
         }
@@ -59,7 +59,7 @@ namespace Tests
         [Fact]
         public void BusinessObjectVB_WritesTheBusinessObjectOverItsBase()
         {
-            new BusinessObjectVB(LoadTable("TABLE", "Products"), _nameSpace, _codePath, ApplicationType.ASPNET45, "");
+            new BusinessObjectVB(TestHelpers.LoadTable("TABLE", "Products", Language.VB, _path), _nameSpace, _codePath, ApplicationType.ASPNET45, "");
 
             string code = File.ReadAllText(_codePath + MyConstants.DirectoryBusinessObject + "Products.vb");
             Assert.Contains("Namespace SampleSite.BusinessObject", code);
@@ -71,7 +71,7 @@ namespace Tests
         [Fact]
         public void BusinessObjectCollectionVB_WritesAListOfTheBusinessObject()
         {
-            new BusinessObjectCollectionVB(LoadTable("TABLE", "Products"), _nameSpace, _codePath, ApplicationType.ASPNET45, "");
+            new BusinessObjectCollectionVB(TestHelpers.LoadTable("TABLE", "Products", Language.VB, _path), _nameSpace, _codePath, ApplicationType.ASPNET45, "");
 
             string code = File.ReadAllText(_codePath + MyConstants.DirectoryBusinessObjectCollection + "ProductsCollection.vb");
             Assert.Contains("Namespace SampleSite.BusinessObject", code);
@@ -82,7 +82,7 @@ namespace Tests
         [Fact]
         public void DynamicSqlVB_WritesEveryMethodTheDataLayerBaseCalls()
         {
-            Table table = LoadTable("TABLE", "Products");
+            Table table = TestHelpers.LoadTable("TABLE", "Products", Language.VB, _path);
             Tables tables = new Tables { table };
 
             DataTable referencedTables = new Dbase(_connectionString).GetReferencedTables("SampleDb");
@@ -102,12 +102,12 @@ namespace Tests
         [Fact]
         public void DynamicSqlVB_LeavesTheComputedColumnOutOfInsertAndUpdate()
         {
-            new DynamicSqlVB(LoadTable("TABLE", "Products"), new Tables(), _nameSpace, _codePath, DatabaseObjectToGenerateFrom.Tables, ApplicationType.ASPNET45, true, "");
+            new DynamicSqlVB(TestHelpers.LoadTable("TABLE", "Products", Language.VB, _path), new Tables(), _nameSpace, _codePath, DatabaseObjectToGenerateFrom.Tables, ApplicationType.ASPNET45, true, "");
 
             string sql = File.ReadAllText(_codePath + MyConstants.DirectoryDynamicSQL + "ProductsSql.vb");
             string insertAndUpdate = sql.Substring(sql.IndexOf("Function Insert()"), sql.IndexOf("Function Delete()") - sql.IndexOf("Function Insert()"));
             Assert.Contains("[ProductName]", insertAndUpdate);
-            Assert.DoesNotContain("[TotalValue]", insertAndUpdate);
+            Assert.DoesNotContain("[StockWeight]", insertAndUpdate);
         }
 
         [Theory]
@@ -115,7 +115,7 @@ namespace Tests
         [InlineData(false, "[RowNumber] <= @end ", "[RowNumber] <= @start + @end ")]
         public void DynamicSqlVB_PagesByTheServerVersionAndTheSearchPageTakesACount(bool isSqlVersion2012OrHigher, string paging, string searchPaging)
         {
-            new DynamicSqlVB(LoadTable("TABLE", "Products"), new Tables(), _nameSpace, _codePath, DatabaseObjectToGenerateFrom.Tables, ApplicationType.ASPNET45, isSqlVersion2012OrHigher, "");
+            new DynamicSqlVB(TestHelpers.LoadTable("TABLE", "Products", Language.VB, _path), new Tables(), _nameSpace, _codePath, DatabaseObjectToGenerateFrom.Tables, ApplicationType.ASPNET45, isSqlVersion2012OrHigher, "");
 
             string sql = File.ReadAllText(_codePath + MyConstants.DirectoryDynamicSQL + "ProductsSql.vb");
             Assert.Contains(paging, sql);
@@ -125,7 +125,7 @@ namespace Tests
         [Fact]
         public void DynamicSqlVB_WritesOnlySelectAllForAView()
         {
-            new DynamicSqlVB(LoadTable("VIEW", "ProductsView"), new Tables(), _nameSpace, _codePath, DatabaseObjectToGenerateFrom.Views, ApplicationType.ASPNET45, true, "");
+            new DynamicSqlVB(TestHelpers.LoadTable("VIEW", "ProductsView", Language.VB, _path), new Tables(), _nameSpace, _codePath, DatabaseObjectToGenerateFrom.Views, ApplicationType.ASPNET45, true, "");
 
             string sql = File.ReadAllText(_codePath + MyConstants.DirectoryDynamicSQL + "ProductsViewSql.vb");
             Assert.Contains("Friend Shared Function SelectAll()", sql);
@@ -135,7 +135,7 @@ namespace Tests
         [Fact]
         public void MvcApplicationTakesTheNamespacesFromTheWebsiteName()
         {
-            Table table = LoadTable("TABLE", "Products");
+            Table table = TestHelpers.LoadTable("TABLE", "Products", Language.VB, _path);
 
             new DataLayerVB(table, _nameSpace, _codePath, ApplicationType.ASPNETMVC, "MySite ");
             new BusinessObjectVB(table, _nameSpace, _codePath, ApplicationType.ASPNETMVC, "MySite ");
@@ -153,13 +153,6 @@ namespace Tests
             Assert.Contains("Namespace BusinessObject", collection);
             Assert.Contains("Namespace DataLayer.Base", sql);
             Assert.DoesNotContain(_nameSpace, dataLayer + businessObject + collection + sql);
-        }
-
-        private Table LoadTable(string tableType, string name)
-        {
-            DataSet dataSet = new Dbase(_connectionString).GetDataSet("EXEC sp_tables @table_type = \"'" + tableType + "'\"", false);
-            DataRow dataRow = dataSet.Tables[0].Select("TABLE_NAME = '" + name + "'").Single();
-            return new Table(dataRow, _connectionString, TargetFramework.DotNetFramework4, Language.VB, _path, false);
         }
     }
 }
