@@ -21,7 +21,6 @@ internal sealed class StatementResult
 {
     public ResultSet? Rows { get; init; }
     public long? Count { get; init; }
-    public string? NewDatabase { get; init; }
 }
 
 internal sealed class Engine : IDisposable
@@ -43,7 +42,6 @@ internal sealed class Engine : IDisposable
     private readonly string _password;
     private readonly ServerOptions _options;
     private NpgsqlConnection _connection;
-    private NpgsqlTransaction? _transaction;
     private bool _procedureTableReady;
 
     private Engine(ServerOptions options, string user, string password, string database)
@@ -55,7 +53,7 @@ internal sealed class Engine : IDisposable
         _connection = Connect(database);
     }
 
-    public string Database { get; private set; }
+    public string Database { get; }
     public bool NoCount { get; private set; }
 
     /// <summary>Opens the PostgreSQL connection; throws when PostgreSQL refuses the login or the database.</summary>
@@ -64,32 +62,7 @@ internal sealed class Engine : IDisposable
     public void Dispose() => _connection.Dispose();
 
     /// <summary>What sp_reset_connection does for a pooled connection that is handed out again.</summary>
-    public void Reset()
-    {
-        Rollback(null);
-        NoCount = false;
-    }
-
-    public void Begin() => _transaction ??= _connection.BeginTransaction();
-
-    public void Commit()
-    {
-        _transaction?.Commit();
-        _transaction = null;
-    }
-
-    public void Rollback(string? savepoint)
-    {
-        if (!string.IsNullOrEmpty(savepoint))
-        {
-            _transaction?.Rollback(savepoint);
-            return;
-        }
-        _transaction?.Rollback();
-        _transaction = null;
-    }
-
-    public void Save(string savepoint) => _transaction?.Save(savepoint);
+    public void Reset() => NoCount = false;
 
     /// <summary>Runs one statement; null when it produces nothing to report.</summary>
     public StatementResult? Execute(string statement, IReadOnlyDictionary<string, RpcValue> parameters)
@@ -106,16 +79,6 @@ internal sealed class Engine : IDisposable
             }
             sql = TSql.Head(sql[m.Length..]);
             if (sql.Length == 0) return new StatementResult();
-        }
-        if ((m = Regex.Match(sql, @"^USE\s+" + Name + "$", Rx)).Success)
-        {
-            var connection = Connect(TSql.Unquote(m.Groups[1].Value));
-            _connection.Dispose();
-            _connection = connection;
-            _transaction = null;
-            _procedureTableReady = false;
-            Database = TSql.Unquote(m.Groups[1].Value);
-            return new StatementResult { NewDatabase = Database };
         }
         if ((m = Regex.Match(sql, @"^EXEC(UTE)?\s+(sp_tables)\b(.*)$", Rx)).Success)
         {

@@ -1,7 +1,7 @@
 // Stand-in for Microsoft SQL Server, used because SQL Server can't be had on this machine.
 // This file turns the T-SQL that the code generator sends into PostgreSQL SQL. It is a small,
 // rule-based rewrite (no parser): [names] -> "names", TOP n -> LIMIT n, N'..' -> '..',
-// @parameters -> $n, DESC -> DESC NULLS LAST, and a few function names.
+// @parameters -> $n, DESC -> DESC NULLS LAST, SERVERPROPERTY('ProductVersion').
 using System.Text;
 using System.Text.RegularExpressions;
 
@@ -11,29 +11,9 @@ internal static class TSql
 {
     private const RegexOptions Options = RegexOptions.IgnoreCase | RegexOptions.CultureInvariant;
 
-    private static readonly Dictionary<string, string> Functions = new(StringComparer.OrdinalIgnoreCase)
-    {
-        ["NEWID"] = "gen_random_uuid",
-        ["ISNULL"] = "COALESCE",
-        ["LEN"] = "length",
-        ["SCOPE_IDENTITY"] = "lastval",
-    };
-
-    private static readonly Dictionary<string, string> Niladic = new(StringComparer.OrdinalIgnoreCase)
-    {
-        ["GETDATE"] = "LOCALTIMESTAMP",
-        ["SYSDATETIME"] = "LOCALTIMESTAMP",
-        ["GETUTCDATE"] = "(now() AT TIME ZONE 'utc')",
-    };
-
     private static readonly Dictionary<string, string> ServerProperties = new(StringComparer.OrdinalIgnoreCase)
     {
         ["ProductVersion"] = "'11.0.2100.60'",
-        ["ProductLevel"] = "'RTM'",
-        ["Edition"] = "'Developer Edition (64-bit)'",
-        ["EngineEdition"] = "3",
-        ["ServerName"] = "'localhost'",
-        ["MachineName"] = "'localhost'",
     };
 
     /// <summary>Splits a batch into statements at top-level semicolons; a procedure definition or an IF stays whole.</summary>
@@ -87,7 +67,6 @@ internal static class TSql
     {
         var output = new StringBuilder();
         var limits = new Dictionary<int, string>();
-        var casts = new HashSet<int>();     // depths whose closing parenthesis ends a COUNT( )
         int depth = 0, i = 0;
         string previousWord = "";
         sql = Head(sql).TrimEnd(';');
@@ -118,12 +97,7 @@ internal static class TSql
                 string word = sql[i..j];
                 string rest = sql[j..];
                 Match m;
-                if (word.StartsWith("@@"))
-                {
-                    output.Append(word.Equals("@@VERSION", StringComparison.OrdinalIgnoreCase)
-                        ? "'Microsoft SQL Server 2012 (SP1) - 11.0.2100.60 (stand-in on PostgreSQL)'" : word);
-                }
-                else if (c == '@')
+                if (c == '@' && !word.StartsWith("@@"))
                 {
                     int? index = parameterIndex(word[1..]);
                     output.Append(index.HasValue ? "$" + index.Value : word);
@@ -143,20 +117,6 @@ internal static class TSql
                 {
                     output.Append(ServerProperties.TryGetValue(m.Groups[1].Value, out var value) ? value : "NULL");
                     j += m.Length;
-                }
-                else if (Niladic.TryGetValue(word, out var expression) && (m = Regex.Match(rest, @"^\s*\(\s*\)")).Success)
-                {
-                    output.Append(expression);
-                    j += m.Length;
-                }
-                else if (word.Equals("COUNT", StringComparison.OrdinalIgnoreCase) && Regex.IsMatch(rest, @"^\s*\("))
-                {
-                    output.Append(word);
-                    casts.Add(depth + 1);   // T-SQL's COUNT is an int, PostgreSQL's a bigint
-                }
-                else if (Functions.TryGetValue(word, out var function) && Regex.IsMatch(rest, @"^\s*\("))
-                {
-                    output.Append(function);
                 }
                 else
                 {
@@ -182,7 +142,6 @@ internal static class TSql
             {
                 if (limits.Remove(depth, out var inner)) output.Append(" LIMIT ").Append(inner);
                 output.Append(c);
-                if (casts.Remove(depth) && !Regex.IsMatch(sql[(i + 1)..], @"^\s*OVER\b", Options)) output.Append("::int");
                 depth--;
                 i++;
                 continue;
