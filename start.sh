@@ -5,9 +5,7 @@ set -euo pipefail
 cd "$(dirname "$0")"
 export MONO_IOMAP=all
 
-if [ -x stubs/SqlServer/start.sh ]; then
-    stubs/SqlServer/start.sh
-fi
+stubs/SqlServer/start.sh
 stubs/ProductService/start.sh
 
 dotnet build 001_AspxFormsGen45ProPlus/AspxFormsGen45ProPlus.csproj -c Release -nologo -v q

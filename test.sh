@@ -1,13 +1,12 @@
 #!/usr/bin/env bash
-# Builds the library, the program and the tests, starts the SQL Server stand-in, and runs every
+# Builds the library, the program and the tests, starts the stand-ins, and runs every
 # test under Mono inside a virtual X display. The last line is "N passed, N failed".
 set -uo pipefail
 cd "$(dirname "$0")"
 export MONO_IOMAP=all
 
-if [ -x stubs/SqlServer/start.sh ]; then
-    stubs/SqlServer/start.sh || { echo "0 passed, 1 failed"; exit 1; }
-fi
+stubs/SqlServer/start.sh || { echo "0 passed, 1 failed"; exit 1; }
+stubs/ProductService/start.sh || { echo "0 passed, 1 failed"; exit 1; }
 
 dotnet build tests/Tests.csproj -c Release -nologo -v q || { echo "0 passed, 1 failed"; exit 1; }
 

@@ -43,7 +43,6 @@ namespace Tests
         [Fact]
         public void Start_RefusesTheCopyThatIsNotActivatedAndEnds()
         {
-            StartProductService();
             ProcessStartInfo start = new ProcessStartInfo("mono", "\"" + typeof(Default).Assembly.Location + "\"") { UseShellExecute = false };
             start.EnvironmentVariables["MONO_IOMAP"] = "all";
 
@@ -109,7 +108,6 @@ namespace Tests
         [Fact]
         public void CheckForUpdates_RemovesTheSerialFileOfAnUnlicensedCopy()
         {
-            StartProductService();
             string serialFile = Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), "SerialNumber.txt");
             File.WriteAllLines(serialFile, new[] { "serial number: 1111-2222", "activation code: 3333" });
             try
@@ -222,19 +220,6 @@ namespace Tests
         private void Answer(Action act, DialogResult answer, string stopAt = null)
         {
             TestHelpers.Answer(act, answer, _boxes, stopAt);
-        }
-
-        private static void StartProductService()
-        {
-            string root = Path.GetDirectoryName(typeof(WindowTests).Assembly.Location);
-            while (!File.Exists(Path.Combine(root, "stubs", "ProductService", "start.sh")))
-            {
-                root = Path.GetDirectoryName(root);
-            }
-            using (Process start = Process.Start("bash", Path.Combine(root, "stubs", "ProductService", "start.sh")))
-            {
-                start.WaitForExit();
-            }
         }
 
         /// <summary>
