@@ -471,7 +471,7 @@ namespace CodeGenAPI45
 
             foreach (Column column in _table.Columns)
             {
-                if (IsComparable(column))
+                if (StoredProcedure.IsSortable(column))
                 {
                     orderByStringBuilder.AppendLine("            sb.Append(\"CASE WHEN @sortByExpression = '" + column.Name + "' THEN [" + column.Name + "] END ASC, \") ");
                     orderByStringBuilder.AppendLine("            sb.Append(\"CASE WHEN @sortByExpression = '" + column.Name + " DESC' THEN [" + column.Name + "] END DESC, \") ");
@@ -539,7 +539,7 @@ namespace CodeGenAPI45
             sb.AppendLine("            sb.Append(\"WHERE \") ");
             foreach (Column column in _table.Columns)
             {
-                if (column.IsStringField || IsComparable(column))
+                if (column.IsStringField || StoredProcedure.IsSortable(column))
                 {
                     if (counter > 0)
                     {
@@ -559,13 +559,6 @@ namespace CodeGenAPI45
             sb.AppendLine("");
 
             return sb.ToString();
-        }
-
-        // whether SQL Server can compare and sort the column's values
-        private bool IsComparable(Column column)
-        {
-            return !column.IsBinaryOrSpatialDataType && column.SQLDataType != SQLType.text &&
-                column.SQLDataType != SQLType.ntext && column.SQLDataType != SQLType.xml;
         }
 
         // builds where-statement string

@@ -604,7 +604,7 @@ namespace CodeGenAPI45
         /// <summary>
         /// text, ntext, image, xml, binary and spatial columns cannot be sorted on
         /// </summary>
-        private static bool IsSortable(Column col)
+        internal static bool IsSortable(Column col)
         {
             return !col.IsBinaryOrSpatialDataType && col.SQLDataType != SQLType.text && col.SQLDataType != SQLType.ntext &&
                 col.SQLDataType != SQLType.image && col.SQLDataType != SQLType.xml;
