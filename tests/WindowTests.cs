@@ -156,6 +156,26 @@ namespace Tests
         }
 
         [Fact]
+        public void Close_KeepsThePrefixesOfTheModeItDidNotSave()
+        {
+            // As at a first start: no settings saved yet, and organise ticked, the default.
+            File.Delete((string)Type.GetType("System.Configuration.CustomizableFileSettingsProvider, System")
+                .GetProperty("UserLocalFullPath", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null));
+            _settings.Reload();
+            ShowWithoutLoad();
+
+            Call("BtnClose_Click");
+            _settings.Reload();
+
+            using (Default next = new Default())
+            {
+                Call("GetSavedApplicationSettings", next);
+                Get<CheckBox>("CbxOrganizeWebForms", next).Checked = false;
+                Assert.Equal("GridView_", Get<TextBox>("TxtGridViewRedirect", next).Text);
+            }
+        }
+
+        [Fact]
         public void RememberPassword_ShowsThePasswordOnlyWhileChecked()
         {
             CheckBox remember = Get<CheckBox>("CbxRememberPassword");

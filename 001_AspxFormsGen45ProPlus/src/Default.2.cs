@@ -778,6 +778,14 @@ namespace AspxFormsGen45ProPlus
           IsOverwriteViewSwitcherControl = CbxOverwriteViewSwitcherControl.Checked;
       AspxFormsGen45ProPlus.Properties.Settings.Default.
           IsAutomaticallyOpenTab = CbxAutomaticallyOpenTab.Checked;
+      // Mono's settings provider saves a setting that this run did not assign as empty, which
+      // would blank the other mode's names above; each setting is given its own value first.
+      foreach (System.Configuration.SettingsProperty setting in
+          AspxFormsGen45ProPlus.Properties.Settings.Default.Properties)
+      {
+        AspxFormsGen45ProPlus.Properties.Settings.Default[setting.Name] =
+            AspxFormsGen45ProPlus.Properties.Settings.Default[setting.Name];
+      }
       // None of the assignments above persist until this Save call.
       AspxFormsGen45ProPlus.Properties.Settings.Default.Save();
     }
