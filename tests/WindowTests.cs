@@ -158,7 +158,8 @@ namespace Tests
         [Fact]
         public void Close_KeepsThePrefixesOfTheModeItDidNotSave()
         {
-            // As at a first start: no settings saved yet, and organise ticked, the default.
+            // As at a first start: no user.config yet (Mono's settings provider names its path), and
+            // organise ticked, the default.
             File.Delete((string)Type.GetType("System.Configuration.CustomizableFileSettingsProvider, System")
                 .GetProperty("UserLocalFullPath", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null));
             _settings.Reload();
