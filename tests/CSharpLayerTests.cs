@@ -72,6 +72,20 @@ namespace Tests
         }
 
         [Fact]
+        public void DataLayerBase_WithDynamicSqlGivesTheForeignKeyParameterItsColumnsName()
+        {
+            Table table = TestHelpers.LoadTable("TABLE", "Suppliers", Language.CSharp, _path);
+            DataTable referencedTables = new Dbase(_connectionString).GetReferencedTables("SampleDb");
+
+            new DataLayerBase(table, new Tables { table }, referencedTables, _nameSpace, _codePath, TargetFramework.DotNetFramework4, false, 1, "", "", DatabaseObjectToGenerateFrom.Tables, ApplicationVersion.ProfessionalPlus, ApplicationType.ASPNET45);
+            new DataLayerBaseVB(TestHelpers.LoadTable("TABLE", "Suppliers", Language.VB, _path), new Tables(), referencedTables, _nameSpace, _codePath, TargetFramework.DotNetFramework4, false, 1, "", "", DatabaseObjectToGenerateFrom.Tables, ApplicationVersion.ProfessionalPlus, ApplicationType.ASPNET45, "");
+
+            // The SQL asks for @mainCategory, and SelectShared binds only the table's own columns.
+            Assert.Contains("return SelectShared(sql, \"mainCategory\", categoryID);", File.ReadAllText(_codePath + MyConstants.DirectoryDataLayerBase + "SuppliersDataLayerBase.cs"));
+            Assert.Contains("Return SelectShared(sql, \"mainCategory\", categoryID)", File.ReadAllText(_codePath + MyConstants.DirectoryDataLayerBase + "SuppliersDataLayerBase.vb"));
+        }
+
+        [Fact]
         public void BusinessObjectBase_WritesALazyCollectionOfEachReferencingTable()
         {
             Tables tables = new Tables { TestHelpers.LoadTable("TABLE", "Categories", Language.CSharp, _path), TestHelpers.LoadTable("TABLE", "Products", Language.CSharp, _path) };

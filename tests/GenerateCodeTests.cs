@@ -164,11 +164,11 @@ namespace Tests
         [Fact]
         public void Cancel_StopsBetweenTables()
         {
-            // The user presses Cancel while the first table's code is being written: steps 1 to 4
-            // load the four tables, step 5 starts the first one's code.
+            // The user presses Cancel while the first table's code is being written: steps 1 to 5
+            // load the five tables, step 6 starts the first one's code.
             Generate(progress =>
             {
-                if (progress == 5)
+                if (progress == 6)
                     Call("BtnCancel_Click");
             });
 
@@ -195,7 +195,7 @@ namespace Tests
             Call("BtnClearSelectedTables_Click");
             Call("BtnClearSelectedViews_Click");
 
-            Assert.Equal(new[] { "dbo.categories", "dbo.orderdetails", "dbo.orders", "dbo.products" }, tables.Items.Cast<string>().OrderBy(t => t));
+            Assert.Equal(new[] { "dbo.categories", "dbo.orderdetails", "dbo.orders", "dbo.products", "dbo.suppliers" }, tables.Items.Cast<string>().OrderBy(t => t));
             Assert.Equal(new[] { "dbo.productsview" }, views.Items.Cast<string>());
             Assert.Empty(tables.CheckedItems);
             Assert.Empty(views.CheckedItems);

@@ -80,6 +80,21 @@ namespace Tests
         }
 
         [Fact]
+        public void BusinessObjectBaseVB_SkipAndTakeWithoutACountPassesTheEndRow()
+        {
+            Directory.CreateDirectory(_codePath + MyConstants.DirectoryBusinessObjectBase);
+            Table table = TestHelpers.LoadTable("TABLE", "Products", Language.VB, _path);
+            DataTable referencedTables = new Dbase(_connectionString).GetReferencedTables("SampleDb");
+
+            new BusinessObjectBaseVB(table, new Tables { table }, referencedTables, _nameSpace, _codePath, TargetFramework.DotNetFramework4, DatabaseObjectToGenerateFrom.Tables, false, ApplicationVersion.ProfessionalPlus, ApplicationType.ASPNET45, "");
+            new BusinessObjectBase(TestHelpers.LoadTable("TABLE", "Products", Language.CSharp, _path), new Tables(), referencedTables, _nameSpace, _codePath, TargetFramework.DotNetFramework4, DatabaseObjectToGenerateFrom.Tables, false, ApplicationVersion.ProfessionalPlus, ApplicationType.ASPNET45, "");
+
+            // The data layer takes a start and an end row, as the overload with a total count gives them.
+            Assert.Contains("ProductsDataLayer.SelectSkipAndTake(sortByExpression, startRowIndex, startRowIndex + maximumRows)", File.ReadAllText(_codePath + MyConstants.DirectoryBusinessObjectBase + "ProductsBase.vb"));
+            Assert.Contains("ProductsDataLayer.SelectSkipAndTake(sortByExpression, startRowIndex, startRowIndex + maximumRows);", File.ReadAllText(_codePath + MyConstants.DirectoryBusinessObjectBase + "ProductsBase.cs"));
+        }
+
+        [Fact]
         public void DynamicSqlVB_WritesEveryMethodTheDataLayerBaseCalls()
         {
             Table table = TestHelpers.LoadTable("TABLE", "Products", Language.VB, _path);

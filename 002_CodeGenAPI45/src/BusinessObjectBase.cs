@@ -718,7 +718,7 @@ namespace CodeGenAPI45
             sb.AppendLine("         public static " + _table.Name + MyConstants.WordCollection + " SelectSkipAndTake(int maximumRows, int startRowIndex, out int totalRowCount, string sortByExpression)");
             sb.AppendLine("         {");
             // Paging passes an end index of start + maximumRows to the data layer, e.g. start 20,
-            // size 10 gives 30; the no-total overload below passes maximumRows itself.
+            // size 10 gives 30; the no-total overload below does the same.
             sb.AppendLine("             totalRowCount = GetRecordCount();");
             sb.AppendLine("             int ending = startRowIndex + maximumRows;");
             sb.AppendLine("");
@@ -742,7 +742,7 @@ namespace CodeGenAPI45
             sb.AppendLine("             if (String.IsNullOrEmpty(sortByExpression))");
             sb.AppendLine("                 sortByExpression = \"" + _table.FirstPrimaryKeyName + "\";");
             sb.AppendLine("");
-            sb.AppendLine("             return " + _table.Name + MyConstants.WordDataLayer + ".SelectSkipAndTake(sortByExpression, startRowIndex, maximumRows);");
+            sb.AppendLine("             return " + _table.Name + MyConstants.WordDataLayer + ".SelectSkipAndTake(sortByExpression, startRowIndex, startRowIndex + maximumRows);");
             sb.AppendLine("         }");
         }
 

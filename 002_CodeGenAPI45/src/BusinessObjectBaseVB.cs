@@ -776,8 +776,7 @@ namespace CodeGenAPI45
 
             sb.AppendLine("         Public Shared Function SelectSkipAndTake(maximumRows As Integer, startRowIndex As Integer, <Out()> ByRef totalRowCount As Integer, sortByExpression As String) As " + _table.Name + MyConstants.WordCollection);
             // Generated paging passes an end index of start + maximumRows to the data layer, e.g.
-            // start 20, size 10 gives 30; the no-total overload below passes maximumRows itself,
-            // so the two data-layer overloads read that argument differently.
+            // start 20, size 10 gives 30; the no-total overload below does the same.
             sb.AppendLine("             totalRowCount = GetRecordCount()");
             sb.AppendLine("             Dim ending As Integer = startRowIndex + maximumRows");
             sb.AppendLine("");
@@ -802,7 +801,7 @@ namespace CodeGenAPI45
             sb.AppendLine("                 sortByExpression = \"" + _table.FirstPrimaryKeyName + "\"");
             sb.AppendLine("             End If");
             sb.AppendLine("");
-            sb.AppendLine("             Return " + _table.Name + MyConstants.WordDataLayer + ".SelectSkipAndTake(sortByExpression, startRowIndex, maximumRows)");
+            sb.AppendLine("             Return " + _table.Name + MyConstants.WordDataLayer + ".SelectSkipAndTake(sortByExpression, startRowIndex, startRowIndex + maximumRows)");
             sb.AppendLine("         End Function");
 
         }

@@ -721,7 +721,7 @@ namespace CodeGenAPI45
                         sb.AppendLine("             string sql = " + _table.Name + "Sql.SelectAllBy" + col.Name + "(" + col.ForeignKeyColumnNameCamelStyle + ");");
 
                         if (_appType == ApplicationType.ASPNET45)
-                            sb.AppendLine("             return SelectShared(sql, \"" + col.ForeignKeyColumnNameCamelStyle + "\", " + col.ForeignKeyColumnNameCamelStyle + ");");
+                            sb.AppendLine("             return SelectShared(sql, \"" + col.NameCamelStyle + "\", " + col.ForeignKeyColumnNameCamelStyle + ");");
                         else
                             sb.AppendLine("             return SelectShared(sql);");
                     }

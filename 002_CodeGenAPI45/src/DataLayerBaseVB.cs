@@ -844,7 +844,7 @@ namespace CodeGenAPI45
 
                         if (this._appType == ApplicationType.ASPNET45)
                         {
-                            sb.AppendLine("             Return SelectShared(sql, \"" + c.ForeignKeyColumnNameCamelStyle + "\", " + c.ForeignKeyColumnNameCamelStyle + ")");
+                            sb.AppendLine("             Return SelectShared(sql, \"" + c.NameCamelStyle + "\", " + c.ForeignKeyColumnNameCamelStyle + ")");
                         }
                         else
                         {
