@@ -143,7 +143,7 @@ namespace Tests
             Assert.Equal("Web Forms, Business Layer, and Data Layer code for all views have been generated in " + _directory + "\\Site" +
                 "  Some errors were encountered during code generation.  Please look at the " + _directory + "\\Site\\ErrorLog.txt file", _boxes.Single());
             Assert.True(File.Exists(Path.Combine(_site, "ErrorLog.txt")));
-            Assert.Equal(new[] { "GridViewReadOnly/BrokenViewWeb.aspx", "GridViewReadOnly/ProductsViewWeb.aspx" }, AssertListedFilesExist(".cs").OrderBy(p => p));
+            Assert.Equal(new[] { "GridViewReadOnly/BrokenViewWeb.aspx", "GridViewReadOnly/EmployeesViewWeb.aspx", "GridViewReadOnly/ProductsViewWeb.aspx" }, AssertListedFilesExist(".cs").OrderBy(p => p));
             AssertAppCodeBuilds(".csproj");
         }
 
@@ -164,11 +164,11 @@ namespace Tests
         [Fact]
         public void Cancel_StopsBetweenTables()
         {
-            // The user presses Cancel while the first table's code is being written: steps 1 to 5
-            // load the five tables, step 6 starts the first one's code.
+            // The user presses Cancel while the first table's code is being written: steps 1 to 7
+            // load the seven tables, step 8 starts the first one's code.
             Generate(progress =>
             {
-                if (progress == 6)
+                if (progress == 8)
                     Call("BtnCancel_Click");
             });
 
@@ -195,8 +195,8 @@ namespace Tests
             Call("BtnClearSelectedTables_Click");
             Call("BtnClearSelectedViews_Click");
 
-            Assert.Equal(new[] { "dbo.categories", "dbo.orderdetails", "dbo.orders", "dbo.products", "dbo.suppliers" }, tables.Items.Cast<string>().OrderBy(t => t));
-            Assert.Equal(new[] { "dbo.productsview" }, views.Items.Cast<string>());
+            Assert.Equal(new[] { "dbo.categories", "dbo.employees", "dbo.orderdetails", "dbo.orders", "dbo.preferredsuppliers", "dbo.products", "dbo.suppliers" }, tables.Items.Cast<string>().OrderBy(t => t));
+            Assert.Equal(new[] { "dbo.employeesview", "dbo.productsview" }, views.Items.Cast<string>().OrderBy(v => v));
             Assert.Empty(tables.CheckedItems);
             Assert.Empty(views.CheckedItems);
             Assert.False(Get<Button>("BtnGenerateCode").Enabled);

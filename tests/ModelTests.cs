@@ -120,7 +120,7 @@ namespace Tests
 
             DataTable referencedTables = dbase.GetReferencedTables("SampleDb");
             DataRow row = referencedTables.Rows.Cast<DataRow>().Single(r => r[2].ToString() == "Products");
-            Assert.Equal(4, referencedTables.Rows.Count);
+            Assert.Equal(8, referencedTables.Rows.Count);
             Assert.Equal(new object[] { "dbo", "Products", "CategoryID", "dbo", "Categories", "CategoryID" }, row.ItemArray.Skip(1));
         }
 
