@@ -3,6 +3,7 @@ using System.Data;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Text.RegularExpressions;
 using CodeGenAPI45;
 using CodeGenAPI45.Enum;
 using Xunit;
@@ -65,6 +66,25 @@ namespace Tests
         }
 
         [Fact]
+        public void ModelBaseVB_PropertiesReadTheFieldsDeclared()
+        {
+            CreateFolders(MyConstants.DirectoryModelBase);
+            // A column named like a C# keyword, and a nullable bit (the sample database has neither).
+            Column weight = _products.Columns.Single(c => c.Name == "Weight");
+            weight.Name = "Fixed";
+            weight.NameCamelStyle = "fixed";
+            _products.Columns.Single(c => c.Name == "Discontinued").IsNullable = true;
+
+            new ModelBaseVB(_products, _path, _websiteName);
+
+            string code = File.ReadAllText(_path + MyConstants.DirectoryModelBase + "ProductsModelBase.vb");
+            Assert.Contains("Return _fixedValue", code);
+            Assert.All(Regex.Matches(code, @"Return (_\w+)").Cast<Match>(), m => Assert.Contains("Private " + m.Groups[1].Value + " As ", code));
+            // The Boolean property stays plain, so its field must too, or a new model's getter throws.
+            Assert.Contains("Private _discontinued As Boolean", code);
+        }
+
+        [Fact]
         public void XTemplate_WritesTheWebFormAndItsCodeBehind()
         {
             CreateFolders("\\XTemplate\\");
@@ -97,6 +117,31 @@ namespace Tests
                 MyConstants.DirectoryDataLayerBase + "ProductsDataLayerBase.vb",
                 MyConstants.DirectoryHelper + "Dbase.vb",
                 MyConstants.DirectoryHelper + "Lazy.vb");
+        }
+
+        [Fact]
+        public void OldVBGenerators_HandleAGuidKeyANullableXmlAndAKeywordColumn()
+        {
+            CreateFolders(MyConstants.DirectoryDataLayerBase, MyConstants.DirectoryExamples);
+            DataTable referencedTables = _dbase.GetReferencedTables("SampleDb");
+            Table employees = _tables.Single(t => t.Name == "Employees");
+
+            new DataLayerBaseVB_Old(employees, _tables, referencedTables, _websiteName, _path, MyConstants.DirectoryDataLayerBase, TargetFramework.DotNetFramework4, ".vb", true, 0, "sp_", "");
+            new CodeExampleVB_Old(employees, _tables, referencedTables, ".vb", _websiteName, _path, MyConstants.DirectoryExamples, TargetFramework.DotNetFramework20, false, _connectionString);
+            new CodeExampleVB_Old(TestHelpers.LoadTable("VIEW", "EmployeesView", Language.VB, _path), _tables, referencedTables, ".vb", _websiteName, _path, MyConstants.DirectoryExamples, TargetFramework.DotNetFramework4, false, _connectionString);
+
+            // An unset Notes is sent as DBNull, not as DBNull's empty text.
+            string dataLayer = File.ReadAllText(_path + MyConstants.DirectoryDataLayerBase + "EmployeesDataLayerBase.vb");
+            Assert.Contains("command.Parameters.AddWithValue(\"@notes\", notes)", dataLayer);
+            // Every method closes its connection in a Finally block.
+            Assert.Equal(4, Regex.Matches(dataLayer, @"(?m)^\s*Finally\s+command\.Dispose\(\)\s+connection\.Close\(\)").Count);
+            Assert.Equal(4, Regex.Matches(dataLayer, @"connection\.Close\(\)").Count);
+            // Guid.Parse came with framework 4.
+            Assert.Contains("= Employees.SelectByPrimaryKey(new Guid(\"", File.ReadAllText(_path + MyConstants.DirectoryExamples + "EmployeesExample.vb"));
+            // Resume is a VB keyword.
+            string view = File.ReadAllText(_path + MyConstants.DirectoryExamples + "EmployeesViewExample.vb");
+            Assert.Contains("Dim resumeValue As ", view);
+            Assert.DoesNotContain("Dim resume As ", view);
         }
 
         private void CreateFolders(params string[] folders)

@@ -51,6 +51,42 @@ namespace Tests
         }
 
         [Fact]
+        public void CodeExampleVB_ReadsTheRelatedObjectsByTheBusinessObjectsPropertyNames()
+        {
+            Tables tables = LoadEmployeesAndTheirSuppliers(Language.VB);
+            Directory.CreateDirectory(_codePath + MyConstants.DirectoryBusinessObjectBase);
+            DataTable referencedTables = new Dbase(_connectionString).GetReferencedTables("SampleDb");
+
+            new BusinessObjectBaseVB(tables[0], tables, referencedTables, _nameSpace, _codePath, TargetFramework.DotNetFramework4, DatabaseObjectToGenerateFrom.Tables, false, ApplicationVersion.ProfessionalPlus, ApplicationType.ASPNET45, "");
+            new CodeExampleVB(tables[0], tables, referencedTables, _nameSpace, _codePath, TargetFramework.DotNetFramework4, false, _connectionString, DatabaseObjectToGenerateFrom.Tables, ApplicationType.ASPNET45);
+
+            // Employees has a self key and keys to PreferredSuppliers and Suppliers, one name ending the other.
+            string businessObject = File.ReadAllText(_codePath + MyConstants.DirectoryBusinessObjectBase + "EmployeesBase.vb");
+            string[] properties = Regex.Matches(File.ReadAllText(_codePath + MyConstants.DirectoryExamples + "EmployeesExample.vb"), @"objEmployees\.(\w+)\.IsValueCreated").Cast<Match>().Select(m => m.Groups[1].Value).Distinct().ToArray();
+            Assert.Equal(3, properties.Length);
+            Assert.All(properties, property => Assert.Contains("Public ReadOnly Property " + property + "() As Lazy(Of ", businessObject));
+        }
+
+        [Theory]
+        [InlineData(Language.VB, TargetFramework.DotNetFramework4, ".vb", "= Employees.SelectByPrimaryKey(Guid.Parse(\"")]
+        [InlineData(Language.VB, TargetFramework.DotNetFramework35, ".vb", "= Employees.SelectByPrimaryKey(new Guid(\"")]
+        [InlineData(Language.CSharp, TargetFramework.DotNetFramework35, ".cs", "= Employees.SelectByPrimaryKey(new Guid(\"")]
+        public void CodeExample_WritesOnlyWhatTheTargetFrameworkHas(Language language, TargetFramework targetFramework, string extension, string selectByPrimaryKey)
+        {
+            Tables tables = LoadEmployeesAndTheirSuppliers(language);
+
+            if (language == Language.VB)
+                new CodeExampleVB(tables[0], tables, null, _nameSpace, _codePath, targetFramework, false, _connectionString, DatabaseObjectToGenerateFrom.Tables, ApplicationType.ASPNET45);
+            else
+                new CodeExample(tables[0], tables, null, _nameSpace, _codePath, targetFramework, false, _connectionString, DatabaseObjectToGenerateFrom.Tables, ApplicationType.ASPNET45);
+
+            // Guid.Parse and Lazy, which the related objects are read through, came with framework 4.
+            string code = File.ReadAllText(_codePath + MyConstants.DirectoryExamples + "EmployeesExample" + extension);
+            Assert.Contains(selectByPrimaryKey, code);
+            Assert.Equal(targetFramework == TargetFramework.DotNetFramework4, code.Contains("IsValueCreated"));
+        }
+
+        [Fact]
         public void DynamicSql_WritesEveryMethodTheDataLayerBaseCalls()
         {
             Table table = TestHelpers.LoadTable("TABLE", "Products", Language.CSharp, _path);
@@ -116,6 +152,16 @@ namespace Tests
             string[] errors = File.ReadAllLines(errorFile);
             Assert.Equal("earlier error", errors[0]);
             Assert.Contains("[dbo].[Categories]", errors[1]);
+        }
+
+        private Tables LoadEmployeesAndTheirSuppliers(Language language)
+        {
+            Tables tables = new Tables();
+            foreach (string name in new[] { "Employees", "PreferredSuppliers", "Suppliers" })
+            {
+                tables.Add(TestHelpers.LoadTable("TABLE", name, language, _path));
+            }
+            return tables;
         }
     }
 }

@@ -598,14 +598,14 @@ namespace CodeGenAPI45
         if (operation == CrudOperation.Select || operation == CrudOperation.Update || operation == CrudOperation.Delete)
         {
           // Guid samples for select, update and delete are parsed from the sample text; insert
-          // always emits Guid.NewGuid().
-          if (_targetFramework == TargetFramework.DotNetFramework35)
+          // always emits Guid.NewGuid(). Guid.Parse exists only from framework 4.
+          if (_targetFramework == TargetFramework.DotNetFramework35 || _targetFramework == TargetFramework.DotNetFramework20)
           {
-            return "Guid.Parse(\"" + column.SampleData + "\")";
+            return "new Guid(\"" + column.SampleData + "\")";
           }
           else
           {
-            return "new Guid(\"" + column.SampleData + "\")";
+            return "Guid.Parse(\"" + column.SampleData + "\")";
           }
         }
         else
@@ -675,7 +675,7 @@ namespace CodeGenAPI45
         // when in the below crud operations, return a sample Guid value
         if (operation == CrudOperation.Select || operation == CrudOperation.Update || operation == CrudOperation.Delete)
         {
-          if (_targetFramework == TargetFramework.DotNetFramework20)
+          if (_targetFramework == TargetFramework.DotNetFramework35 || _targetFramework == TargetFramework.DotNetFramework20)
           {
             return "new Guid(\"\")";
           }
@@ -695,10 +695,10 @@ namespace CodeGenAPI45
     }
 
     /// <summary>
-    /// Writes, per foreign key whose referenced table is selected and has one primary key, code
-    /// reading the lazily loaded related object without loading it. The related property is named
-    /// as the business object names it: the referenced table, numbered when a second key refers
-    /// to the same table, or the table plus the column for a self-reference.
+    /// Writes, for framework 4, per foreign key whose referenced table is selected and has one
+    /// primary key, code reading the lazily loaded related object without loading it. The related
+    /// property is named as the business object names it: the referenced table, numbered when a
+    /// second key refers to the same table, or the table plus the column for a self-reference.
     /// </summary>
     private void WriteRelatedTable(StringBuilder sb)
     {
@@ -728,8 +728,9 @@ namespace CodeGenAPI45
           propName = Functions.GetNoneKeywordVariableName(propName, _language);
 
           // with only one primary key the
-          // dual select will not be generated
-          if (tbl.PrimaryKeyCount == 1)
+          // dual select will not be generated; the business object has the lazily loaded
+          // property only from framework 4
+          if (tbl.PrimaryKeyCount == 1 && _targetFramework == TargetFramework.DotNetFramework4)
           {
             varObjName = tbl.VariableObjName + "RelatedTo" + c.Name;
             // A self-referencing key would reuse the table's own property name, so the property is

@@ -599,14 +599,14 @@ namespace CodeGenAPI45
         if (operation == CrudOperation.Select || operation == CrudOperation.Update || operation == CrudOperation.Delete)
         {
           // Guid samples for select, update and delete are parsed from the sample text; insert
-          // always emits Guid.NewGuid().
-          if (_targetFramework == TargetFramework.DotNetFramework35)
+          // always emits Guid.NewGuid(). Guid.Parse exists only from framework 4.
+          if (_targetFramework == TargetFramework.DotNetFramework35 || _targetFramework == TargetFramework.DotNetFramework20)
           {
-            return "Guid.Parse(\"" + column.SampleData + "\")";
+            return "new Guid(\"" + column.SampleData + "\")";
           }
           else
           {
-            return "new Guid(\"" + column.SampleData + "\")";
+            return "Guid.Parse(\"" + column.SampleData + "\")";
           }
         }
         else
@@ -676,7 +676,7 @@ namespace CodeGenAPI45
         // when in the below crud operations, return a sample Guid value
         if (operation == CrudOperation.Select || operation == CrudOperation.Update || operation == CrudOperation.Delete)
         {
-          if (_targetFramework == TargetFramework.DotNetFramework20)
+          if (_targetFramework == TargetFramework.DotNetFramework35 || _targetFramework == TargetFramework.DotNetFramework20)
           {
             return "new Guid(\"\")";
           }
@@ -696,26 +696,44 @@ namespace CodeGenAPI45
     }
 
     /// <summary>
-    /// Writes, per foreign key whose referenced table is selected and has one primary key, code
-    /// reading the lazily loaded related object without loading it.
+    /// Writes, for framework 4, per foreign key whose referenced table is selected and has one
+    /// primary key, code reading the lazily loaded related object without loading it.
     /// </summary>
     private void WriteRelatedTable(StringBuilder sb)
     {
       Table tbl;
       string varObjName;
       string propName;
+      StringBuilder tempBuilder = new StringBuilder();
+      int counter = 0;
       foreach (Column c in _table.Columns)
       {
         if (c.IsForeignKey)
         {
           tbl = Functions.GetForeignTable(_table, c, _selectedTables);
 
+          if (tbl == null)
+          {
+            continue;
+          }
+
+          // The property is named as the business object names it: a repeated referenced table
+          // gets the running counter, then keyword renaming.
+          propName = c.ForeignKeyTableName;
+          if (tempBuilder.ToString().Contains(c.ForeignKeyTableName + ","))
+          {
+            counter++;
+            propName += counter.ToString();
+          }
+          tempBuilder.Append(c.ForeignKeyTableName + ",");
+          propName = Functions.GetNoneKeywordVariableName(propName, _language);
+
           // with only one primary key the
-          // dual select will not be generated
-          if (tbl != null && tbl.PrimaryKeyCount == 1)
+          // dual select will not be generated; the business object has the lazily loaded
+          // property only from framework 4
+          if (tbl.PrimaryKeyCount == 1 && _targetFramework == TargetFramework.DotNetFramework4)
           {
             varObjName = tbl.VariableObjName + "RelatedTo" + c.Name;
-            propName = tbl.Name;
             // A self-referencing key would reuse the table's own property name, so the property is
             // suffixed with the column name, e.g. Employee plus ManagerId gives EmployeeManagerId.
             if (_table.Name == tbl.Name)

@@ -236,7 +236,7 @@ namespace CodeGenAPI45
             string noneKeywordVariableName;
             foreach (Column column in _table.Columns)
             {
-                noneKeywordVariableName = Functions.GetNoneKeywordVariableName(column.NameCamelStyle, Enum.Language.CSharp);
+                noneKeywordVariableName = Functions.GetNoneKeywordVariableName(column.NameCamelStyle, Enum.Language.VB);
                 sb.Append("            Dim " + noneKeywordVariableName + " As " + column.SystemType + " = " + _table.VariableObjName + "." + column.Name + " \r\n");                
             }
 
@@ -358,7 +358,11 @@ namespace CodeGenAPI45
                 constValue = GetSampleData(column, operation);
                 sb.Append(constValue + ", ");                
             }
-            sb.Replace(",", "", sb.ToString().LastIndexOf(","), 1);
+            // a table without primary key has no comma to strip
+            if (sb.ToString().LastIndexOf(",") >= 0)
+            {
+                sb.Replace(",", "", sb.ToString().LastIndexOf(","), 1);
+            }
 
             return sb.ToString().Trim();
         }
@@ -464,10 +468,11 @@ namespace CodeGenAPI45
                     operation == CrudOperation.Update ||
                     operation == CrudOperation.Delete)
                 {
-                    if (_targetFramework == TargetFramework.DotNetFramework20) {
-                        return "Guid.Parse(\"" + column.SampleData + "\")";
-                    } else {
+                    // Guid.Parse exists only from framework 4
+                    if (_targetFramework == TargetFramework.DotNetFramework35 || _targetFramework == TargetFramework.DotNetFramework20) {
                         return "new Guid(\"" + column.SampleData + "\")";
+                    } else {
+                        return "Guid.Parse(\"" + column.SampleData + "\")";
                     }
                 }
                 return "Guid.NewGuid()";
@@ -535,7 +540,7 @@ namespace CodeGenAPI45
                     operation == CrudOperation.Update ||
                     operation == CrudOperation.Delete)
                 {
-                    if (_targetFramework == TargetFramework.DotNetFramework20)
+                    if (_targetFramework == TargetFramework.DotNetFramework35 || _targetFramework == TargetFramework.DotNetFramework20)
                     {
                         return "new Guid(\"\")";
                     }

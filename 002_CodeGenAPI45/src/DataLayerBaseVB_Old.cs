@@ -147,6 +147,7 @@ namespace CodeGenAPI45
                 sb.Append("              Dim command As New SqlCommand(sql, connection) \r\n");
             }
 
+            sb.Append("              Try \r\n");
             sb.Append("\r\n");
             sb.Append("              ' parameters\r\n");
 
@@ -247,14 +248,15 @@ namespace CodeGenAPI45
 
             sb.Append("              End If \r\n");
             sb.Append("\r\n");
-            // The generated cleanup is not in a Finally block, so an exception earlier in the
-            // generated method skips these Dispose and Close calls.
+            sb.Append("            ds.Dispose() \r\n");
+            sb.Append("            Return " + _table.VariableObjName + "\r\n");
+            // The generated cleanup is in a Finally block, so an exception earlier in the
+            // generated method still runs these Dispose and Close calls.
+            sb.Append("              Finally \r\n");
             sb.Append("            command.Dispose() \r\n");
             sb.Append("            connection.Close() \r\n");
             sb.Append("            connection.Dispose() \r\n");
-            sb.Append("            ds.Dispose() \r\n");
-            sb.Append("\r\n");
-            sb.Append("            Return " + _table.VariableObjName + "\r\n");
+            sb.Append("              End Try \r\n");
             sb.Append("         End Function \r\n");
         }
 
@@ -384,6 +386,7 @@ namespace CodeGenAPI45
             }
 
             sb.Append(" \r\n");
+            sb.Append("              Try \r\n");
             sb.Append("              Dim ds As DataSet = Dbase.GetDbaseDataSet(command) \r\n");
             sb.Append("              Dim " + _table.VariableObjCollectionName + " As New " + _table.Name + MyConstants.WordCollection + "() \r\n");
             sb.Append("              Dim " + _table.VariableObjName + " As " + _table.Name + " \r\n");
@@ -480,12 +483,13 @@ namespace CodeGenAPI45
             sb.Append("                 Next \r\n");
             sb.Append("              End If \r\n");
             sb.Append(" \r\n");
+            sb.Append("              ds.Dispose() \r\n");
+            sb.Append("              Return " + _table.VariableObjCollectionName + " \r\n");
+            sb.Append("              Finally \r\n");
             sb.Append("              command.Dispose() \r\n");
             sb.Append("              connection.Close() \r\n");
             sb.Append("              connection.Dispose() \r\n");
-            sb.Append("              ds.Dispose() \r\n");
-            sb.Append(" \r\n");
-            sb.Append("              Return " + _table.VariableObjCollectionName + " \r\n");
+            sb.Append("              End Try \r\n");
             sb.Append("         End Function \r\n");
         }
 
@@ -622,6 +626,7 @@ namespace CodeGenAPI45
             }
 
             sb.Append(" \r\n");
+            sb.Append("             Try \r\n");
 
             int counter = 0;
 
@@ -663,6 +668,15 @@ namespace CodeGenAPI45
                     }
 
                     sb.Append("                 " + column.NameCamelStyle + " = System.DBNull.Value \r\n");
+
+                    // XML is sent as its string form, so a NULL stays DBNull rather than becoming
+                    // DBNull's empty string.
+                    if (column.SystemType == "System.Xml.Linq.XElement")
+                    {
+                        sb.Append("             Else \r\n");
+                        sb.Append("                 " + column.NameCamelStyle + " = " + _table.VariableObjName + "." + column.Name + ".ToString() \r\n");
+                    }
+
                     sb.Append("             End If \r\n");
                     sb.Append(" \r\n");
                 }
@@ -738,7 +752,8 @@ namespace CodeGenAPI45
                     {
                         if (column.SystemType == "System.Xml.Linq.XElement")
                         {
-                            sb.Append("             command.Parameters.AddWithValue(\"@" + column.NameCamelStyle + "\", " + column.NameCamelStyle + ".ToString()) \r\n");
+                            // the local already holds the XML's string form or DBNull
+                            sb.Append("             command.Parameters.AddWithValue(\"@" + column.NameCamelStyle + "\", " + column.NameCamelStyle + ") \r\n");
                         }
                         else
                         {
@@ -776,16 +791,17 @@ namespace CodeGenAPI45
                 sb.Append("             command.ExecuteNonQuery() \r\n");   
             }
 
-            sb.Append(" \r\n");
-            sb.Append("             command.Dispose() \r\n");
-            sb.Append("             connection.Close() \r\n");
-            sb.Append("             connection.Dispose() \r\n");
-
             if (returnType != "void")
             {
                 sb.Append(" \r\n");
                 sb.Append("             Return " + newlyCreatedId + " \r\n");
             }
+
+            sb.Append("             Finally \r\n");
+            sb.Append("             command.Dispose() \r\n");
+            sb.Append("             connection.Close() \r\n");
+            sb.Append("             connection.Dispose() \r\n");
+            sb.Append("             End Try \r\n");
 
             if (returnType.ToLower() == "void")
             {
@@ -820,6 +836,7 @@ namespace CodeGenAPI45
             }
 
             sb.Append(" \r\n");
+            sb.Append("             Try \r\n");
 
             foreach (Column column in _table.PrimaryKeyColumns)
             {
@@ -831,9 +848,11 @@ namespace CodeGenAPI45
             sb.Append(" \r\n");
             sb.Append("             ' execute stored proc \r\n");
             sb.Append("             command.ExecuteNonQuery() \r\n");
+            sb.Append("             Finally \r\n");
             sb.Append("             command.Dispose() \r\n");
             sb.Append("             connection.Close() \r\n");
             sb.Append("             connection.Dispose() \r\n");
+            sb.Append("             End Try \r\n");
             sb.Append("         End Sub \r\n"); // end method
         }
     }

@@ -89,13 +89,14 @@ namespace CodeGenAPI45
       string name, systemType;
       foreach (Column column in _table.Columns)
       {
-        // Field names are made non-keyword with the C# rules, but the properties below read the
-        // raw camel-style name, so the two must agree.
+        // Field names are made non-keyword with the C# rules; the properties below read the
+        // same name.
         name = Functions.GetNoneKeywordVariableName(column.NameCamelStyle, Enum.Language.CSharp);
         systemType = column.SystemType;
-        // Nullable value columns get a Nullable field, while strings, Binary, object, XElement and
+        // Nullable value columns get a Nullable field, while strings, Binary, object, XElement,
+        // Boolean (whose property stays plain, so a Nothing field would throw in its getter) and
         // primary keys keep their plain type.
-        if (column.IsNullable && column.SystemType.ToLower() != "string" && column.SystemType != "System.Data.Linq.Binary" && column.SystemType != "object" && column.SystemType != "System.Xml.Linq.XElement" && !column.IsPrimaryKey)
+        if (column.IsNullable && column.SystemType.ToLower() != "string" && column.SystemType != "System.Data.Linq.Binary" && column.SystemType != "object" && column.SystemType != "System.Xml.Linq.XElement" && column.SystemType != "Boolean" && !column.IsPrimaryKey)
         {
           systemType = "System.Nullable(Of " + column.SystemType + ")";
         }
@@ -109,9 +110,10 @@ namespace CodeGenAPI45
     /// </summary>
     private void WriteProperties(StringBuilder sb)
     {
-      string systemType;
+      string name, systemType;
       foreach (Column column in _table.Columns)
       {
+        name = Functions.GetNoneKeywordVariableName(column.NameCamelStyle, Enum.Language.CSharp);
         // The property type appends the column's nullable marker, except for Boolean, which always
         // stays plain.
         systemType = column.SystemType + column.NullableChar;
@@ -169,10 +171,10 @@ namespace CodeGenAPI45
         sb.AppendLine("         <Display(Name:=\"" + column.NameWithSpaces + "\")> _");
         sb.AppendLine("         Public Property " + column.Name + "() As " + systemType);
         sb.AppendLine("             Get");
-        sb.AppendLine("                 Return _" + column.NameCamelStyle);
+        sb.AppendLine("                 Return _" + name);
         sb.AppendLine("             End Get");
         sb.AppendLine("             Set(ByVal value As " + systemType + ")");
-        sb.AppendLine("                 _" + column.NameCamelStyle + " = value");
+        sb.AppendLine("                 _" + name + " = value");
         sb.AppendLine("             End Set");
         sb.AppendLine("         End Property");
         sb.AppendLine(" ");

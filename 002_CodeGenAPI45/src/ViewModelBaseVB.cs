@@ -107,9 +107,9 @@ namespace CodeGenAPI45
                                 // Several columns can point to the same table, and each property
                                 // is added once. For example, BillToId and ShipToId both pointing
                                 // to Address give one AddressDropDownListData. The check tests the
-                                // name followed by a comma, but it is a substring test, so a name
-                                // ending in another name would also match.
-                                if (!existing.ToString().Contains(foreignClassName + ","))
+                                // whole name between commas, so a name ending in another name does
+                                // not match.
+                                if (!("," + existing.ToString()).Contains("," + foreignClassName + ","))
                                 {
                                     propertyInit.AppendLine("");
                                     propertyInit.AppendLine("         Public Property " + foreignClassName + "() As " + col.ForeignKeyTableName + MyConstants.WordCollection);
