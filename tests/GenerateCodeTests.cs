@@ -126,6 +126,30 @@ namespace Tests
         }
 
         [Fact]
+        public void SelectedTables_ThatCannotBeGenerated_SayWhyAndGiveTheWindowBack()
+        {
+            Get<RadioButton>("RbtnGenerateFromSelectedTables").Checked = true;
+
+            // Generate before the tables were loaded into the list.
+            TestHelpers.Answer(() => Call("BtnGenerateCode_Click"), DialogResult.OK, _boxes);
+
+            Assert.StartsWith("No tables were found!", _boxes.Single());
+            Assert.True(Get<TabControl>("TabControl1").Enabled);
+            Assert.True(Get<Button>("BtnGenerateCode").Enabled);
+
+            // A table ticked in the list that has been dropped from the database since: the run
+            // stops at its lookup, short of the bar's end.
+            _boxes.Clear();
+            Call("BtnLoadTables_Click");
+            Get<CheckedListBox>("ClbxTables").Items.Add("dbo.droppedtable", true);
+
+            Generate(progress => { });
+
+            Assert.StartsWith("An error occured while generating code", _boxes.Single());
+            Assert.True(Get<TabControl>("TabControl1").Enabled);
+        }
+
+        [Fact]
         public void AllViews_NamesTheErrorLogOfAViewThatCannotBeRead()
         {
             Get<RadioButton>("RbtnGenerateFromAllViews").Checked = true;

@@ -1,9 +1,11 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Configuration;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Net;
 using System.Reflection;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
@@ -127,6 +129,18 @@ namespace Tests
         }
 
         [Fact]
+        public void CheckForUpdates_DownloadThatFails_SaysSoAndStartsNothing()
+        {
+            string download = Path.Combine(Path.GetTempPath(), "WindowTests" + Guid.NewGuid().ToString("N") + ".exe");
+            typeof(Default).GetField("_softwareDownloadDirectoryAndName", _nonPublic).SetValue(_window, download);
+            MethodInfo completed = typeof(Default).GetMethod("SoftwareDownloadCompleted", _nonPublic);
+
+            Answer(() => completed.Invoke(_window, new object[] { new WebClient(), new AsyncCompletedEventArgs(new WebException("The remote server returned an error: (404) Not Found."), false, null) }), DialogResult.OK);
+
+            Assert.Contains("An error occured while download the software update.", _boxes.Single());
+        }
+
+        [Fact]
         public void RestoreAllSettings_PutsTheDefaultsBackAndForgetsThePassword()
         {
             Get<TextBox>("TxtServer").Text = "db-host";
@@ -174,6 +188,23 @@ namespace Tests
                 Get<CheckBox>("CbxOrganizeWebForms", next).Checked = false;
                 Assert.Equal("GridView_", Get<TextBox>("TxtGridViewRedirect", next).Text);
             }
+        }
+
+        [Fact]
+        public void Close_WithRememberPasswordUnticked_ForgetsThePasswordSavedBefore()
+        {
+            ShowWithoutLoad();
+            Get<TextBox>("TxtPassword").Text = "secret";
+            CheckBox remember = Get<CheckBox>("CbxRememberPassword");
+            remember.Checked = true;
+            // Saved with the password remembered, as a run of Generate Code saves it.
+            Call("RememberSettings");
+            remember.Checked = false;
+
+            Call("BtnClose_Click");
+            _settings.Reload();
+
+            Assert.Equal("", _settings["Password"]);
         }
 
         [Fact]

@@ -542,11 +542,16 @@ namespace AspxFormsGen45ProPlus
     }
     private String GetConnectionString()
     {
-      // Builds a SQL Server login string from the four textboxes with no escaping. For example,
-      // srv, Shop, u and p give "Data Source=srv;Initial Catalog=Shop;User ID=u;Password=p".
-      return "Data Source=" + TxtServer.Text + ";Initial Catalog=" +
-          TxtDatabase.Text +
-          ";User ID=" + TxtUserName.Text + ";Password=" + TxtPassword.Text;
+      // Builds a SQL Server login string from the four textboxes; the builder quotes a value that
+      // holds a semicolon or a quote. For example, srv, Shop, u and p give
+      // "Data Source=srv;Initial Catalog=Shop;User ID=u;Password=p".
+      return new System.Data.SqlClient.SqlConnectionStringBuilder
+      {
+        DataSource = TxtServer.Text,
+        InitialCatalog = TxtDatabase.Text,
+        UserID = TxtUserName.Text,
+        Password = TxtPassword.Text
+      }.ConnectionString;
     }
 
     /// <summary>
@@ -582,11 +587,17 @@ namespace AspxFormsGen45ProPlus
       // ShowPassword holds the remember-password checkbox state.
       AspxFormsGen45ProPlus.Properties.Settings.Default.ShowPassword =
           CbxRememberPassword.Checked;
-      // The password is written to settings only when remember-password is checked.
+      // The password is written to settings only when remember-password is checked; otherwise
+      // a password saved earlier is cleared.
       if (CbxRememberPassword.Checked)
       {
         AspxFormsGen45ProPlus.Properties.Settings.Default.Password =
             TxtPassword.Text;
+      }
+      else
+      {
+        AspxFormsGen45ProPlus.Properties.Settings.Default.Password =
+            String.Empty;
       }
       if (RbtnUseStoredProc.Checked)
       {
@@ -672,6 +683,8 @@ namespace AspxFormsGen45ProPlus
           IsCheckedWebFormAddEdit = CbxAddAndUpdateRecord.Checked;
       AspxFormsGen45ProPlus.Properties.Settings.Default.
           IsCheckedWebFormRecordDetails = CbxRecordDetails.Checked;
+      AspxFormsGen45ProPlus.Properties.Settings.Default.
+          IsCheckedWebFormUnbound = CbxUnboundWebForm.Checked;
       AspxFormsGen45ProPlus.Properties.Settings.Default.
           IsCheckedWebFormGridViewInline = CbxGridViewInline.Checked;
       AspxFormsGen45ProPlus.Properties.Settings.Default.

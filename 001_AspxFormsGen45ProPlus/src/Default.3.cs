@@ -213,7 +213,9 @@ namespace AspxFormsGen45ProPlus
 				progressBar.Value = progressBar.Maximum;
 				var logPath = _path + "\\ErrorLog.txt";
 				var msg = "";
-				if (_isCancelled)
+				if (e.Error != null)
+					msg = "An error occured while generating code: " + e.Error.Message;
+				else if (_isCancelled)
 					msg = "Code generation was cancelled.";
 				else if (RbtnGenerateFromAllTables.Checked)
 					msg = "Web Forms, Business Layer, and Data Layer code for all tables have been " +

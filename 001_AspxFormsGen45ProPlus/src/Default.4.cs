@@ -381,9 +381,9 @@ namespace AspxFormsGen45ProPlus
         {
             _progressCtr++;
 
-            BackgroundWorker1.ReportProgress(_progressCtr);
-
             _progressText = progressText;
+
+            BackgroundWorker1.ReportProgress(_progressCtr);
         }
 
         /// <summary>

@@ -717,6 +717,10 @@ namespace AspxFormsGen45ProPlus
 
                             BackgroundWorker1.RunWorkerAsync();
                         }
+                        else
+                        {
+                            ShowNoTableOrViewFoundError(null);
+                        }
                     }
                     else
                     {

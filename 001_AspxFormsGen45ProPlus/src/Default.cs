@@ -568,7 +568,8 @@ namespace AspxFormsGen45ProPlus
                             WebClient client = new WebClient();
                             client.DownloadFileCompleted += new AsyncCompletedEventHandler(SoftwareDownloadCompleted);
                             client.DownloadProgressChanged += new DownloadProgressChangedEventHandler(SoftwareDownloadProgressChanged);
-                            client.DownloadFileAsync(new Uri(isUpdateAvailable), _softwareDownloadDirectoryAndName);
+                            // An executable is fetched over https only, also when the link names http.
+                            client.DownloadFileAsync(new Uri(isUpdateAvailable.Replace("http://", "https://")), _softwareDownloadDirectoryAndName);
                         }
                         catch (Exception)
                         {
@@ -615,6 +616,17 @@ namespace AspxFormsGen45ProPlus
 
         void SoftwareDownloadCompleted(object sender, AsyncCompletedEventArgs e)
         {
+            ((WebClient)sender).Dispose();
+
+            if (e.Error != null)
+            {
+                MessageBox.Show("An error occured while download the software update.  Please try to download the update again.  If you get this error again, please try to download at a later date, or you may also contact us at support@vendor.example for help.", MySettings.AppTitle);
+                LblProgress.Text = string.Empty;
+                progressBar.Value = 0;
+                _softwareDownloadDirectoryAndName = string.Empty;
+                return;
+            }
+
             MessageBox.Show("Software Update download is completed.  Please go to " + _softwareDownloadDirectoryAndName + " to run the update.", MySettings.AppTitle);
             LblProgress.Text = string.Empty;
             progressBar.Value = 0;
