@@ -997,6 +997,24 @@ namespace CodeGenAPI45
 
             sb.AppendLine("                        BtnUpdateRecord.Visible = False");
             sb.AppendLine("                    End If");
+
+            // This Else pairs with the segment-count check, as in the C# version, so the plain add
+            // page with no segments opens in add mode too.
+            if (_isUseFriendlyUrls)
+            {
+                sb.AppendLine("                Else");
+                sb.AppendLine("                    ' no query strings, add a record");
+                foreach (Column pkColumn in _table.PrimaryKeyColumns)
+                {
+                    if (pkColumn.IsPrimaryKeyUnique)
+                    {
+                        sb.AppendLine("                    PnlPrimaryKey.Visible = False");
+                        break;
+                    }
+                }
+                sb.AppendLine("                    BtnUpdateRecord.Visible = False");
+            }
+
             sb.AppendLine("                End If");
             sb.AppendLine("            End If");
             sb.AppendLine("        End Sub");

@@ -411,7 +411,7 @@ namespace CodeGenAPI45
 					}
 					if (_gridViewType == GridViewType.Inline)
 					{
-						sb.AppendLine("                OnRowUpdated=\"GridView1_RowUpdated\" EnableModelValidation=\"true\"");
+						sb.AppendLine("                OnRowUpdating=\"GridView1_RowUpdating\" EnableModelValidation=\"true\"");
 					}
 				}
 				else
@@ -478,7 +478,7 @@ namespace CodeGenAPI45
 								detailsFilename = _organizeWebForm.PrefixForCheckedWebFormRecordDetails + col.ForeignKeyTableName + MyConstants.WordDotAspx;
 								if (_isOrganizeGeneratedWebForms)
 								{
-									detailsFilename = _organizeWebForm.FolderForCheckedWebFormAddEdit + "/" + col.ForeignKeyTableName + MyConstants.WordWeb + MyConstants.WordDotAspx;
+									detailsFilename = _organizeWebForm.FolderForCheckedWebFormRecordDetails + "/" + col.ForeignKeyTableName + MyConstants.WordWeb + MyConstants.WordDotAspx;
 								}
 
 								if (_isUseFriendlyUrls)
@@ -693,10 +693,11 @@ namespace CodeGenAPI45
 								if (tempTable != null)
 								{
 									detailsFilename = _organizeWebForm.PrefixForCheckedWebFormRecordDetails + col.ForeignKeyTableName + MyConstants.WordDotAspx;
-									// The link to the related record uses "?camelName=" by default
-									// and "/" with friendly URLs. The value itself is appended
-									// inside the template.
-									operation = "?" + col.NameCamelStyle + "=";
+									// The link to the related record passes the value in a query
+									// parameter named after the lower-cased referenced column, the
+									// name the details page reads, and after "/" with friendly URLs.
+									// The value itself is appended inside the template.
+									operation = "?" + col.ForeignKeyColumnNameNoSpaces.ToLower() + "=";
 
 									if (_isOrganizeGeneratedWebForms)
 									{
@@ -713,7 +714,7 @@ namespace CodeGenAPI45
 									// AppendDataBoundItems keeps the "Select One" item, whose
 									// value is empty, in front of the bound items. SelectedValue
 									// binds to the foreign key column.
-									sb.AppendLine("			                <asp:DropDownList ID=\"Ddl" + col.Name + "\" SkinID=\"DropDownInline\" SelectMethod=\"Get" + col.ForeignKeyTableName + "DropDownListData\" DataValueField=\"" + col.ForeignKeyColumnName + "\" DataTextField=\"" + tempTable.DataTextField + "\" SelectedValue='<%# BindItem." + col.ForeignKeyColumnName + " %>' AppendDataBoundItems=\"true\"  runat=\"server\">");
+									sb.AppendLine("			                <asp:DropDownList ID=\"Ddl" + col.Name + "\" SkinID=\"DropDownInline\" SelectMethod=\"Get" + col.ForeignKeyTableName + "DropDownListData\" DataValueField=\"" + col.ForeignKeyColumnName + "\" DataTextField=\"" + tempTable.DataTextField + "\" SelectedValue='<%# BindItem." + col.Name + " %>' AppendDataBoundItems=\"true\"  runat=\"server\">");
 									sb.AppendLine("			                    <asp:ListItem Value=\"\">Select One</asp:ListItem>");
 									sb.AppendLine("			                </asp:DropDownList>");
 									sb.AppendLine("			            </EditItemTemplate>");

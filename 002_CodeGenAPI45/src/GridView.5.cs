@@ -240,11 +240,12 @@ namespace CodeGenAPI45
                         else
                         {
                             // In the Eval branch of a self-referencing table, the cell evaluates
-                            // the foreign column name against the current row itself, not through
-                            // a navigation property.
+                            // the foreign column through the navigation property named after the
+                            // table and the key column, as the Item branch does, so it shows the
+                            // referenced row, not the current one.
                             if (_table.Name == foreignTable.Name)
                             {
-                                sb.AppendLine("                                            <td><%# Eval(\"" + col.Name + "\")%></td>");
+                                sb.AppendLine("                                            <td><%# Eval(\"" + itemAccessName + column.Name + ".Value." + col.Name + "\")%></td>");
                             }
                             else
                             {

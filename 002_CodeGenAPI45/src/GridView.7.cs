@@ -144,6 +144,9 @@ namespace CodeGenAPI45
                             }
                             sb.AppendLine("            " + _table.Name + " " + _table.VariableObjName + " = " + _table.Name + ".SelectByPrimaryKey(" + Functions.GetCommaDelimitedPrimaryKeys(_table, _language) + ");");
                         }
+                        else if (_table.FirstPrimaryKeySystemTypeNative.ToLower() == "guid")
+                            sb.AppendLine("            " + _table.Name + " " + _table.VariableObjName +
+                                " = " + _table.Name + ".SelectByPrimaryKey(new Guid(ibtn.AlternateText));");
                         else
                             sb.AppendLine("            " + _table.Name + " " + _table.VariableObjName +
                                 " = " + _table.Name + ".SelectByPrimaryKey(Convert.To" + _table.FirstPrimaryKeySystemTypeNative + "(ibtn.AlternateText));");
@@ -207,6 +210,9 @@ namespace CodeGenAPI45
                             }
                             sb.AppendLine("            Dim " + _table.VariableObjName + " As " + _table.Name + " = " + _table.Name + ".SelectByPrimaryKey(" + Functions.GetCommaDelimitedPrimaryKeys(_table, _language) + ")");
                         }
+                        else if (_table.FirstPrimaryKeySystemTypeNative.ToLower() == "guid")
+                            sb.AppendLine("            Dim " + _table.VariableObjName +
+                                " As " + _table.Name + " = " + _table.Name + ".SelectByPrimaryKey(New Guid(ibtn.AlternateText))");
                         else
                             sb.AppendLine("            Dim " + _table.VariableObjName +
                                 " As " + _table.Name + " = " + _table.Name + ".SelectByPrimaryKey(Convert.To" + _table.FirstPrimaryKeySystemTypeNative + "(ibtn.AlternateText))");

@@ -223,7 +223,7 @@ namespace CodeGenAPI45
         {
             if(column.SystemType.ToLower().Contains("int") || column.SystemType.ToLower() == "decimal" || column.SystemType.ToLower() == "single" || 
                 column.SystemType.ToLower() == "long" || column.SystemType.ToLower() == "short" || column.SystemType.ToLower() == "double" ||
-                column.SystemType.Contains("date"))
+                column.SystemType.ToLower().Contains("date"))
             {
                 if(_language == Language.CSharp)
                 {
@@ -236,9 +236,7 @@ namespace CodeGenAPI45
                     validation.AppendLine("");
                     validation.AppendLine("                    if (!is" + column.Name + "Valid)");
                     validation.AppendLine("                    {");
-                    // The date test on SystemType is case-sensitive, while the numeric tests
-                    // lower-case the name first.
-                    if(column.SystemType.Contains("date"))
+                    if(column.SystemType.ToLower().Contains("date"))
                         validation.AppendLine("                        sb.Append(\"- " + column.NameWithSpaces + " is an invalid date<br>\");");
                     else
                         validation.AppendLine("                        sb.Append(\"- " + column.NameWithSpaces + " is an invalid number<br>\");");
@@ -254,7 +252,7 @@ namespace CodeGenAPI45
                     validation.AppendLine("                    Dim is" + column.Name + "Valid As Boolean = " + column.SystemTypeNative + ".TryParse(" + column.WebControllValue + ", " + column.NameCamelStyle + ")");
                     validation.AppendLine("");
                     validation.AppendLine("                    If Not is" + column.Name + "Valid Then");
-                    if (column.SystemType.Contains("date"))
+                    if (column.SystemType.ToLower().Contains("date"))
                         validation.AppendLine("                        sb.Append(\"- " + column.NameWithSpaces + " is an invalid date<br>\")");
                     else
                         validation.AppendLine("                        sb.Append(\"- " + column.NameWithSpaces + " is an invalid number<br>\")");
@@ -625,7 +623,7 @@ namespace CodeGenAPI45
 
                     // The Contains checks keep a column from being added twice when both the
                     // required and the data-type builders are fed the same lists.
-                    if(isFillFieldValueVariables && !fieldValueVariables.ToString().Contains(column.NameCamelStyle + "Value"))
+                    if(isFillFieldValueVariables && !(", " + fieldValueVariables.ToString()).Contains(", " + column.NameCamelStyle + "Value, "))
                         fieldValueVariables.Append(column.NameCamelStyle + "Value, ");
 
                     if(isFillFieldValueVariablesWithStringDataType)
@@ -639,7 +637,7 @@ namespace CodeGenAPI45
                         }
                         else
                         {
-                            if (!fieldValueVariablesWithStringDataType.ToString().Contains(column.NameCamelStyle + "Value As String"))
+                            if (!(", " + fieldValueVariablesWithStringDataType.ToString()).Contains(", " + column.NameCamelStyle + "Value As String"))
                                 fieldValueVariablesWithStringDataType.Append(column.NameCamelStyle + "Value As String, ");
                         }
                     }

@@ -99,9 +99,9 @@ namespace CodeGenAPI45
                     {
                         // The same builders are also passed to
                         // AppendAddNewRecordRequiredValidation for each column, so an entry
-                        // already in the builder is not appended again. Contains is a substring
-                        // test over all the text gathered so far.
-                        if (!fieldValueVariables.ToString().Contains(column.NameCamelStyle + "Value"))
+                        // already in the builder is not appended again. Whole entries are
+                        // compared, so nameValue is still added after surnameValue.
+                        if (!(", " + fieldValueVariables.ToString()).Contains(", " + column.NameCamelStyle + "Value, "))
                         {
                             fieldValueVariables.Append(column.NameCamelStyle + "Value, ");
                         }
@@ -118,7 +118,7 @@ namespace CodeGenAPI45
                         }
                         else
                         {
-                            if (!fieldValueVariablesWithStringDataType.ToString().Contains(column.NameCamelStyle + "Value As String"))
+                            if (!(", " + fieldValueVariablesWithStringDataType.ToString()).Contains(", " + column.NameCamelStyle + "Value As String"))
                             {
                                 fieldValueVariablesWithStringDataType.Append(column.NameCamelStyle + "Value As String, ");
                             }
@@ -177,44 +177,61 @@ namespace CodeGenAPI45
             StringBuilder dataTypeValidation = new StringBuilder();
             StringBuilder fieldValueVariablesWithStringDataType = new StringBuilder();
             StringBuilder controlValues = new StringBuilder();
+            int parametersLength;
 
             foreach (Column column in _table.PrimaryKeyColumns)
             {
                 if (!column.IsPrimaryKeyUnique)
                 {
-                    i = i + 1;
+                    // Only a key column that is no foreign key gets an edit box in the grid, so
+                    // only it has an entry in e.NewValues. A foreign key column is shown
+                    // read-only, and its value is read from e.Keys instead.
+                    if (!column.IsForeignKey)
+                        i = i + 1;
+
                     // Flags: no validation text, the name goes into isFormValidParameters, no
-                    // typed parameters, e.NewValues assignments are added, no control values.
-                    AppendAddNewRecordRequiredValidation(validation, isFormValidParameters, fieldValueVariablesWithStringDataType, fieldValueAssignments, controlValues, column, false, true, false, true, false, i);
-                    AppendAddNewRecordDataTypeValidation(dataTypeValidation, isFormValidParameters, fieldValueVariablesWithStringDataType, fieldValueAssignments, controlValues, column, false, true, false, true, false, i);
+                    // typed parameters, e.NewValues assignments are added for a key with an edit
+                    // box, no control values.
+                    parametersLength = isFormValidParameters.Length;
+                    AppendAddNewRecordRequiredValidation(validation, isFormValidParameters, fieldValueVariablesWithStringDataType, fieldValueAssignments, controlValues, column, false, true, false, !column.IsForeignKey, false, i);
+                    AppendAddNewRecordDataTypeValidation(dataTypeValidation, isFormValidParameters, fieldValueVariablesWithStringDataType, fieldValueAssignments, controlValues, column, false, true, false, !column.IsForeignKey, false, i);
+
+                    if (column.IsForeignKey && isFormValidParameters.Length != parametersLength)
+                        fieldValueAssignments.AppendLine("            string " + column.NameCamelStyle + "Value = Convert.ToString(e.Keys[\"" + column.Name + "\"]);");
                 }
             }
 
-            // The index restarts for non-key columns and counts every non-key column, including
-            // ones the methods skip, so it stays equal to the column's position among the non-key
-            // columns of _table.Columns. Example: Id (key), Name, UnitPrice, Created gives Name 0,
+            // The non-key columns' entries follow the key columns' edit boxes, so the index goes
+            // on from them. It counts every non-key column, including ones the methods skip,
+            // except bit columns, which are toggled by an image button and have no entry in
+            // e.NewValues. Example: Id (key), Name, Active (bit), UnitPrice, Created gives Name 0,
             // UnitPrice 1, Created 2.
-            i = -1;
             foreach (Column column in _table.Columns)
             {
                 if (!column.IsPrimaryKey)
                 {
-                    i = i + 1;
+                    if (column.SQLDataType != SQLType.bit)
+                        i = i + 1;
+
                     AppendAddNewRecordRequiredValidation(validation, isFormValidParameters, fieldValueVariablesWithStringDataType, fieldValueAssignments, controlValues, column, false, true, false, true, false, i);
                     AppendAddNewRecordDataTypeValidation(dataTypeValidation, isFormValidParameters, fieldValueVariablesWithStringDataType, fieldValueAssignments, controlValues, column, false, true, false, true, false, i);
                 }
             }
             
             //-------- Row Update -------
+            // The check runs before the update, and cancels it when the values are invalid.
             sb.AppendLine("");
-            sb.AppendLine("        protected void GridView1_RowUpdated(object sender, GridViewUpdatedEventArgs e)");
+            sb.AppendLine("        protected void GridView1_RowUpdating(object sender, GridViewUpdateEventArgs e)");
             sb.AppendLine("        {");
             sb.Append(fieldValueAssignments.ToString());
             sb.AppendLine("");
             // Each entry was appended with a trailing ", ", so the gathered list goes through
             // Functions.RemoveLastComma before it becomes the argument list.
             sb.AppendLine("            if (!IsFormValid(" + Functions.RemoveLastComma(isFormValidParameters.ToString()) + "))");
+            sb.AppendLine("            {");
+            sb.AppendLine("                e.Cancel = true;");
             sb.AppendLine("                Functions.ShowModalHtmlError(_validationErrors, this, \"An error occured on item update!\");");
+            sb.AppendLine("            }");
             sb.AppendLine("        }");
         }
 
@@ -233,23 +250,31 @@ namespace CodeGenAPI45
             StringBuilder dataTypeValidation = new StringBuilder();
             StringBuilder fieldValueVariablesWithStringDataType = new StringBuilder();
             StringBuilder controlValues = new StringBuilder();
+            int parametersLength;
 
             foreach (Column column in _table.PrimaryKeyColumns)
             {
                 if (!column.IsPrimaryKeyUnique)
                 {
-                    i = i + 1;
-                    AppendAddNewRecordRequiredValidation(validation, isFormValidParameters, fieldValueVariablesWithStringDataType, fieldValueAssignments, controlValues, column, false, true, false, true, false, i);
-                    AppendAddNewRecordDataTypeValidation(dataTypeValidation, isFormValidParameters, fieldValueVariablesWithStringDataType, fieldValueAssignments, controlValues, column, false, true, false, true, false, i);
+                    if (!column.IsForeignKey)
+                        i = i + 1;
+
+                    parametersLength = isFormValidParameters.Length;
+                    AppendAddNewRecordRequiredValidation(validation, isFormValidParameters, fieldValueVariablesWithStringDataType, fieldValueAssignments, controlValues, column, false, true, false, !column.IsForeignKey, false, i);
+                    AppendAddNewRecordDataTypeValidation(dataTypeValidation, isFormValidParameters, fieldValueVariablesWithStringDataType, fieldValueAssignments, controlValues, column, false, true, false, !column.IsForeignKey, false, i);
+
+                    if (column.IsForeignKey && isFormValidParameters.Length != parametersLength)
+                        fieldValueAssignments.AppendLine("            Dim " + column.NameCamelStyle + "Value As String = Convert.ToString(e.Keys(\"" + column.Name + "\"))");
                 }
             }
 
-            i = -1;
             foreach (Column column in _table.Columns)
             {
                 if (!column.IsPrimaryKey)
                 {
-                    i = i + 1;
+                    if (column.SQLDataType != SQLType.bit)
+                        i = i + 1;
+
                     AppendAddNewRecordRequiredValidation(validation, isFormValidParameters, fieldValueVariablesWithStringDataType, fieldValueAssignments, controlValues, column, false, true, false, true, false, i);
                     AppendAddNewRecordDataTypeValidation(dataTypeValidation, isFormValidParameters, fieldValueVariablesWithStringDataType, fieldValueAssignments, controlValues, column, false, true, false, true, false, i);
                 }
@@ -258,10 +283,11 @@ namespace CodeGenAPI45
             
             //-------- Row Update -------
             sb.AppendLine("");
-            sb.AppendLine("        Protected Sub GridView1_RowUpdated(sender As Object, e As GridViewUpdatedEventArgs) Handles GridView1.RowUpdated");
+            sb.AppendLine("        Protected Sub GridView1_RowUpdating(sender As Object, e As GridViewUpdateEventArgs) Handles GridView1.RowUpdating");
             sb.Append(fieldValueAssignments.ToString());
             sb.AppendLine("");
             sb.AppendLine("            If Not IsFormValid(" + Functions.RemoveLastComma(isFormValidParameters.ToString()) + ") Then");
+            sb.AppendLine("                e.Cancel = True");
             sb.AppendLine("                Functions.ShowModalHtmlError(_validationErrors, Me, \"An error occured on item update!\")");
             sb.AppendLine("            End If");
             sb.AppendLine("        End Sub");

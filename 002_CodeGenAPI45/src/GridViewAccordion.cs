@@ -111,8 +111,9 @@ namespace CodeGenAPI45
                                 // table, so a second foreign key from the same referencing table
                                 // would write to the same files. Only the first such key gets a
                                 // page. Names are recorded with a trailing comma in one plain
-                                // string.
-                                if (!tablesCheckedInCaseTablesHasMultipleForeignKeysToOneTable.ToString().Contains(referencingTableName + ","))
+                                // string, and compared whole, so Suppliers is not taken for the
+                                // PreferredSuppliers already recorded.
+                                if (!("," + tablesCheckedInCaseTablesHasMultipleForeignKeysToOneTable.ToString()).Contains("," + referencingTableName + ","))
                                 {
                                     _referencingTable = Functions.GetTableFromSelectedTables(referencingTableOwner, referencingTableName, _selectedTables);
                                     // A referencing table that isn't among the selected tables
@@ -246,7 +247,7 @@ namespace CodeGenAPI45
                 sb.AppendLine("        public " + _referencingTable.Name + MyConstants.WordCollection + " GetGridData([Control]" + _table.FirstPrimaryKeySystemType + nullableDataType + " Hf" + _table.FirstPrimaryKeyName + ")");
                 sb.AppendLine("        {");
                 sb.AppendLine("            " + isParentKeyValid);
-                sb.AppendLine("                return " + _referencingTable.Name + ".Select" + _referencingTable.Name + MyConstants.WordCollection + "By" + _referencingColumnName + "(" + gridViewKeyValue + ");");
+                sb.AppendLine("                return " + _referencingTable.Name + ".Select" + _referencingTable.Name + MyConstants.WordCollection + "By" + _table.Name + "(" + gridViewKeyValue + ");");
                 sb.AppendLine("            else");
                 // No key in the hidden field gives null, so that grid binds no rows.
                 sb.AppendLine("                return null;");
@@ -271,6 +272,11 @@ namespace CodeGenAPI45
                 // Convert.ToInt32(HfCustomerId.Value).
                 string gridViewKeyValue = "Convert.To" + _table.FirstPrimaryKeySystemTypeNative + "(Hf" + _table.FirstPrimaryKeyName + ".Value)";
                 string isParentKeyValid = "If Hf" + _table.FirstPrimaryKeyName + ".HasValue Then";
+                // Convert has no ToGuid, and the nullable Guid's value is a Guid already.
+                if (_table.FirstPrimaryKeySystemTypeNative.ToLower() == "guid")
+                {
+                    gridViewKeyValue = "Hf" + _table.FirstPrimaryKeyName + ".Value";
+                }
                 if (_table.FirstPrimaryKeySystemType.ToLower() == "string")
                 {
                     nullableDataType = string.Empty;
