@@ -162,7 +162,8 @@ namespace CodeGenAPI45
                 {
                     string referencingTableName = Functions.ConvertToPascal(row[2].ToString());
 
-                    if (!referencingTablesDone.ToString().Contains(referencingTableName + ","))
+                    // Names are compared whole, so Suppliers is not taken for PreferredSuppliers.
+                    if (!("," + referencingTablesDone.ToString()).Contains("," + referencingTableName + ","))
                     {
                         Table referencingTable = Functions.GetTableFromSelectedTables(Functions.ConvertToPascal(row[1].ToString()), referencingTableName, _selectedTables);
                         if (referencingTable != null)
