@@ -184,6 +184,27 @@ namespace Tests
             Assert.Contains("<div id=\"divAddEditRecord\"", Read("GridViewAddEdit_OrderDetails.aspx"));
         }
 
+        [Fact]
+        public void GeneratedCodeHtm_ListsEachForeignKeyProcedureUnderItsOwnName()
+        {
+            Tables tables = LoadTables("TABLE", "Products");
+
+            new GeneratedCodeHtm(_path + "\\GeneratedCode.htm", "Sample Title", tables, null, Language.CSharp, _path, true, 1, "", "", DatabaseObjectToGenerateFrom.Tables, ApplicationVersion.ProfessionalPlus, true, ApplicationType.ASPNET45);
+
+            List<string> procedures = Matches(Read("GeneratedCode.htm"), "<li>(Products_\\w+ByCategoryID)</li>").ToList();
+            Assert.Equal(new[] { "Products_GetRecordCountByCategoryID", "Products_SelectAllByCategoryID", "Products_SelectSkipAndTakeByCategoryID" }, procedures);
+        }
+
+        [Fact]
+        public void PackagesConfig_ListsEachPackageOnce()
+        {
+            new PackagesConfigFile45(_path + "\\packages.config", true);
+
+            List<string> ids = Matches(Read("packages.config"), "<package id=\"([^\"]+)\"").ToList();
+            Assert.Contains("jQuery", ids);
+            Assert.Equal(ids.Distinct(), ids);
+        }
+
         /// <summary>
         /// The page loads the script, and every function its head script and buttons call is
         /// defined by the page itself or the script; expected names that it must call.

@@ -95,6 +95,73 @@ namespace Tests
         }
 
         [Fact]
+        public void BusinessObjectBaseVB_NamesAKeyToATableWhoseNameEndsAnotherAsThatTable()
+        {
+            Directory.CreateDirectory(_codePath + MyConstants.DirectoryBusinessObjectBase);
+            DataTable referencedTables = new Dbase(_connectionString).GetReferencedTables("SampleDb");
+
+            foreach (Language language in new[] { Language.VB, Language.CSharp })
+            {
+                Tables tables = new Tables();
+                foreach (string name in new[] { "Categories", "PreferredSuppliers", "Suppliers", "Employees" })
+                {
+                    tables.Add(TestHelpers.LoadTable("TABLE", name, language, _path));
+                }
+                foreach (Table table in tables)
+                {
+                    if (language == Language.VB)
+                        new BusinessObjectBaseVB(table, tables, referencedTables, _nameSpace, _codePath, TargetFramework.DotNetFramework4, DatabaseObjectToGenerateFrom.Tables, false, ApplicationVersion.ProfessionalPlus, ApplicationType.ASPNET45, "");
+                    else
+                        new BusinessObjectBase(table, tables, referencedTables, _nameSpace, _codePath, TargetFramework.DotNetFramework4, DatabaseObjectToGenerateFrom.Tables, false, ApplicationVersion.ProfessionalPlus, ApplicationType.ASPNET45, "");
+                }
+            }
+
+            // Employees keys to PreferredSuppliers and to Suppliers: the second is no repeat of the first.
+            string employees = File.ReadAllText(_codePath + MyConstants.DirectoryBusinessObjectBase + "EmployeesBase.vb");
+            Assert.Contains("Public ReadOnly Property Suppliers() As Lazy(Of Suppliers)", employees);
+            Assert.Contains("Public Shared Function SelectEmployeesCollectionBySuppliers(supplierID As Integer)", employees);
+            Assert.Contains("Employees.SelectEmployeesCollectionBySuppliers(value)", File.ReadAllText(_codePath + MyConstants.DirectoryBusinessObjectBase + "SuppliersBase.vb"));
+            Assert.Contains("Public ReadOnly Property SuppliersCollection()", File.ReadAllText(_codePath + MyConstants.DirectoryBusinessObjectBase + "CategoriesBase.vb"));
+            employees = File.ReadAllText(_codePath + MyConstants.DirectoryBusinessObjectBase + "EmployeesBase.cs");
+            Assert.DoesNotContain("Suppliers1", employees);
+            Assert.Contains("public static EmployeesCollection SelectEmployeesCollectionBySuppliers(int supplierID)", employees);
+            Assert.Contains("public Lazy<SuppliersCollection> SuppliersCollection", File.ReadAllText(_codePath + MyConstants.DirectoryBusinessObjectBase + "CategoriesBase.cs"));
+        }
+
+        [Fact]
+        public void BusinessObjectBaseVB_SearchTakesTheXmlColumnAsItIs()
+        {
+            Directory.CreateDirectory(_codePath + MyConstants.DirectoryBusinessObjectBase);
+            Table table = TestHelpers.LoadTable("TABLE", "Employees", Language.VB, _path);
+
+            new BusinessObjectBaseVB(table, new Tables { table }, null, _nameSpace, _codePath, TargetFramework.DotNetFramework4, DatabaseObjectToGenerateFrom.Tables, true, ApplicationVersion.ProfessionalPlus, ApplicationType.ASPNET45, "");
+            new BusinessObjectBase(TestHelpers.LoadTable("TABLE", "Employees", Language.CSharp, _path), new Tables(), null, _nameSpace, _codePath, TargetFramework.DotNetFramework4, DatabaseObjectToGenerateFrom.Tables, true, ApplicationVersion.ProfessionalPlus, ApplicationType.ASPNET45, "");
+
+            // XElement is a class: neither Nullable(Of XElement) nor XElement? compiles for .NET 4.
+            string vb = File.ReadAllText(_codePath + MyConstants.DirectoryBusinessObjectBase + "EmployeesBase.vb");
+            Assert.Contains("SelectAllDynamicWhere(employeeID As System.Nullable(Of Guid), surname As String, name As String, isActive As System.Nullable(Of Boolean), reportsTo As System.Nullable(Of Guid), preferredSupplierID As System.Nullable(Of Integer), supplierID As System.Nullable(Of Integer), notes As System.Xml.Linq.XElement)", vb);
+            Assert.DoesNotContain("Nullable(Of System.Xml.Linq.XElement)", vb);
+            string cs = File.ReadAllText(_codePath + MyConstants.DirectoryBusinessObjectBase + "EmployeesBase.cs");
+            Assert.Contains("SelectAllDynamicWhere(Guid? employeeID, string surname, string name, bool? isActive, Guid? reportsTo, int? preferredSupplierID, int? supplierID, System.Xml.Linq.XElement notes)", cs);
+            Assert.DoesNotContain("XElement?", cs);
+        }
+
+        [Fact]
+        public void BusinessObjectBaseVB_WritesVisualBasicForFramework2()
+        {
+            Directory.CreateDirectory(_codePath + MyConstants.DirectoryBusinessObjectBase);
+            Table table = TestHelpers.LoadTable("TABLE", "Products", Language.VB, _path);
+
+            new BusinessObjectBaseVB(table, new Tables { table }, null, _nameSpace, _codePath, TargetFramework.DotNetFramework20, DatabaseObjectToGenerateFrom.Tables, false, ApplicationVersion.ProfessionalPlus, ApplicationType.ASPNET45, "");
+
+            string code = File.ReadAllText(_codePath + MyConstants.DirectoryBusinessObjectBase + "ProductsBase.vb");
+            Assert.Contains("Public Property ProductName() As String", code);
+            Assert.Contains("Public Property CategoryID() As System.Nullable(Of Integer)", code);
+            Assert.DoesNotContain("///", code);
+            Assert.DoesNotContain(";", code);
+        }
+
+        [Fact]
         public void DynamicSqlVB_WritesEveryMethodTheDataLayerBaseCalls()
         {
             Table table = TestHelpers.LoadTable("TABLE", "Products", Language.VB, _path);
@@ -135,6 +202,16 @@ namespace Tests
             string sql = File.ReadAllText(_codePath + MyConstants.DirectoryDynamicSQL + "ProductsSql.vb");
             Assert.Contains(paging, sql);
             Assert.Contains(searchPaging, sql);
+        }
+
+        [Fact]
+        public void DynamicSqlVB_SelectsByAGuidKeyAndNamesAKeyToATableWhoseNameEndsAnotherAsThatTable()
+        {
+            new DynamicSqlVB(TestHelpers.LoadTable("TABLE", "Employees", Language.VB, _path), new Tables(), _nameSpace, _codePath, DatabaseObjectToGenerateFrom.Tables, ApplicationType.ASPNET45, true, "");
+
+            string sql = File.ReadAllText(_codePath + MyConstants.DirectoryDynamicSQL + "EmployeesSql.vb");
+            Assert.Contains("sb.Append(\"WHERE [ReportsTo] = '\" & reportsTo.ToString() & \"'\")", sql);
+            Assert.Contains("Friend Shared Function SelectAllBySuppliers(ByVal supplierID As Integer)", sql);
         }
 
         [Fact]

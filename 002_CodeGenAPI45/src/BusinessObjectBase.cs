@@ -203,7 +203,7 @@ namespace CodeGenAPI45
                     {
                         string fkTableName = column.ForeignKeyTableName;
 
-                        if (sb1.ToString().Contains(column.ForeignKeyTableName + ","))
+                        if (("," + sb1.ToString()).Contains("," + column.ForeignKeyTableName + ","))
                         {
                             numberWithSameFKTable++;
                             fkTableName = fkTableName + numberWithSameFKTable.ToString();
@@ -322,7 +322,7 @@ namespace CodeGenAPI45
                     {
                         string fkTableName = column.ForeignKeyTableName;
 
-                        if (sb1.ToString().Contains(column.ForeignKeyTableName + ","))
+                        if (("," + sb1.ToString()).Contains("," + column.ForeignKeyTableName + ","))
                         {
                             numberWithSameFKTable++;
                             fkTableName = fkTableName + numberWithSameFKTable.ToString();
@@ -424,7 +424,7 @@ namespace CodeGenAPI45
                             //from LoginID such as UpdatedBy and CreatedBy...
                             //These tables have 2 FK relationship: LoginMaster to UpdatedBy and LoginMaster to CreatedBy.
                             //If we don't check for duplication we'll get a compile error.
-                            if (!sb1.ToString().Contains(fkTableName + ","))
+                            if (!("," + sb1.ToString()).Contains("," + fkTableName + ","))
                             {
                                 // Referencing tables that were not selected are skipped since
                                 // their collection class does not exist.
@@ -503,7 +503,7 @@ namespace CodeGenAPI45
                     {
                         string fkTableName = column.ForeignKeyTableName;
 
-                        if (sb1.ToString().Contains(column.ForeignKeyTableName + ","))
+                        if (("," + sb1.ToString()).Contains("," + column.ForeignKeyTableName + ","))
                         {
                             numberWithSameFKTable++;
                             fkTableName = fkTableName + numberWithSameFKTable.ToString();
@@ -555,7 +555,7 @@ namespace CodeGenAPI45
                         string fkCamel = Functions.ConvertToCamel(column.ForeignKeyTableName);
                         string fkName = column.ForeignKeyTableName;
 
-                        if (sb1.ToString().Contains(column.ForeignKeyTableName + ","))
+                        if (("," + sb1.ToString()).Contains("," + column.ForeignKeyTableName + ","))
                         {
                             numberWithSameFKTable++;
                             fkName = fkName + numberWithSameFKTable.ToString();
@@ -872,9 +872,9 @@ namespace CodeGenAPI45
                     if (!column.IsBinaryOrSpatialDataType)
                     {
                         // Value types are nullable so a caller can pass null to mean no filter
-                        // on that column.
-                        if (column.SystemType.ToLower() == "string")
-                            sb1.Append("string " + column.NameCamelStyle + ", ");
+                        // on that column; strings, XElement and object already take null.
+                        if (column.SystemType.ToLower() == "string" || column.SystemType == "System.Xml.Linq.XElement" || column.SystemType == "object")
+                            sb1.Append(column.SystemType + " " + column.NameCamelStyle + ", ");
                         else
                             sb1.Append(column.SystemType + "? " + column.NameCamelStyle + ", ");
 
@@ -917,8 +917,8 @@ namespace CodeGenAPI45
                 {
                     if (!column.IsBinaryOrSpatialDataType)
                     {
-                        if (column.SystemType.ToLower() == "string")
-                            sb1.Append("string " + column.NameCamelStyle + ", ");
+                        if (column.SystemType.ToLower() == "string" || column.SystemType == "System.Xml.Linq.XElement" || column.SystemType == "object")
+                            sb1.Append(column.SystemType + " " + column.NameCamelStyle + ", ");
                         else
                             sb1.Append(column.SystemType + "? " + column.NameCamelStyle + ", ");
 
@@ -975,7 +975,7 @@ namespace CodeGenAPI45
                     //from LoginID such as UpdatedBy and CreatedBy...
                     //These tables have 2 FK relationship: LoginMaster to UpdatedBy and LoginMaster to CreatedBy.
                     //If we don't check for duplication we'll get a compile error.
-                    if (sb1.ToString().Contains(column.ForeignKeyTableName + ","))
+                    if (("," + sb1.ToString()).Contains("," + column.ForeignKeyTableName + ","))
                     {
                         numberWithSameFKTable++;
                         fkTableName = fkTableName + numberWithSameFKTable.ToString();

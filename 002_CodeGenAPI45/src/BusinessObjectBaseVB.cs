@@ -230,10 +230,9 @@ namespace CodeGenAPI45
                     if (tableFK != null)
                     {
                         string fkTableName = column.ForeignKeyTableName;
-                        // The Contains check is a substring test on the comma list, so a table
-                        // name that ends another name (e.g. "Order" inside "SubOrder,") is also
-                        // treated as a repeat.
-                        if (sb1.ToString().Contains(column.ForeignKeyTableName + ","))
+                        // The list is searched for ",Name," so a table name that ends another
+                        // name (e.g. "Order" and "SubOrder") is not taken for a repeat.
+                        if (("," + sb1.ToString()).Contains("," + column.ForeignKeyTableName + ","))
                         {
                             numberWithSameFKTable++;
                             fkTableName = fkTableName + numberWithSameFKTable.ToString();
@@ -372,7 +371,7 @@ namespace CodeGenAPI45
                     if (tableFK != null)
                     {
                         string fkTableName = column.ForeignKeyTableName;
-                        if (sb1.ToString().Contains(column.ForeignKeyTableName + ","))
+                        if (("," + sb1.ToString()).Contains("," + column.ForeignKeyTableName + ","))
                         {
                             numberWithSameFKTable++;
                             fkTableName = fkTableName + numberWithSameFKTable.ToString();
@@ -464,9 +463,9 @@ namespace CodeGenAPI45
                 
                 if (_referencedTables != null && _referencedTables.Rows.Count > 0)
                 {
-                    // Each row describes one FK constraint; columns 4 and 5 hold the referenced
-                    // owner and table, 1 and 2 the referencing owner and table, and 6 the FK
-                    // column, as the sample below shows.
+                    // Each row describes one FK column; columns 4 and 5 hold the referenced
+                    // owner and table, 1 and 2 the referencing owner and table, and 6 the
+                    // referenced column, a column of this table.
                     foreach (DataRow row in _referencedTables.Rows)
                     {
                         //[001]FK_CommentPost_Comment,Comment,CommentPost,Comment,dbo,Post,UserID
@@ -481,7 +480,7 @@ namespace CodeGenAPI45
                             //from LoginID such as UpdatedBy and CreatedBy...
                             //These tables have 2 FK relationship: LoginMaster to UpdatedBy and LoginMaster to CreatedBy.
                             //If we don't check for duplication we'll get a compile error.
-                            if (!sb1.ToString().Contains(fkTableName + ","))
+                            if (!("," + sb1.ToString()).Contains("," + fkTableName + ","))
                             {
                                 // Referencing tables that were not selected are skipped since
                                 // their collection class does not exist.
@@ -502,9 +501,7 @@ namespace CodeGenAPI45
                                     sb.AppendLine("             Get");
 
                                     // The key value comes from this table's first primary key for
-                                    // string keys, but from the FK column name of the referencing
-                                    // table for other types, so that name must also be a member of
-                                    // this class.
+                                    // string keys, but from the referenced column for other types.
                                     if (_table.FirstPrimaryKeySystemType.ToLower() == "string")
                                     {
                                         sb.AppendLine("                 If Not String.IsNullOrEmpty(" + _table.FirstPrimaryKeyName + ") Then");
@@ -552,9 +549,10 @@ namespace CodeGenAPI45
             //Private Members
             foreach (Column column in _table.Columns)
             {
-                // The 2.0 writer emits C# syntax (semicolons, braces), unlike the rest of this VB
-                // file.
-                sb.AppendLine("         private " + column.SystemType + column.NullableChar + " _" + column.NameCamelStyle + ";");
+                // Nullable value types are written as System.Nullable(Of T), as elsewhere in this file.
+                string systemType = column.NullableChar == "?" ? "System.Nullable(Of " + column.SystemType + ")" : column.SystemType;
+
+                sb.AppendLine("         Private _" + column.NameCamelStyle + " As " + systemType);
 
                 //column might be a foreign key that has no relation to the selected tables.
                 if (column.IsForeignKey)
@@ -564,14 +562,14 @@ namespace CodeGenAPI45
                     if (tableFK != null)
                     {
                         string fkTableName = column.ForeignKeyTableName;
-                        if (sb1.ToString().Contains(column.ForeignKeyTableName + ","))
+                        if (("," + sb1.ToString()).Contains("," + column.ForeignKeyTableName + ","))
                         {
                             numberWithSameFKTable++;
                             fkTableName = fkTableName + numberWithSameFKTable.ToString();
                         }
                         fkTableName = Functions.GetNoneKeywordVariableName(fkTableName, _language);
 
-                        sb.AppendLine("         private " + column.ForeignKeyTableName + " _" + Functions.ConvertToCamel(fkTableName) + ";");
+                        sb.AppendLine("         Private _" + Functions.ConvertToCamel(fkTableName) + " As " + column.ForeignKeyTableName);
 
                         sb1.Append(column.ForeignKeyTableName + ",");
                     }
@@ -593,17 +591,20 @@ namespace CodeGenAPI45
 
             foreach (Column column in _table.Columns)
             {
-                variableName = column.NullableChar;
+                variableName = column.NullableChar == "?" ? "System.Nullable(Of " + column.SystemType + ")" : column.SystemType;
 
-                sb.AppendLine("         /// <summary>");
-                sb.AppendLine("         /// Gets or Sets " + column.Name);
-                sb.AppendLine("         /// </summary>");
+                sb.AppendLine("         ''' <summary>");
+                sb.AppendLine("         ''' Gets or Sets " + column.Name);
+                sb.AppendLine("         ''' </summary>");
 
-                sb.AppendLine("         public " + column.SystemType + variableName + " " + column.Name);
-                sb.AppendLine("         {");
-                sb.AppendLine("             get { return _" + column.NameCamelStyle + "; }");
-                sb.AppendLine("             set { _" + column.NameCamelStyle + " = value; }");
-                sb.AppendLine("         }");
+                sb.AppendLine("         Public Property " + column.Name + "() As " + variableName);
+                sb.AppendLine("             Get");
+                sb.AppendLine("                 Return _" + column.NameCamelStyle);
+                sb.AppendLine("             End Get");
+                sb.AppendLine("             Set(ByVal value As " + variableName + ")");
+                sb.AppendLine("                 _" + column.NameCamelStyle + " = value");
+                sb.AppendLine("             End Set");
+                sb.AppendLine("         End Property");
                 sb.AppendLine("");
 
 
@@ -620,22 +621,25 @@ namespace CodeGenAPI45
                         string fkCamel = Functions.ConvertToCamel(column.ForeignKeyTableName);
                         string fkName = column.ForeignKeyTableName;
 
-                        if (sb1.ToString().Contains(column.ForeignKeyTableName + ","))
+                        if (("," + sb1.ToString()).Contains("," + column.ForeignKeyTableName + ","))
                         {
                             numberWithSameFKTable++;
                             fkName = fkName + numberWithSameFKTable.ToString();
                             fkCamel = fkCamel + numberWithSameFKTable.ToString();
                         }
 
-                        sb.AppendLine("         /// <summary>");
-                        sb.AppendLine("         /// Gets or Sets " + fkName + ".  Related to column " + column.Name);
-                        sb.AppendLine("         /// </summary>");
+                        sb.AppendLine("         ''' <summary>");
+                        sb.AppendLine("         ''' Gets or Sets " + fkName + ".  Related to column " + column.Name);
+                        sb.AppendLine("         ''' </summary>");
                         
-                        sb.AppendLine("         public " + column.ForeignKeyTableName + " " + fkName);
-                        sb.AppendLine("         {");
-                        sb.AppendLine("             get { return _" + fkCamel + "; }");
-                        sb.AppendLine("             set { _" + fkCamel + " = value; }");
-                        sb.AppendLine("         }");
+                        sb.AppendLine("         Public Property " + fkName + "() As " + column.ForeignKeyTableName);
+                        sb.AppendLine("             Get");
+                        sb.AppendLine("                 Return _" + fkCamel);
+                        sb.AppendLine("             End Get");
+                        sb.AppendLine("             Set(ByVal value As " + column.ForeignKeyTableName + ")");
+                        sb.AppendLine("                 _" + fkCamel + " = value");
+                        sb.AppendLine("             End Set");
+                        sb.AppendLine("         End Property");
                         sb.AppendLine("");
 
                         sb1.Append(column.ForeignKeyTableName + ",");
@@ -928,9 +932,9 @@ namespace CodeGenAPI45
                     // out of both the parameter list and the call.
                     if (!column.IsBinaryOrSpatialDataType)
                     {
-                        if (column.SystemType.ToLower() == "string")
+                        if (column.SystemType.ToLower() == "string" || column.SystemType == "System.Xml.Linq.XElement" || column.SystemType == "object")
                         {
-                            sb1.Append(column.NameCamelStyle + " As String, ");
+                            sb1.Append(column.NameCamelStyle + " As " + column.SystemType + ", ");
                         }
                         else
                         {
@@ -977,9 +981,9 @@ namespace CodeGenAPI45
                 {
                     if (!column.IsBinaryOrSpatialDataType)
                     {
-                        if (column.SystemType.ToLower() == "string")
+                        if (column.SystemType.ToLower() == "string" || column.SystemType == "System.Xml.Linq.XElement" || column.SystemType == "object")
                         {
-                            sb1.Append(column.NameCamelStyle + " As String, ");
+                            sb1.Append(column.NameCamelStyle + " As " + column.SystemType + ", ");
                         }
                         else
                         {
@@ -1035,7 +1039,7 @@ namespace CodeGenAPI45
                     //from LoginID such as UpdatedBy and CreatedBy...
                     //These tables have 2 FK relationship: LoginMaster to UpdatedBy and LoginMaster to CreatedBy.
                     //If we don't check for duplication we'll get a compile error.
-                    if (sb1.ToString().Contains(column.ForeignKeyTableName + ","))
+                    if (("," + sb1.ToString()).Contains("," + column.ForeignKeyTableName + ","))
                     {
                         numberWithSameFKTable++;
                         fkTableName = fkTableName + numberWithSameFKTable.ToString();

@@ -280,7 +280,7 @@ namespace CodeGenAPI45
                     // in code.  If this becomes the case, then we need to name the
                     // method SelectAllByForeignKey2 for the second column so this
                     // sp will not fail
-                    if (previousTableNames.ToString().Contains(tableUniqueName + ","))
+                    if (("," + previousTableNames.ToString()).Contains("," + tableUniqueName + ","))
                     {
                         uniqueNameCounter++;
                         tableUniqueName += uniqueNameCounter.ToString();
@@ -300,7 +300,7 @@ namespace CodeGenAPI45
                     if (column.IsSqlDataMustBeEnclosedInApostrophe && column.SystemType.ToLower() == "string") {
                         sb.AppendLine("            sb.Append(\"WHERE [" + column.NameOriginal + "] = '\" & Replace(" + column.NameCamelStyle + ", \"'\", \"''\") & \"'\") ");
                     } else if (column.IsSqlDataMustBeEnclosedInApostrophe) {
-                        sb.AppendLine("            sb.Append(\"WHERE [" + column.NameOriginal + "] = '\" & " + column.NameCamelStyle + " & \"'\") ");
+                        sb.AppendLine("            sb.Append(\"WHERE [" + column.NameOriginal + "] = '\" & " + column.NameCamelStyle + ".ToString() & \"'\") ");
                     } else {
                         sb.AppendLine("            sb.Append(\"WHERE [" + column.NameOriginal + "] = \" & " + column.NameCamelStyle + ") ");
                     }

@@ -414,10 +414,9 @@ namespace CodeGenAPI45
                             fkColumn += count.ToString();
                         }
 
-                        // Every "By" variant is named through SelectAllBy rather than the
-                        // storedProc passed in, so SelectSkipAndTakeBy and GetRecordCountBy list
-                        // the same names as SelectAllBy, one line per foreign key column.
-                        string sp = Functions.GetStoredProcNameBy(table, column, _spPrefixSuffixIndex, _storedProcPrefix, _storedProcSuffix, StoredProcName.SelectAllBy);
+                        // Each "By" variant is named through the storedProc passed in, one line
+                        // per foreign key column, as StoredProcedure creates them.
+                        string sp = Functions.GetStoredProcNameBy(table, column, _spPrefixSuffixIndex, _storedProcPrefix, _storedProcSuffix, storedProc);
                         sb.AppendLine("                    <li>" + sp + "</li>");
                     }
                 }

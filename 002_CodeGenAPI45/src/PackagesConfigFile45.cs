@@ -46,6 +46,8 @@ namespace CodeGenAPI45
                 fileData.AppendLine(@"<?xml version=""1.0"" encoding=""utf-8""?>");
                 fileData.AppendLine("<packages>");
                 // Every entry carries targetFramework net45 and is written in this fixed order.
+                // Each id appears once: jQuery and jQuery UI at the versions of the scripts the
+                // master pages load.
                 fileData.AppendLine(@"  <package id=""AspNet.ScriptManager.jQuery.UI.Combined"" version=""1.9.2"" targetFramework=""net45"" />");
                 fileData.AppendLine(@"  <package id=""DataAnnotationsExtensions"" version=""1.1.0.0"" targetFramework=""net45"" />");
                 fileData.AppendLine(@"  <package id=""DotNetOpenAuth.AspNet"" version=""4.0.3.12153"" targetFramework=""net45"" />");
@@ -55,9 +57,7 @@ namespace CodeGenAPI45
                 fileData.AppendLine(@"  <package id=""DotNetOpenAuth.OpenId.Core"" version=""4.0.3.12153"" targetFramework=""net45"" />");
                 fileData.AppendLine(@"  <package id=""DotNetOpenAuth.OpenId.RelyingParty"" version=""4.0.3.12153"" targetFramework=""net45"" />");
                 fileData.AppendLine(@"  <package id=""EntityFramework"" version=""5.0.0"" targetFramework=""net45"" />");
-                fileData.AppendLine(@"  <package id=""jQuery"" version=""1.8.3.1"" targetFramework=""net45"" />");
                 fileData.AppendLine(@"  <package id=""jQuery"" version=""1.8.3"" targetFramework=""net45"" />");
-                fileData.AppendLine(@"  <package id=""jQuery.UI.Combined"" version=""1.9.2.1"" targetFramework=""net45"" />");
                 fileData.AppendLine(@"  <package id=""jQuery.UI.Combined"" version=""1.9.2"" targetFramework=""net45"" />");
                 // The friendly URL library and its Core package are added or left out together,
                 // depending only on the flag.
