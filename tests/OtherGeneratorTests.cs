@@ -133,6 +133,8 @@ namespace Tests
             // An unset Notes is sent as DBNull, not as DBNull's empty text.
             string dataLayer = File.ReadAllText(_path + MyConstants.DirectoryDataLayerBase + "EmployeesDataLayerBase.vb");
             Assert.Contains("command.Parameters.AddWithValue(\"@notes\", notes)", dataLayer);
+            // Suppliers is not taken for a repeat of PreferredSuppliers.
+            Assert.Contains("Public Shared Function SelectEmployeesCollectionBySuppliers(", dataLayer);
             // Every method closes its connection in a Finally block.
             Assert.Equal(4, Regex.Matches(dataLayer, @"(?m)^\s*Finally\s+command\.Dispose\(\)\s+connection\.Close\(\)").Count);
             Assert.Equal(4, Regex.Matches(dataLayer, @"connection\.Close\(\)").Count);

@@ -219,7 +219,7 @@ namespace CodeGenAPI45
           methodName = c.ForeignKeyTableName;
 
           // prevent duplicate methods from being written
-          if (tempBuilder.ToString().Contains(methodName + ","))
+          if (("\n" + tempBuilder.ToString()).Contains("\n" + methodName + ","))
           {
             // if two foreign keys reference the same table, we don't want duplicate method signatures
             counter++;
@@ -719,7 +719,7 @@ namespace CodeGenAPI45
           }
 
           propName = c.ForeignKeyTableName;
-          if (tempBuilder.ToString().Contains(c.ForeignKeyTableName + ","))
+          if (("," + tempBuilder.ToString()).Contains("," + c.ForeignKeyTableName + ","))
           {
             counter++;
             propName += counter.ToString();

@@ -226,7 +226,7 @@ namespace CodeGenAPI45
           methodName = c.ForeignKeyTableName;
 
           // prevent duplicate methods from being written
-          if (tempBuilder.ToString().Contains(methodName + ","))
+          if (("\n" + tempBuilder.ToString()).Contains("\n" + methodName + ","))
           {
             // if two foreign keys reference the same table, we don't want duplicate method signatures
             counter++;
@@ -720,7 +720,7 @@ namespace CodeGenAPI45
           // The property is named as the business object names it: a repeated referenced table
           // gets the running counter, then keyword renaming.
           propName = c.ForeignKeyTableName;
-          if (tempBuilder.ToString().Contains(c.ForeignKeyTableName + ","))
+          if (("," + tempBuilder.ToString()).Contains("," + c.ForeignKeyTableName + ","))
           {
             counter++;
             propName += counter.ToString();

@@ -301,10 +301,9 @@ namespace CodeGenAPI45
                 {
                     key = column.ForeignKeyTableName;
 
-                    // The check is a substring test. A table named "Order" also matches after
-                    // "SubOrder," was recorded, which adds a suffix even though no duplicate
-                    // exists.
-                    if (sbUsed.ToString().Contains(column.ForeignKeyTableName + ","))
+                    // Whole names are compared, so a table named "Order" does not match after
+                    // "SubOrder," was recorded.
+                    if (("," + sbUsed.ToString()).Contains("," + column.ForeignKeyTableName + ","))
                     {
                         // The counter is shared across all tables, not kept per table. For
                         // example, two extra keys to A and then one to B give

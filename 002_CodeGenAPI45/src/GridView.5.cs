@@ -23,12 +23,12 @@ namespace CodeGenAPI45
                 if (foreignTable.PrimaryKeyCount == 1)
                 {
                     string itemAccessName = foreignTable.Name;
-                    // This is a substring test on a comma-terminated list of foreign table names,
+                    // This is a whole-name test on a comma-terminated list of foreign table names,
                     // and the list is only extended at the end of this branch. So the first column
                     // pointing at a table uses the bare table name. Each later column pointing at
                     // a table already in the list gets the shared counter appended. For example,
                     // the second and third references to Customer become Customer1 and Customer2.
-                    if (_delimitedForeignKeyTableNames.ToString().Contains(foreignTable.Name + ","))
+                    if (("," + _delimitedForeignKeyTableNames.ToString()).Contains("," + foreignTable.Name + ","))
                     {
                         // The counter is a field, so it keeps rising across every repeated table
                         // in this grid. It is not reset per table, so the suffixes must match
