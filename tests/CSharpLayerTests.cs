@@ -86,6 +86,26 @@ namespace Tests
         }
 
         [Fact]
+        public void DataLayerBase_WithStoredProceduresWritesTheXmlAndGuidColumnsOfEmployees()
+        {
+            Table table = TestHelpers.LoadTable("TABLE", "Employees", Language.CSharp, _path);
+            DataTable referencedTables = new Dbase(_connectionString).GetReferencedTables("SampleDb");
+
+            new DataLayerBase(table, new Tables { table }, referencedTables, _nameSpace, _codePath, TargetFramework.DotNetFramework4, true, 1, "", "", DatabaseObjectToGenerateFrom.Tables, ApplicationVersion.ProfessionalPlus, ApplicationType.ASPNET45);
+            new DataLayerBaseVB(TestHelpers.LoadTable("TABLE", "Employees", Language.VB, _path), new Tables(), referencedTables, _nameSpace, _codePath, TargetFramework.DotNetFramework4, true, 1, "", "", DatabaseObjectToGenerateFrom.Tables, ApplicationVersion.ProfessionalPlus, ApplicationType.ASPNET45, "");
+
+            string code = File.ReadAllText(_codePath + MyConstants.DirectoryDataLayerBase + "EmployeesDataLayerBase.cs");
+            string vbCode = File.ReadAllText(_codePath + MyConstants.DirectoryDataLayerBase + "EmployeesDataLayerBase.vb");
+            // Notes left empty goes in as NULL, not as the text of DBNull.
+            Assert.Contains("command.Parameters.AddWithValue(\"@notes\", notes == System.DBNull.Value ? notes : notes.ToString());", code);
+            Assert.Contains("command.Parameters.AddWithValue(\"@notes\", If(notes Is System.DBNull.Value, notes, notes.ToString()))", vbCode);
+            // The new key comes back as the Guid it is.
+            Assert.Contains("newlyCreatedEmployeeID = (Guid)command.ExecuteScalar();", code);
+            // XElement is a class, so the search takes it as it is.
+            Assert.Contains(", notes As System.Xml.Linq.XElement)", vbCode);
+        }
+
+        [Fact]
         public void BusinessObjectBase_WritesALazyCollectionOfEachReferencingTable()
         {
             Tables tables = new Tables { TestHelpers.LoadTable("TABLE", "Categories", Language.CSharp, _path), TestHelpers.LoadTable("TABLE", "Products", Language.CSharp, _path) };
@@ -135,16 +155,21 @@ namespace Tests
         {
             string file = _codePath + MyConstants.DirectoryHelper + MyConstants.WordDbase + ".cs";
 
-            new DbaseFile(file, _nameSpace, ".\\SQLEXPRESS", "SampleDb", "codegen", "secret");
+            new DbaseFile(file, _nameSpace, ".\\SQLEXPRESS", "SampleDb", "codegen", "se\"cret");
+            new DbaseFileVB(_codePath + MyConstants.DirectoryHelper + MyConstants.WordDbase + ".vb", _nameSpace, ".\\SQLEXPRESS", "SampleDb", "codegen", "se\"cret");
 
             string code = File.ReadAllText(file);
             Assert.Contains("namespace SampleSite.DataLayer", code);
-            Assert.Contains("@\"Data Source=.\\SQLEXPRESS;Initial Catalog=SampleDb;User ID=codegen;Password=secret\"", code);
+            // A quote in a value is doubled, so it stays inside the string literal.
+            Assert.Contains("@\"Data Source=.\\SQLEXPRESS;Initial Catalog=SampleDb;User ID=codegen;Password=se\"\"cret\";", code);
             Assert.Contains("public static DataSet GetDbaseDataSet(SqlCommand command)", code);
+            Assert.Contains("Dim connectionString As String = \"Data Source=.\\SQLEXPRESS;Initial Catalog=SampleDb;User ID=codegen;Password=se\"\"cret\"" + Environment.NewLine, File.ReadAllText(_codePath + MyConstants.DirectoryHelper + MyConstants.WordDbase + ".vb"));
         }
 
-        [Fact]
-        public void GeneratedAppCodeCompilesAsOne()
+        [Theory]
+        [InlineData(ApplicationType.ASPNET45, false)]
+        [InlineData(ApplicationType.ASPNET, true)]
+        public void GeneratedAppCodeCompilesAsOne(ApplicationType appType, bool isUseStoredProcedure)
         {
             Tables tables = new Tables();
             foreach (string name in new[] { "Categories", "Products", "Orders", "OrderDetails" })
@@ -155,13 +180,13 @@ namespace Tests
 
             foreach (Table table in tables)
             {
-                new DataLayerBase(table, tables, referencedTables, _nameSpace, _codePath, TargetFramework.DotNetFramework4, false, 1, "", "", DatabaseObjectToGenerateFrom.Tables, ApplicationVersion.ProfessionalPlus, ApplicationType.ASPNET45);
+                new DataLayerBase(table, tables, referencedTables, _nameSpace, _codePath, TargetFramework.DotNetFramework4, isUseStoredProcedure, 1, "", "", DatabaseObjectToGenerateFrom.Tables, ApplicationVersion.ProfessionalPlus, appType);
                 new DataLayer(table, _nameSpace, _codePath);
-                new BusinessObjectBase(table, tables, referencedTables, _nameSpace, _codePath, TargetFramework.DotNetFramework4, DatabaseObjectToGenerateFrom.Tables, false, ApplicationVersion.ProfessionalPlus, ApplicationType.ASPNET45, "");
+                new BusinessObjectBase(table, tables, referencedTables, _nameSpace, _codePath, TargetFramework.DotNetFramework4, DatabaseObjectToGenerateFrom.Tables, isUseStoredProcedure, ApplicationVersion.ProfessionalPlus, appType, "");
                 new BusinessObject(table, _nameSpace, _codePath);
                 new BusinessObjectCollection(table, _nameSpace, _codePath);
-                new CodeExample(table, tables, referencedTables, _nameSpace, _codePath, TargetFramework.DotNetFramework4, false, _connectionString, DatabaseObjectToGenerateFrom.Tables, ApplicationType.ASPNET45);
-                new DynamicSql(table, tables, _nameSpace, _codePath, DatabaseObjectToGenerateFrom.Tables, ApplicationType.ASPNET45, true);
+                new CodeExample(table, tables, referencedTables, _nameSpace, _codePath, TargetFramework.DotNetFramework4, false, _connectionString, DatabaseObjectToGenerateFrom.Tables, appType);
+                new DynamicSql(table, tables, _nameSpace, _codePath, DatabaseObjectToGenerateFrom.Tables, appType, true);
             }
             new DbaseFile(_codePath + MyConstants.DirectoryHelper + "Dbase.cs", _nameSpace, "127.0.0.1", "SampleDb", "codegen", "codegen");
             new FunctionsFile(_codePath + MyConstants.DirectoryHelper + "Functions.cs", _nameSpace, Language.CSharp, ApplicationType.ASPNET45, "");

@@ -57,6 +57,46 @@ namespace Tests
         }
 
         [Fact]
+        public void DataLayerBaseVB_CompilesForAnAspNetSite()
+        {
+            Directory.CreateDirectory(_codePath + MyConstants.DirectoryBusinessObjectBase);
+            Directory.CreateDirectory(_codePath + MyConstants.DirectoryHelper);
+            Tables tables = new Tables { TestHelpers.LoadTable("TABLE", "Categories", Language.VB, _path), TestHelpers.LoadTable("TABLE", "Products", Language.VB, _path) };
+            DataTable referencedTables = new Dbase(_connectionString).GetReferencedTables("SampleDb");
+
+            foreach (Table table in tables)
+            {
+                new DataLayerBaseVB(table, tables, referencedTables, _nameSpace, _codePath, TargetFramework.DotNetFramework4, false, 1, "", "", DatabaseObjectToGenerateFrom.Tables, ApplicationVersion.ProfessionalPlus, ApplicationType.ASPNET, "");
+                new DataLayerVB(table, _nameSpace, _codePath, ApplicationType.ASPNET, "");
+                new BusinessObjectBaseVB(table, tables, referencedTables, _nameSpace, _codePath, TargetFramework.DotNetFramework4, DatabaseObjectToGenerateFrom.Tables, false, ApplicationVersion.ProfessionalPlus, ApplicationType.ASPNET, "");
+                new BusinessObjectVB(table, _nameSpace, _codePath, ApplicationType.ASPNET, "");
+                new BusinessObjectCollectionVB(table, _nameSpace, _codePath, ApplicationType.ASPNET, "");
+                new DynamicSqlVB(table, tables, _nameSpace, _codePath, DatabaseObjectToGenerateFrom.Tables, ApplicationType.ASPNET, true, "");
+            }
+            new DbaseFileVB(_codePath + MyConstants.DirectoryHelper + "Dbase.vb", _nameSpace, "127.0.0.1", "SampleDb", "codegen", "codegen", ApplicationType.ASPNET, "");
+            new FunctionsFile(_codePath + MyConstants.DirectoryHelper + "Functions.vb", _nameSpace, Language.VB, ApplicationType.ASPNET, "");
+
+            int exitCode;
+            string output = TestHelpers.BuildAppCode(Path.Combine(_path, "App_Code"), ".vbproj", out exitCode);
+            Assert.True(exitCode == 0, output);
+        }
+
+        [Fact]
+        public void DataLayerBaseVB_WithStoredProceduresPassesOnlyTheColumnsTheProceduresTake()
+        {
+            Table table = TestHelpers.LoadTable("TABLE", "Products", Language.VB, _path);
+
+            new DataLayerBaseVB(table, new Tables { table }, new Dbase(_connectionString).GetReferencedTables("SampleDb"), _nameSpace, _codePath, TargetFramework.DotNetFramework4, true, 1, "", "", DatabaseObjectToGenerateFrom.Tables, ApplicationVersion.ProfessionalPlus, ApplicationType.ASPNET45, "");
+
+            string code = File.ReadAllText(_codePath + MyConstants.DirectoryDataLayerBase + "ProductsDataLayerBase.vb");
+            string insertUpdate = code.Substring(code.IndexOf("Function InsertUpdate("), code.IndexOf("Sub Delete(") - code.IndexOf("Function InsertUpdate("));
+            // Products_Insert and Products_Update take neither the computed StockWeight nor DateAdded, which getdate() fills.
+            Assert.Contains("AddWithValue(\"@weight\", weight)", insertUpdate);
+            Assert.DoesNotContain("@stockWeight", insertUpdate);
+            Assert.DoesNotContain("@dateAdded", insertUpdate);
+        }
+
+        [Fact]
         public void BusinessObjectVB_WritesTheBusinessObjectOverItsBase()
         {
             new BusinessObjectVB(TestHelpers.LoadTable("TABLE", "Products", Language.VB, _path), _nameSpace, _codePath, ApplicationType.ASPNET45, "");

@@ -172,7 +172,8 @@ namespace CodeGenAPI45
                 WriteInsertUpdateMethod(sb);
                 WriteDeleteMethod(sb);
 
-                if (_appType == ApplicationType.ASPNET45)
+                // SelectAllDynamicWhere calls it with stored procedures too
+                if (_isUseStoredProcedure || _appType == ApplicationType.ASPNET45)
                     WriteAddSearchCommandParamsSharedMethod(sb);
             }
             else
@@ -190,8 +191,8 @@ namespace CodeGenAPI45
                 WriteSelectSharedMethod(sb);
             }
 
-            if (_appType == ApplicationType.ASPNET45)
-                WriteCreateFromDataRowSharedMethod(sb);
+            // SelectShared and SelectByPrimaryKey map their rows with it for every application type
+            WriteCreateFromDataRowSharedMethod(sb);
         }
 
         /// <summary>
@@ -1154,7 +1155,7 @@ namespace CodeGenAPI45
                         variableName = Functions.GetNoneKeywordVariableName(col.NameCamelStyle, _language);
 
                         if (col.SystemType == "System.Xml.Linq.XElement")
-                            sb.AppendLine("             command.Parameters.AddWithValue(\"@" + col.NameCamelStyle + "\", " + variableName + ".ToString());");
+                            sb.AppendLine("             command.Parameters.AddWithValue(\"@" + col.NameCamelStyle + "\", " + variableName + " == System.DBNull.Value ? " + variableName + " : " + variableName + ".ToString());");
                         else if (_appType == ApplicationType.ASPNETMVC && col.SQLDataType == SQLType.bit)
                             sb.AppendLine("             command.Parameters.AddWithValue(\"@" + col.NameCamelStyle + "\", " + _table.VariableObjName + "." + col.Name + ");");
                         else
@@ -1177,7 +1178,7 @@ namespace CodeGenAPI45
                 sb.AppendLine("                 command.ExecuteNonQuery();");
                 sb.AppendLine("             else");
 
-                if (_table.FirstPrimaryKeyStoredProcParameter == "uniqueidentifier")
+                if (_table.FirstPrimaryKeyStoredProcParameter == "uniqueidentifier" && _table.FirstPrimaryKeySystemType.ToLower() == "string")
                     sb.AppendLine("                 " + pkValue + " = command.ExecuteScalar().ToString();");
                 else
                     sb.AppendLine("                 " + pkValue + " = (" + _table.FirstPrimaryKeySystemType + ")command.ExecuteScalar();");
@@ -1236,10 +1237,16 @@ namespace CodeGenAPI45
 
             sb.AppendLine("");
             sb.AppendLine("             // execute stored proc");
-            sb.AppendLine("             command.ExecuteNonQuery();");
-            sb.AppendLine("             command.Dispose();");
-            sb.AppendLine("             connection.Close();");
-            sb.AppendLine("             connection.Dispose();");
+            sb.AppendLine("             try");
+            sb.AppendLine("             {");
+            sb.AppendLine("                 command.ExecuteNonQuery();");
+            sb.AppendLine("             }");
+            sb.AppendLine("             finally");
+            sb.AppendLine("             {");
+            sb.AppendLine("                 command.Dispose();");
+            sb.AppendLine("                 connection.Close();");
+            sb.AppendLine("                 connection.Dispose();");
+            sb.AppendLine("             }");
             sb.AppendLine("         }");
         }
 

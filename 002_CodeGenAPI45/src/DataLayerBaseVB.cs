@@ -168,10 +168,9 @@ namespace CodeGenAPI45
                 WriteSelectAllMethod(sb);
                 WriteSelectSharedMethod(sb);
             }
-            if (this._appType == ApplicationType.ASPNET45)
-            {
-                WriteCreateFromDataRowSharedMethod(sb);
-            }
+
+            // SelectShared maps its rows with it for every application type
+            WriteCreateFromDataRowSharedMethod(sb);
         }
 
         private void WriteSelectByPrimaryKeyMethod(StringBuilder sb)
@@ -658,9 +657,9 @@ namespace CodeGenAPI45
                 {
                     if (!c.IsBinaryOrSpatialDataType)
                     {
-                        if (c.SystemType.ToLower() == "string")
+                        if (c.SystemType.ToLower() == "string" || c.SystemType == "System.Xml.Linq.XElement")
                         {
-                            strFilter.Append(c.NameCamelStyle + " As String, ");
+                            strFilter.Append(c.NameCamelStyle + " As " + c.SystemType + ", ");
                         }
                         else
                         {
@@ -1240,7 +1239,8 @@ namespace CodeGenAPI45
             }
             foreach (Column c in this._table.Columns)
             {
-                if (!c.IsPrimaryKey)
+                // the stored procedures take no identity, computed, newid() or getdate() column
+                if (!c.IsPrimaryKey && !(this._isUseStoredProcedure && (c.IsIdentity || c.IsComputed || c.IsUniqueIdWithNewId || c.IsDateWithGetDate)))
                 {
                     if (!c.IsNullable)
                     {
@@ -1257,7 +1257,7 @@ namespace CodeGenAPI45
                     {
                         if (c.SystemType == "System.Xml.Linq.XElement")
                         {
-                            sb.AppendLine("             command.Parameters.AddWithValue(\"@" + c.NameCamelStyle + "\", " + c.NameCamelStyle + ".ToString())");
+                            sb.AppendLine("             command.Parameters.AddWithValue(\"@" + c.NameCamelStyle + "\", If(" + c.NameCamelStyle + " Is System.DBNull.Value, " + c.NameCamelStyle + ", " + c.NameCamelStyle + ".ToString()))");
                         }
                         else
                         {
@@ -1347,10 +1347,13 @@ namespace CodeGenAPI45
 
             sb.AppendLine("");
             sb.AppendLine("             ' execute stored proc");
-            sb.AppendLine("             command.ExecuteNonQuery()");
-            sb.AppendLine("             command.Dispose()");
-            sb.AppendLine("             connection.Close()");
-            sb.AppendLine("             connection.Dispose()");
+            sb.AppendLine("             Try");
+            sb.AppendLine("                 command.ExecuteNonQuery()");
+            sb.AppendLine("             Finally");
+            sb.AppendLine("                 command.Dispose()");
+            sb.AppendLine("                 connection.Close()");
+            sb.AppendLine("                 connection.Dispose()");
+            sb.AppendLine("             End Try");
             sb.AppendLine("         End Sub");
         }
 

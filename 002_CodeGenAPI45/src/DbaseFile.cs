@@ -69,8 +69,9 @@ namespace CodeGenAPI45
         sb.AppendLine("         public static SqlConnection GetConnection()");
         sb.AppendLine("         {");
         // A verbatim string, so a backslash in a server name such as .\SQLEXPRESS stays as it is;
-        // a double quote in any of the values would still break the generated code.
-        sb.AppendLine("             string connectionString = @\"Data Source=" + _server + ";Initial Catalog=" + _database + ";User ID=" + _username + ";Password=" + _password + "\";");
+        // each double quote in the values is doubled.
+        string connectionString = "Data Source=" + _server + ";Initial Catalog=" + _database + ";User ID=" + _username + ";Password=" + _password;
+        sb.AppendLine("             string connectionString = @\"" + connectionString.Replace("\"", "\"\"") + "\";");
         sb.AppendLine("             SqlConnection connection = new SqlConnection(connectionString);");
         // GetConnection returns an already opened connection; the caller has to close or dispose
         // it.

@@ -79,9 +79,10 @@ namespace CodeGenAPI45
         sb.AppendLine("         End Sub");
         sb.AppendLine("");
         sb.AppendLine("         Public Shared Function GetConnection() As SqlConnection");
-        // Server, database, user and password are inserted as they stand into a VB string literal,
-        // so a quote in any of them would break the generated code.
-        sb.AppendLine("             Dim connectionString As String = \"Data Source=" + _server + ";Initial Catalog=" + _database + ";User ID=" + _username + ";Password=" + _password + "\"");
+        // Server, database, user and password go into a VB string literal, so each quote in them is
+        // doubled.
+        string connectionString = "Data Source=" + _server + ";Initial Catalog=" + _database + ";User ID=" + _username + ";Password=" + _password;
+        sb.AppendLine("             Dim connectionString As String = \"" + connectionString.Replace("\"", "\"\"") + "\"");
         sb.AppendLine("             Dim connection As New SqlConnection(connectionString)");
         // GetConnection returns an already opened connection; the caller has to close or dispose
         // it.
