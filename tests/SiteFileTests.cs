@@ -112,7 +112,7 @@ namespace Tests
         [Fact]
         public void DefaultHtm_LinksEveryPageWrittenForEveryTable_Organized()
         {
-            Tables tables = LoadTables("TABLE", "Categories", "Products", "Orders", "OrderDetails");
+            Tables tables = LoadTables("TABLE", "Categories", "Products", "Orders", "OrderDetails", "PreferredSuppliers", "Suppliers");
             DataTable referencedTables = new Dbase(_connectionString).GetReferencedTables("SampleDb");
             GeneratePages(tables, referencedTables, true);
 
@@ -122,6 +122,8 @@ namespace Tests
             List<string> pages = Directory.GetFiles(_path, "*.aspx", SearchOption.AllDirectories).Select(f => f.Substring(_path.Length + 1).Replace('\\', '/')).ToList();
             Assert.Equal(pages.OrderBy(p => p), links.OrderBy(l => l));
             Assert.Contains("GridViewTotals/ProductsWeb.aspx", links);
+            // Suppliers is not taken for PreferredSuppliers, whose name ends in it.
+            Assert.Contains("GridViewGrouping/SuppliersByCategoriesWeb.aspx", links);
             Assert.DoesNotContain("GridViewTotals/CategoriesWeb.aspx", links);
             Assert.Contains("AddEdit/ProductsWeb.aspx?operation=add", Read(MyConstants.WordDefaultDotHtm));
         }
