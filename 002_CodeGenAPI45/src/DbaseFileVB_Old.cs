@@ -59,10 +59,9 @@ namespace CodeGenAPI45
                     sb.AppendLine("        End Sub");
                     sb.AppendLine("");
                     sb.AppendLine("        Public Shared Function GetConnection() As SqlConnection");
-                    // Server, database, user and password are pasted into the generated source
-                    // unescaped; a value holding a semicolon or a double quote breaks the
-                    // connection string or the VB string literal.
-                    sb.AppendLine("            Dim connectionString As String = \"Data Source=" + _server + ";Initial Catalog=" + _database + ";User ID=" + _username + ";Password=" + _password + "\"");
+                    // Server, database, user and password go into a VB string literal, so each
+                    // double quote in them is doubled.
+                    sb.AppendLine("            Dim connectionString As String = \"" + ("Data Source=" + _server + ";Initial Catalog=" + _database + ";User ID=" + _username + ";Password=" + _password).Replace("\"", "\"\"") + "\"");
                     sb.AppendLine("            Dim connection As New SqlConnection(connectionString)");
                     // The generated GetConnection hands back an already opened connection, so its
                     // callers own it and must close it.
