@@ -21,17 +21,7 @@ namespace Tests
         private const string _connectionString = TestHelpers.ConnectionString;
         private const string _nameSpace = "SampleSite";
         private readonly string _path = Path.Combine(Path.GetTempPath(), "SiteFileTests" + Guid.NewGuid().ToString("N"));
-        private readonly OrganizeWebForm _organizeWebForm = new OrganizeWebForm
-        {
-            FolderForCheckedWebFormGridView = "GridView", FolderForCheckedWebFormGridViewAddEdit = "GridViewAddEdit", FolderForCheckedWebFormGridViewReadOnly = "GridViewReadOnly",
-            FolderForCheckedWebFormGridViewMoreInfo = "GridViewMoreInfo", FolderForCheckedWebFormGridViewTotals = "GridViewTotals", FolderForCheckedWebFormGridViewGrouping = "GridViewGrouping",
-            FolderForCheckedWebFormGridViewFilterBy = "GridViewFilterBy", FolderForCheckedWebFormAddEdit = "AddEdit", FolderForCheckedWebFormRecordDetails = "Detail",
-            FolderForCheckedWebFormUnbound = "Unbound", FolderForCheckedWebFormGridViewInline = "GridViewInline", FolderForCheckedWebFormGridViewSearch = "GridViewSearch",
-            PrefixForCheckedWebFormGridView = "GridView_", PrefixForCheckedWebFormGridViewAddEdit = "GridViewAddEdit_", PrefixForCheckedWebFormGridViewReadOnly = "GridViewReadOnly_",
-            PrefixForCheckedWebFormGridViewMoreInfo = "GridViewMoreInfo_", PrefixForCheckedWebFormGridViewTotals = "GridViewTotals_", PrefixForCheckedWebFormGridViewGrouping = "GridViewGrouping_",
-            PrefixForCheckedWebFormGridViewFilterBy = "GridViewFilterBy_", PrefixForCheckedWebFormAddEdit = "AddEdit_", PrefixForCheckedWebFormRecordDetails = "Detail_",
-            PrefixForCheckedWebFormUnbound = "Unbound_", PrefixForCheckedWebFormGridViewInline = "GridViewInline_", PrefixForCheckedWebFormGridViewSearch = "GridViewSearch_"
-        };
+        private readonly OrganizeWebForm _organizeWebForm = TestHelpers.OrganizeWebForm();
 
         public SiteFileTests()
         {
@@ -253,12 +243,7 @@ namespace Tests
 
         private Tables LoadTables(string tableType, params string[] names)
         {
-            Tables tables = new Tables();
-            foreach (string name in names)
-            {
-                tables.Add(TestHelpers.LoadTable(tableType, name, Language.CSharp, _path, true));
-            }
-            return tables;
+            return TestHelpers.LoadTables(tableType, Language.CSharp, _path, true, names);
         }
 
         private string Read(string file)

@@ -156,12 +156,7 @@ namespace Tests
 
         private Tables LoadEmployeesAndTheirSuppliers(Language language)
         {
-            Tables tables = new Tables();
-            foreach (string name in new[] { "Employees", "PreferredSuppliers", "Suppliers" })
-            {
-                tables.Add(TestHelpers.LoadTable("TABLE", name, language, _path));
-            }
-            return tables;
+            return TestHelpers.LoadTables("TABLE", language, _path, false, "Employees", "PreferredSuppliers", "Suppliers");
         }
     }
 }

@@ -98,6 +98,37 @@ namespace Tests
         }
 
         /// <summary>
+        /// The folders and prefixes of the window's default web form names.
+        /// </summary>
+        internal static OrganizeWebForm OrganizeWebForm()
+        {
+            return new OrganizeWebForm
+            {
+                FolderForCheckedWebFormGridView = "GridView", FolderForCheckedWebFormGridViewAddEdit = "GridViewAddEdit", FolderForCheckedWebFormGridViewReadOnly = "GridViewReadOnly",
+                FolderForCheckedWebFormGridViewMoreInfo = "GridViewMoreInfo", FolderForCheckedWebFormGridViewTotals = "GridViewTotals", FolderForCheckedWebFormGridViewGrouping = "GridViewGrouping",
+                FolderForCheckedWebFormGridViewFilterBy = "GridViewFilterBy", FolderForCheckedWebFormAddEdit = "AddEdit", FolderForCheckedWebFormRecordDetails = "Detail",
+                FolderForCheckedWebFormUnbound = "Unbound", FolderForCheckedWebFormGridViewInline = "GridViewInline", FolderForCheckedWebFormGridViewSearch = "GridViewSearch",
+                PrefixForCheckedWebFormGridView = "GridView_", PrefixForCheckedWebFormGridViewAddEdit = "GridViewAddEdit_", PrefixForCheckedWebFormGridViewReadOnly = "GridViewReadOnly_",
+                PrefixForCheckedWebFormGridViewMoreInfo = "GridViewMoreInfo_", PrefixForCheckedWebFormGridViewTotals = "GridViewTotals_", PrefixForCheckedWebFormGridViewGrouping = "GridViewGrouping_",
+                PrefixForCheckedWebFormGridViewFilterBy = "GridViewFilterBy_", PrefixForCheckedWebFormAddEdit = "AddEdit_", PrefixForCheckedWebFormRecordDetails = "Detail_",
+                PrefixForCheckedWebFormUnbound = "Unbound_", PrefixForCheckedWebFormGridViewInline = "GridViewInline_", PrefixForCheckedWebFormGridViewSearch = "GridViewSearch_"
+            };
+        }
+
+        /// <summary>
+        /// Reads several tables or views of the sample database, in the order named.
+        /// </summary>
+        internal static Tables LoadTables(string tableType, Language language, string directory, bool isJQueryValidation, params string[] names)
+        {
+            Tables tables = new Tables();
+            foreach (string name in names)
+            {
+                tables.Add(LoadTable(tableType, name, language, directory, isJQueryValidation));
+            }
+            return tables;
+        }
+
+        /// <summary>
         /// Runs sql on the sample database, with name as @name, and returns the first value.
         /// </summary>
         internal static object Execute(string sql, string name = null)

@@ -18,17 +18,7 @@ namespace Tests
         private const string _nameSpace = "SampleSite";
         private readonly string _path = Path.Combine(Path.GetTempPath(), "WebFormTests" + Guid.NewGuid().ToString("N"));
         private readonly DataTable _referencedTables = new Dbase(_connectionString).GetReferencedTables("SampleDb");
-        private readonly OrganizeWebForm _organizeWebForm = new OrganizeWebForm
-        {
-            FolderForCheckedWebFormGridView = "GridView", FolderForCheckedWebFormGridViewAddEdit = "GridViewAddEdit", FolderForCheckedWebFormGridViewReadOnly = "GridViewReadOnly",
-            FolderForCheckedWebFormGridViewMoreInfo = "GridViewMoreInfo", FolderForCheckedWebFormGridViewTotals = "GridViewTotals", FolderForCheckedWebFormGridViewGrouping = "GridViewGrouping",
-            FolderForCheckedWebFormGridViewFilterBy = "GridViewFilterBy", FolderForCheckedWebFormAddEdit = "AddEdit", FolderForCheckedWebFormRecordDetails = "Detail",
-            FolderForCheckedWebFormUnbound = "Unbound", FolderForCheckedWebFormGridViewInline = "GridViewInline", FolderForCheckedWebFormGridViewSearch = "GridViewSearch",
-            PrefixForCheckedWebFormGridView = "GridView_", PrefixForCheckedWebFormGridViewAddEdit = "GridViewAddEdit_", PrefixForCheckedWebFormGridViewReadOnly = "GridViewReadOnly_",
-            PrefixForCheckedWebFormGridViewMoreInfo = "GridViewMoreInfo_", PrefixForCheckedWebFormGridViewTotals = "GridViewTotals_", PrefixForCheckedWebFormGridViewGrouping = "GridViewGrouping_",
-            PrefixForCheckedWebFormGridViewFilterBy = "GridViewFilterBy_", PrefixForCheckedWebFormAddEdit = "AddEdit_", PrefixForCheckedWebFormRecordDetails = "Detail_",
-            PrefixForCheckedWebFormUnbound = "Unbound_", PrefixForCheckedWebFormGridViewInline = "GridViewInline_", PrefixForCheckedWebFormGridViewSearch = "GridViewSearch_"
-        };
+        private readonly OrganizeWebForm _organizeWebForm = TestHelpers.OrganizeWebForm();
 
         public WebFormTests()
         {
@@ -66,8 +56,11 @@ namespace Tests
         [Fact]
         public void GridView_SearchChecksThatADateIsADate()
         {
-            new GridView(GridViewType.Search, GridViewStyle.Slate, LoadTables(Language.CSharp, "Products")[0], LoadTables(Language.CSharp, "Products"), _referencedTables, ".cs", _nameSpace, Language.CSharp, "C#", _path, false, _organizeWebForm, ApplicationVersion.ProfessionalPlus, true, ApplicationType.ASPNET45, true, false);
-            new GridView(GridViewType.Search, GridViewStyle.Slate, LoadTables(Language.VB, "Products")[0], LoadTables(Language.VB, "Products"), _referencedTables, ".vb", _nameSpace, Language.VB, "VB", _path, false, _organizeWebForm, ApplicationVersion.ProfessionalPlus, true, ApplicationType.ASPNET45, true, false);
+            Tables products = LoadTables(Language.CSharp, "Products");
+            Tables productsVB = LoadTables(Language.VB, "Products");
+
+            new GridView(GridViewType.Search, GridViewStyle.Slate, products[0], products, _referencedTables, ".cs", _nameSpace, Language.CSharp, "C#", _path, false, _organizeWebForm, ApplicationVersion.ProfessionalPlus, true, ApplicationType.ASPNET45, true, false);
+            new GridView(GridViewType.Search, GridViewStyle.Slate, productsVB[0], productsVB, _referencedTables, ".vb", _nameSpace, Language.VB, "VB", _path, false, _organizeWebForm, ApplicationVersion.ProfessionalPlus, true, ApplicationType.ASPNET45, true, false);
 
             string code = Read("GridViewSearch_Products.aspx.cs");
             Assert.Contains("bool isDateAddedValid = DateTime.TryParse(", code);
@@ -168,12 +161,7 @@ namespace Tests
 
         private Tables LoadTables(Language language, params string[] names)
         {
-            Tables tables = new Tables();
-            foreach (string name in names)
-            {
-                tables.Add(TestHelpers.LoadTable("TABLE", name, language, _path, true));
-            }
-            return tables;
+            return TestHelpers.LoadTables("TABLE", language, _path, true, names);
         }
 
         private string Read(string file)
