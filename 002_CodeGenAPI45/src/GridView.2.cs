@@ -28,13 +28,13 @@ namespace CodeGenAPI45
 			string detailsFilename;
 			string operation;
 
-			string captionDropDownListDataBoundText;
+			string itemStyleHorizontalAlign;
 			
 			Table tempTable;
 			string dataSourceID;
 
 			string textOfItemStyleCssClass;
-			int context;
+			int lastCssClassIndex;
 
 			if (_isOrganizeGeneratedWebForms)
 			{
@@ -587,7 +587,7 @@ namespace CodeGenAPI45
 					{
 						if (_gridViewType == GridViewType.Inline)
 						{
-							captionDropDownListDataBoundText = string.Empty;
+							itemStyleHorizontalAlign = string.Empty;
 
 							sortCaption = " SortExpression=\"" + col.Name + "\"";
 
@@ -603,11 +603,11 @@ namespace CodeGenAPI45
 							    col.SQLDataType == SQLType.floatnumber ||
 							    col.SQLDataType == SQLType.decimalnumber)
 							{
-								captionDropDownListDataBoundText = " ItemStyle-HorizontalAlign=\"Right\"";
+								itemStyleHorizontalAlign = " ItemStyle-HorizontalAlign=\"Right\"";
 							}
 							else if (col.SQLDataType == SQLType.bit)
 							{
-								captionDropDownListDataBoundText = " ItemStyle-HorizontalAlign=\"Center\"";
+								itemStyleHorizontalAlign = " ItemStyle-HorizontalAlign=\"Center\"";
 							}
 
 							if (col.IsBinaryOrSpatialDataType)
@@ -615,7 +615,7 @@ namespace CodeGenAPI45
 								sortCaption = string.Empty;
 							}
 
-							sb.AppendLine("			        <asp:TemplateField HeaderText=\"" + col.NameWithSpaces + "\"" + sortCaption + textOfItemStyleCssClass + captionDropDownListDataBoundText + ">");
+							sb.AppendLine("			        <asp:TemplateField HeaderText=\"" + col.NameWithSpaces + "\"" + sortCaption + textOfItemStyleCssClass + itemStyleHorizontalAlign + ">");
 
 							if (col.SQLDataType == SQLType.bit)
 							{
@@ -814,8 +814,8 @@ namespace CodeGenAPI45
 					// last data column emitted. It needs at least one occurrence, because
 					// LastIndexOf gives -1 otherwise and StringBuilder.Replace rejects a negative
 					// start index.
-					context = sb.ToString().LastIndexOf(textOfItemStyleCssClass);
-					sb.Replace(textOfItemStyleCssClass, "", context, textOfItemStyleCssClass.Length);
+					lastCssClassIndex = sb.ToString().LastIndexOf(textOfItemStyleCssClass);
+					sb.Replace(textOfItemStyleCssClass, "", lastCssClassIndex, textOfItemStyleCssClass.Length);
 				}
 
 				// Delete
