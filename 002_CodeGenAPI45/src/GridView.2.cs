@@ -30,7 +30,7 @@ namespace CodeGenAPI45
 
 			string itemStyleHorizontalAlign;
 			
-			Table tempTable;
+			Table foreignTable;
 			string dataSourceID;
 
 			string textOfItemStyleCssClass;
@@ -472,8 +472,8 @@ namespace CodeGenAPI45
 						if (_gridViewType == GridViewType.Redirect ||
 							_gridViewType == GridViewType.Search)
 						{
-							tempTable = Functions.GetForeignTable(_table, col, _selectedTables);
-							if (tempTable != null)
+							foreignTable = Functions.GetForeignTable(_table, col, _selectedTables);
+							if (foreignTable != null)
 							{
 								detailsFilename = _organizeWebForm.PrefixForCheckedWebFormRecordDetails + col.ForeignKeyTableName + MyConstants.WordDotAspx;
 								if (_isOrganizeGeneratedWebForms)
@@ -504,8 +504,8 @@ namespace CodeGenAPI45
 						}
 						else if (_gridViewType == GridViewType.Inline)
 						{
-							tempTable = Functions.GetForeignTable(_table, col, _selectedTables);
-							if (tempTable != null)
+							foreignTable = Functions.GetForeignTable(_table, col, _selectedTables);
+							if (foreignTable != null)
 							{
 								detailsFilename = _organizeWebForm.PrefixForCheckedWebFormRecordDetails + col.ForeignKeyTableName + MyConstants.WordDotAspx;
 								if (_isOrganizeGeneratedWebForms)
@@ -684,13 +684,13 @@ namespace CodeGenAPI45
 							}
 							else
 							{
-								tempTable = null;
+								foreignTable = null;
 								if (col.IsForeignKey)
 								{
-									tempTable = Functions.GetForeignTable(_table, col, _selectedTables);
+									foreignTable = Functions.GetForeignTable(_table, col, _selectedTables);
 								}
 
-								if (tempTable != null)
+								if (foreignTable != null)
 								{
 									detailsFilename = _organizeWebForm.PrefixForCheckedWebFormRecordDetails + col.ForeignKeyTableName + MyConstants.WordDotAspx;
 									// The link to the related record passes the value in a query
@@ -714,7 +714,7 @@ namespace CodeGenAPI45
 									// AppendDataBoundItems keeps the "Select One" item, whose
 									// value is empty, in front of the bound items. SelectedValue
 									// binds to the foreign key column.
-									sb.AppendLine("			                <asp:DropDownList ID=\"Ddl" + col.Name + "\" SkinID=\"DropDownInline\" SelectMethod=\"Get" + col.ForeignKeyTableName + "DropDownListData\" DataValueField=\"" + col.ForeignKeyColumnName + "\" DataTextField=\"" + tempTable.DataTextField + "\" SelectedValue='<%# BindItem." + col.Name + " %>' AppendDataBoundItems=\"true\"  runat=\"server\">");
+									sb.AppendLine("			                <asp:DropDownList ID=\"Ddl" + col.Name + "\" SkinID=\"DropDownInline\" SelectMethod=\"Get" + col.ForeignKeyTableName + "DropDownListData\" DataValueField=\"" + col.ForeignKeyColumnName + "\" DataTextField=\"" + foreignTable.DataTextField + "\" SelectedValue='<%# BindItem." + col.Name + " %>' AppendDataBoundItems=\"true\"  runat=\"server\">");
 									sb.AppendLine("			                    <asp:ListItem Value=\"\">Select One</asp:ListItem>");
 									sb.AppendLine("			                </asp:DropDownList>");
 									sb.AppendLine("			            </EditItemTemplate>");
@@ -759,7 +759,7 @@ namespace CodeGenAPI45
 								if (_gridViewType == GridViewType.Redirect ||
 									_gridViewType == GridViewType.Search)
 								{
-									tempTable = Functions.GetForeignTable(_table, col, _selectedTables);
+									foreignTable = Functions.GetForeignTable(_table, col, _selectedTables);
 
 									sortCaption = " SortExpression=\"" + col.Name + "\"";
 									if (col.IsBinaryOrSpatialDataType)
@@ -767,7 +767,7 @@ namespace CodeGenAPI45
 										sortCaption = string.Empty;
 									}
 
-									if (tempTable != null)
+									if (foreignTable != null)
 									{
 										detailsFilename = _organizeWebForm.PrefixForCheckedWebFormRecordDetails + col.ForeignKeyTableName + MyConstants.WordDotAspx;
 										if (_isOrganizeGeneratedWebForms)
