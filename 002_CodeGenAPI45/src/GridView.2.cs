@@ -22,7 +22,7 @@ namespace CodeGenAPI45
 			StringBuilder sb;
 			string addNewRecordFolder;
 			
-			string sortCaption;
+			string sortExpression;
 			string deleteCommand;
 			string updateCommand;
 			string detailsFilename;
@@ -458,10 +458,10 @@ namespace CodeGenAPI45
 				foreach (Column col in _table.PrimaryKeyColumns)
 				{
 					// Binary and spatial columns get no SortExpression, so they cannot be sorted.
-					sortCaption = " SortExpression=\"" + col.Name + "\"";
+					sortExpression = " SortExpression=\"" + col.Name + "\"";
 					if (col.IsBinaryOrSpatialDataType)
 					{
-						sortCaption = string.Empty;
+						sortExpression = string.Empty;
 					}
 
 					// Key columns that are also foreign keys link to the related table's details
@@ -489,7 +489,7 @@ namespace CodeGenAPI45
 								if (_isUseFriendlyUrls)
 								{
 									sb.AppendLine("			        <asp:HyperLinkField DataTextField=\"" + col.Name + "\" HeaderText=\"" + col.NameWithSpaces + "\" DataNavigateUrlFields=\"" + col.Name +
-									              "\" DataNavigateUrlFormatString=\"~/" + detailsFilename + "/{0}\"" + sortCaption + " " + col.GridViewItemStyleHorizontalAlign + textOfItemStyleCssClass + " />");
+									              "\" DataNavigateUrlFormatString=\"~/" + detailsFilename + "/{0}\"" + sortExpression + " " + col.GridViewItemStyleHorizontalAlign + textOfItemStyleCssClass + " />");
 								}
 								else
 								{
@@ -498,7 +498,7 @@ namespace CodeGenAPI45
 									// For a foreign key column "CustomerID" that gives
 									// "?customerid={0}".
 									sb.AppendLine("			        <asp:HyperLinkField DataTextField=\"" + col.Name + "\" HeaderText=\"" + col.NameWithSpaces + "\" DataNavigateUrlFields=\"" + col.Name +
-									              "\" DataNavigateUrlFormatString=\"~/" + detailsFilename + "?" + col.ForeignKeyColumnNameNoSpaces.ToLower() + "={0}\"" + sortCaption + " " + col.GridViewItemStyleHorizontalAlign + textOfItemStyleCssClass + " />");
+									              "\" DataNavigateUrlFormatString=\"~/" + detailsFilename + "?" + col.ForeignKeyColumnNameNoSpaces.ToLower() + "={0}\"" + sortExpression + " " + col.GridViewItemStyleHorizontalAlign + textOfItemStyleCssClass + " />");
 								}
 							}
 						}
@@ -521,17 +521,17 @@ namespace CodeGenAPI45
 								if (_isUseFriendlyUrls)
 								{
 									sb.AppendLine("			        <asp:HyperLinkField DataTextField=\"" + col.Name + "\" HeaderText=\"" + col.NameWithSpaces + "\" DataNavigateUrlFields=\"" + col.Name +
-									              "\" DataNavigateUrlFormatString=\"~/" + detailsFilename + "/{0}\"" + sortCaption + " " + col.GridViewItemStyleHorizontalAlign + textOfItemStyleCssClass + " />");
+									              "\" DataNavigateUrlFormatString=\"~/" + detailsFilename + "/{0}\"" + sortExpression + " " + col.GridViewItemStyleHorizontalAlign + textOfItemStyleCssClass + " />");
 								}
 								else
 								{
 									sb.AppendLine("			        <asp:HyperLinkField DataTextField=\"" + col.Name + "\" HeaderText=\"" + col.NameWithSpaces + "\" DataNavigateUrlFields=\"" + col.Name +
-									              "\" DataNavigateUrlFormatString=\"~/" + detailsFilename + "?" + col.ForeignKeyColumnNameNoSpaces.ToLower() + "={0}\"" + sortCaption + " " + col.GridViewItemStyleHorizontalAlign + textOfItemStyleCssClass + " />");
+									              "\" DataNavigateUrlFormatString=\"~/" + detailsFilename + "?" + col.ForeignKeyColumnNameNoSpaces.ToLower() + "={0}\"" + sortExpression + " " + col.GridViewItemStyleHorizontalAlign + textOfItemStyleCssClass + " />");
 								}
 							}
 							else
 							{
-								sb.AppendLine("			        <asp:BoundField DataField=\"" + col.Name + "\" HeaderText=\"" + col.NameWithSpaces + "\" ReadOnly=\"true\"" + sortCaption + " " + col.GridViewItemStyleHorizontalAlign + textOfItemStyleCssClass + " />");
+								sb.AppendLine("			        <asp:BoundField DataField=\"" + col.Name + "\" HeaderText=\"" + col.NameWithSpaces + "\" ReadOnly=\"true\"" + sortExpression + " " + col.GridViewItemStyleHorizontalAlign + textOfItemStyleCssClass + " />");
 							}
 						}
 						else
@@ -548,17 +548,17 @@ namespace CodeGenAPI45
 							if (col.IsPrimaryKeyUnique)
 							{
 								// Primary Key
-								sb.AppendLine("			        <asp:BoundField DataField=\"" + col.Name + "\" HeaderText=\"" + col.NameWithSpaces + "\" ReadOnly=\"true\"" + sortCaption + " " + col.GridViewItemStyleHorizontalAlign + textOfItemStyleCssClass + " />");
+								sb.AppendLine("			        <asp:BoundField DataField=\"" + col.Name + "\" HeaderText=\"" + col.NameWithSpaces + "\" ReadOnly=\"true\"" + sortExpression + " " + col.GridViewItemStyleHorizontalAlign + textOfItemStyleCssClass + " />");
 							}
 							else
 							{
-								sortCaption = " SortExpression=\"" + col.Name + "\"";
+								sortExpression = " SortExpression=\"" + col.Name + "\"";
 								if (col.IsBinaryOrSpatialDataType)
 								{
-									sortCaption = string.Empty;
+									sortExpression = string.Empty;
 								}
 
-								sb.AppendLine("			        <asp:TemplateField HeaderText=\"" + col.NameWithSpaces + "\"" + sortCaption + textOfItemStyleCssClass + ">");
+								sb.AppendLine("			        <asp:TemplateField HeaderText=\"" + col.NameWithSpaces + "\"" + sortExpression + textOfItemStyleCssClass + ">");
 								sb.AppendLine("			            <EditItemTemplate>");
 								sb.AppendLine("			                <asp:TextBox ID=\"Txt" + col.Name + "\" SkinID=\"TextBoxInline\" Text='<%# BindItem." + col.Name + " %>' runat=\"server\" />");
 								sb.AppendLine("			            </EditItemTemplate>");
@@ -570,7 +570,7 @@ namespace CodeGenAPI45
 						}
 						else
 						{
-							sb.AppendLine("			        <asp:BoundField DataField=\"" + col.Name + "\" HeaderText=\"" + col.NameWithSpaces + "\" ReadOnly=\"true\"" + sortCaption + " " + col.GridViewItemStyleHorizontalAlign + textOfItemStyleCssClass + " />");
+							sb.AppendLine("			        <asp:BoundField DataField=\"" + col.Name + "\" HeaderText=\"" + col.NameWithSpaces + "\" ReadOnly=\"true\"" + sortExpression + " " + col.GridViewItemStyleHorizontalAlign + textOfItemStyleCssClass + " />");
 						}
 					}
 				} // End Primary Key foreach
@@ -589,7 +589,7 @@ namespace CodeGenAPI45
 						{
 							itemStyleHorizontalAlign = string.Empty;
 
-							sortCaption = " SortExpression=\"" + col.Name + "\"";
+							sortExpression = " SortExpression=\"" + col.Name + "\"";
 
 							// Dates and numeric types are right-aligned and bit columns are
 							// centred. Any other type gets no alignment attribute.
@@ -612,10 +612,10 @@ namespace CodeGenAPI45
 
 							if (col.IsBinaryOrSpatialDataType)
 							{
-								sortCaption = string.Empty;
+								sortExpression = string.Empty;
 							}
 
-							sb.AppendLine("			        <asp:TemplateField HeaderText=\"" + col.NameWithSpaces + "\"" + sortCaption + textOfItemStyleCssClass + itemStyleHorizontalAlign + ">");
+							sb.AppendLine("			        <asp:TemplateField HeaderText=\"" + col.NameWithSpaces + "\"" + sortExpression + textOfItemStyleCssClass + itemStyleHorizontalAlign + ">");
 
 							if (col.SQLDataType == SQLType.bit)
 							{
@@ -761,10 +761,10 @@ namespace CodeGenAPI45
 								{
 									foreignTable = Functions.GetForeignTable(_table, col, _selectedTables);
 
-									sortCaption = " SortExpression=\"" + col.Name + "\"";
+									sortExpression = " SortExpression=\"" + col.Name + "\"";
 									if (col.IsBinaryOrSpatialDataType)
 									{
-										sortCaption = string.Empty;
+										sortExpression = string.Empty;
 									}
 
 									if (foreignTable != null)
@@ -783,17 +783,17 @@ namespace CodeGenAPI45
 										if (_isUseFriendlyUrls)
 										{
 											sb.AppendLine("			        <asp:HyperLinkField DataTextField=\"" + col.Name + "\" HeaderText=\"" + col.NameWithSpaces + "\" DataNavigateUrlFields=\"" + col.Name +
-											              "\" DataNavigateUrlFormatString=\"~/" + detailsFilename + "/{0}\"" + sortCaption + " " + col.GridViewItemStyleHorizontalAlign + textOfItemStyleCssClass + " />");
+											              "\" DataNavigateUrlFormatString=\"~/" + detailsFilename + "/{0}\"" + sortExpression + " " + col.GridViewItemStyleHorizontalAlign + textOfItemStyleCssClass + " />");
 										}
 										else
 										{
 											sb.AppendLine("			        <asp:HyperLinkField DataTextField=\"" + col.Name + "\" HeaderText=\"" + col.NameWithSpaces + "\" DataNavigateUrlFields=\"" + col.Name +
-											              "\" DataNavigateUrlFormatString=\"~/" + detailsFilename + "?" + col.ForeignKeyColumnNameNoSpaces.ToLower() + "={0}\"" + sortCaption + " " + col.GridViewItemStyleHorizontalAlign + textOfItemStyleCssClass + " />");
+											              "\" DataNavigateUrlFormatString=\"~/" + detailsFilename + "?" + col.ForeignKeyColumnNameNoSpaces.ToLower() + "={0}\"" + sortExpression + " " + col.GridViewItemStyleHorizontalAlign + textOfItemStyleCssClass + " />");
 										}
 									}
 									else
 									{
-										sb.AppendLine("			        <asp:BoundField DataField=\"" + col.Name + "\" HeaderText=\"" + col.NameWithSpaces + "\" ReadOnly=\"true\"" + sortCaption + textOfItemStyleCssClass + " />");
+										sb.AppendLine("			        <asp:BoundField DataField=\"" + col.Name + "\" HeaderText=\"" + col.NameWithSpaces + "\" ReadOnly=\"true\"" + sortExpression + textOfItemStyleCssClass + " />");
 									}
 								}
 								else
