@@ -17,14 +17,14 @@ namespace CodeGenAPI45
         {
             string fullPath = _fileName + _fileExtension;
             string fileNameOnly = _fileNameOnly;
-            string rowIndexHelper = "startRowIndex";
+            string startRowIndex = "startRowIndex";
 
             // Pre-2012 servers get startRowIndex + 1 in the emitted GetGridData. The row index
             // used by the data layer's skip-and-take call then starts at 1 instead of 0: with page
             // size 10, the second page passes 11 instead of 10. Keep this in step with however the
             // data layer pages on older servers.
             if (!_isSqlVersion2012OrHigher)
-                rowIndexHelper = "startRowIndex + 1";
+                startRowIndex = "startRowIndex + 1";
 
             using (StreamWriter sw = new StreamWriter(fullPath))
             {
@@ -145,23 +145,23 @@ namespace CodeGenAPI45
                     sb.AppendLine("                LitSortDirection.Text = [String].Empty");
                     sb.AppendLine("");
                     
-                    // isSortFirstIfStatement and ifHelper are passed by reference so that one If /
+                    // isSortFirstIfStatement and ifOrElseIf are passed by reference so that one If /
                     // ElseIf chain runs across both loops. Primary-key columns are emitted first,
                     // then every other column, and a single "End If" closes the chain after both
                     // loops.
                     bool isSortFirstIfStatement = true;
-                    string ifHelper = "If";
+                    string ifOrElseIf = "If";
                     
                     foreach (Column column in _table.PrimaryKeyColumns)
                     {
-                        AppendSearchSortDirection(sb, ref isSortFirstIfStatement, ref ifHelper, column);
+                        AppendSearchSortDirection(sb, ref isSortFirstIfStatement, ref ifOrElseIf, column);
                     }
 
                     foreach (Column column in _table.Columns)
                     {
                         if (column.IsPrimaryKey == false)
                         {
-                            AppendSearchSortDirection(sb, ref isSortFirstIfStatement, ref ifHelper, column);
+                            AppendSearchSortDirection(sb, ref isSortFirstIfStatement, ref ifOrElseIf, column);
                         }
                     }
                     
@@ -323,7 +323,7 @@ namespace CodeGenAPI45
                         // The <Control> parameter must be named Ddl<fkTable> so that model binding
                         // reads it from the dropdown bound in Page_Load.
                         sb.AppendLine("        Public Function GetGridData(<Control> Ddl" + _fkTable.Name + " As " + _fkColumn.SystemType + nullableSign + ", maximumRows As Integer, startRowIndex As Integer, <Out()> ByRef totalRowCount As integer, sortByExpression As String) As " + _table.Name + MyConstants.WordCollection);
-                        sb.AppendLine("            Return " + _table.Name + ".SelectSkipAndTakeBy" + _fkColumn.Name + "(maximumRows, " + rowIndexHelper + ", totalRowCount, sortByExpression, Ddl" + _fkTable.Name + value + ")");
+                        sb.AppendLine("            Return " + _table.Name + ".SelectSkipAndTakeBy" + _fkColumn.Name + "(maximumRows, " + startRowIndex + ", totalRowCount, sortByExpression, Ddl" + _fkTable.Name + value + ")");
                         sb.AppendLine("        End Function");
                     }
                     else
@@ -332,7 +332,7 @@ namespace CodeGenAPI45
 
                         if (_gridViewType == GridViewType.Totals)
                         {
-                            sb.AppendLine("            Dim " + _table.VariableObjCollectionName + " As " + _table.Name + MyConstants.WordCollection + " = " + _table.Name + ".SelectSkipAndTake(maximumRows, " + rowIndexHelper + ", totalRowCount, sortByExpression)");
+                            sb.AppendLine("            Dim " + _table.VariableObjCollectionName + " As " + _table.Name + MyConstants.WordCollection + " = " + _table.Name + ".SelectSkipAndTake(maximumRows, " + startRowIndex + ", totalRowCount, sortByExpression)");
                             sb.AppendLine("            LblNumberOfRecords.Text = totalRowCount.ToString(\"n0\")");
                             sb.AppendLine("");
                             sb.AppendLine("            For Each " + _table.VariableObjName + " As " + _table.Name + " In " + _table.VariableObjCollectionName);
@@ -365,7 +365,7 @@ namespace CodeGenAPI45
                         }
                         else
                         {
-                            sb.AppendLine("            Return " + _table.Name + ".SelectSkipAndTake(maximumRows, " + rowIndexHelper + ", totalRowCount, sortByExpression)");
+                            sb.AppendLine("            Return " + _table.Name + ".SelectSkipAndTake(maximumRows, " + startRowIndex + ", totalRowCount, sortByExpression)");
                         }
 
                         sb.AppendLine("        End Function");
