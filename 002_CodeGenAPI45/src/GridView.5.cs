@@ -561,7 +561,7 @@ namespace CodeGenAPI45
         {
             StringBuilder delimitedForeignKeyTableNames = new StringBuilder();
             Table foreignTable;
-            string itemAccessName;
+            string dataSourceId;
             foreach (Column column in _table.Columns)
             {
                 if (column.IsForeignKey)
@@ -569,18 +569,18 @@ namespace CodeGenAPI45
                     foreignTable = Functions.GetForeignTable(_table, column, _selectedTables);
                     if (foreignTable != null && foreignTable.PrimaryKeyCount == 1)
                     {
-                        itemAccessName = "Ods" + column.ForeignKeyTableName + MyConstants.WordDropDownListData;
+                        dataSourceId = "Ods" + column.ForeignKeyTableName + MyConstants.WordDropDownListData;
                         // This is a comma-terminated substring test on the generated ID, so the
                         // same foreign table is emitted once no matter how many columns reference
                         // it.
-                        if (!delimitedForeignKeyTableNames.ToString().Contains(itemAccessName + ","))
+                        if (!delimitedForeignKeyTableNames.ToString().Contains(dataSourceId + ","))
                         {
                             sb.AppendLine("");
-                            sb.AppendLine("    <asp:ObjectDataSource ID=\"" + itemAccessName + "\" runat=\"server\"");
+                            sb.AppendLine("    <asp:ObjectDataSource ID=\"" + dataSourceId + "\" runat=\"server\"");
                             sb.AppendLine("        SelectMethod=\"Select" + column.ForeignKeyTableName + "DropDownListData\"");
                             sb.AppendLine("        TypeName=\"" + _nameSpace + ".BusinessObject." + column.ForeignKeyTableName + "\"");
                             sb.AppendLine("        OldValuesParameterFormatString=\"original_{0}\" />");
-                            delimitedForeignKeyTableNames.Append(itemAccessName + ",");
+                            delimitedForeignKeyTableNames.Append(dataSourceId + ",");
                         }
                     }
                 }
@@ -596,7 +596,7 @@ namespace CodeGenAPI45
         {
             StringBuilder delimitedForeignKeyTableNames = new StringBuilder();
             Table foreignTable;
-            string itemAccessName;
+            string methodName;
             foreach (Column column in _table.Columns)
             {
                 if (column.IsForeignKey)
@@ -604,15 +604,15 @@ namespace CodeGenAPI45
                     foreignTable = Functions.GetForeignTable(_table, column, _selectedTables);
                     if (foreignTable != null && foreignTable.PrimaryKeyCount == 1)
                     {
-                        itemAccessName = "Get" + column.ForeignKeyTableName + MyConstants.WordDropDownListData;
-                        if (!delimitedForeignKeyTableNames.ToString().Contains(itemAccessName + ","))
+                        methodName = "Get" + column.ForeignKeyTableName + MyConstants.WordDropDownListData;
+                        if (!delimitedForeignKeyTableNames.ToString().Contains(methodName + ","))
                         {
                             sb.AppendLine("");
-                            sb.AppendLine("        public " + foreignTable.Name + MyConstants.WordCollection + " " + itemAccessName + "()");
+                            sb.AppendLine("        public " + foreignTable.Name + MyConstants.WordCollection + " " + methodName + "()");
                             sb.AppendLine("        {");
                             sb.AppendLine("            return " + column.ForeignKeyTableName + ".Select" + column.ForeignKeyTableName + MyConstants.WordDropDownListData + "();");
                             sb.AppendLine("        }");
-                            delimitedForeignKeyTableNames.Append(itemAccessName + ",");
+                            delimitedForeignKeyTableNames.Append(methodName + ",");
                         }
                     }
                 }
@@ -627,7 +627,7 @@ namespace CodeGenAPI45
         {
             StringBuilder delimitedForeignKeyTableNames = new StringBuilder();
             Table foreignTable;
-            string itemAccessName;
+            string methodName;
             foreach (Column column in _table.Columns)
             {
                 if (column.IsForeignKey)
@@ -635,14 +635,14 @@ namespace CodeGenAPI45
                     foreignTable = Functions.GetForeignTable(_table, column, _selectedTables);
                     if (foreignTable != null && foreignTable.PrimaryKeyCount == 1)
                     {
-                        itemAccessName = "Get" + column.ForeignKeyTableName + MyConstants.WordDropDownListData;
-                        if (!delimitedForeignKeyTableNames.ToString().Contains(itemAccessName + ","))
+                        methodName = "Get" + column.ForeignKeyTableName + MyConstants.WordDropDownListData;
+                        if (!delimitedForeignKeyTableNames.ToString().Contains(methodName + ","))
                         {
                             sb.AppendLine("");
-                            sb.AppendLine("        Public Function " + itemAccessName + "() As " + foreignTable.Name + MyConstants.WordCollection);
+                            sb.AppendLine("        Public Function " + methodName + "() As " + foreignTable.Name + MyConstants.WordCollection);
                             sb.AppendLine("            Return " + column.ForeignKeyTableName + ".Select" + column.ForeignKeyTableName + MyConstants.WordDropDownListData + "()");
                             sb.AppendLine("        End Function");
-                            delimitedForeignKeyTableNames.Append(itemAccessName + ",");
+                            delimitedForeignKeyTableNames.Append(methodName + ",");
                         }
                     }
                 }
@@ -657,15 +657,15 @@ namespace CodeGenAPI45
         private void AppendDropDownListDataSourceForFilterBy(StringBuilder sb)
         {
             StringBuilder delimitedForeignKeyTableNames = new StringBuilder();
-            string itemAccessName = "Ods" + _fkTable.Name + MyConstants.WordDropDownListData;
-            if (!delimitedForeignKeyTableNames.ToString().Contains(itemAccessName + ","))
+            string dataSourceId = "Ods" + _fkTable.Name + MyConstants.WordDropDownListData;
+            if (!delimitedForeignKeyTableNames.ToString().Contains(dataSourceId + ","))
             {
                 sb.AppendLine("");
-                sb.AppendLine("    <asp:ObjectDataSource ID=\"" + itemAccessName + "\" runat=\"server\"");
+                sb.AppendLine("    <asp:ObjectDataSource ID=\"" + dataSourceId + "\" runat=\"server\"");
                 sb.AppendLine("        SelectMethod=\"Select" + _fkTable.Name + "DropDownListData\"");
                 sb.AppendLine("        TypeName=\"" + _nameSpace + ".BusinessObject." + _fkTable.Name + "\"");
                 sb.AppendLine("        OldValuesParameterFormatString=\"original_{0}\" />");
-                delimitedForeignKeyTableNames.Append(itemAccessName + ",");
+                delimitedForeignKeyTableNames.Append(dataSourceId + ",");
             }
         }
 
