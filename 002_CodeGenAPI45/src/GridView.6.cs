@@ -669,11 +669,11 @@ namespace CodeGenAPI45
         {
             StringBuilder saveRecord = new StringBuilder();
             StringBuilder parameters = new StringBuilder();
-            StringBuilder validationCode = new StringBuilder();
-            StringBuilder validationCodeElse = new StringBuilder();
-            StringBuilder validationCodeIsNotNull = new StringBuilder();
-            StringBuilder validationCodeIsNull = new StringBuilder();
-            StringBuilder clearControlValues = new StringBuilder();
+            StringBuilder requiredValidation = new StringBuilder();
+            StringBuilder dataTypeValidation = new StringBuilder();
+            StringBuilder fieldValueVariables = new StringBuilder();
+            StringBuilder fieldValueAssignments = new StringBuilder();
+            StringBuilder fieldValueVariablesWithStringDataType = new StringBuilder();
 
             foreach (Column column in _table.PrimaryKeyColumns)
             {
@@ -682,8 +682,8 @@ namespace CodeGenAPI45
                     AppendAddNewRecordConvertTo(saveRecord, column);
                     // The -1 and the flag arguments are the same for key parts and for ordinary
                     // columns, so both get identical validation handling.
-                    AppendAddNewRecordRequiredValidation(validationCode, validationCodeIsNotNull, clearControlValues, validationCodeIsNull, parameters, column, false, false, false, false, true, -1);
-                    AppendAddNewRecordDataTypeValidation(validationCodeElse, validationCodeIsNotNull, clearControlValues, validationCodeIsNull, parameters, column, false, false, false, false, true, -1);
+                    AppendAddNewRecordRequiredValidation(requiredValidation, fieldValueVariables, fieldValueVariablesWithStringDataType, fieldValueAssignments, parameters, column, false, false, false, false, true, -1);
+                    AppendAddNewRecordDataTypeValidation(dataTypeValidation, fieldValueVariables, fieldValueVariablesWithStringDataType, fieldValueAssignments, parameters, column, false, false, false, false, true, -1);
                 }
             }
             foreach (Column column in _table.Columns)
@@ -691,8 +691,8 @@ namespace CodeGenAPI45
                 if (!column.IsPrimaryKey)
                 {
                     AppendAddNewRecordConvertTo(saveRecord, column);
-                    AppendAddNewRecordRequiredValidation(validationCode, validationCodeIsNotNull, clearControlValues, validationCodeIsNull, parameters, column, false, false, false, false, true, -1);
-                    AppendAddNewRecordDataTypeValidation(validationCodeElse, validationCodeIsNotNull, clearControlValues, validationCodeIsNull, parameters, column, false, false, false, false, true, -1);
+                    AppendAddNewRecordRequiredValidation(requiredValidation, fieldValueVariables, fieldValueVariablesWithStringDataType, fieldValueAssignments, parameters, column, false, false, false, false, true, -1);
+                    AppendAddNewRecordDataTypeValidation(dataTypeValidation, fieldValueVariables, fieldValueVariablesWithStringDataType, fieldValueAssignments, parameters, column, false, false, false, false, true, -1);
                 }
             }
             

@@ -13,19 +13,19 @@ namespace CodeGenAPI45
         /// <summary>
         /// Writes the VB handlers for the add panel. Key columns come first, then the other
         /// columns, the same order in which the inline add row shows its controls. Each column adds
-        /// to sbControlAssignments, whose trailing comma is removed before it becomes the
+        /// to parameters, whose trailing comma is removed before it becomes the
         /// IsFormValid argument list.
         /// </summary>
         private void AppendAddNewRecordButtonEventsVB(StringBuilder sb)
         {
-            StringBuilder sbControlAssignments = new StringBuilder();
+            StringBuilder parameters = new StringBuilder();
 
-            StringBuilder sbPrmConvert = new StringBuilder();
-            StringBuilder sbPrmNull = new StringBuilder();
-            StringBuilder sbPrmEmpty = new StringBuilder();
-            StringBuilder sbPrmStr = new StringBuilder();
-            StringBuilder sbPrmDate = new StringBuilder();
-            StringBuilder sbPrmArray = new StringBuilder();
+            StringBuilder saveRecord = new StringBuilder();
+            StringBuilder requiredValidation = new StringBuilder();
+            StringBuilder dataTypeValidation = new StringBuilder();
+            StringBuilder fieldValueVariables = new StringBuilder();
+            StringBuilder fieldValueAssignments = new StringBuilder();
+            StringBuilder fieldValueVariablesWithStringDataType = new StringBuilder();
 
             // get non identity column for insert parameters
             foreach (Column column in _table.PrimaryKeyColumns)
@@ -34,22 +34,22 @@ namespace CodeGenAPI45
                 // because the inline add row shows no textbox for them.
                 if (!column.IsPrimaryKeyUnique)
                 {
-                    AppendAddNewRecordConvertTo(sbPrmConvert, column);
-                    AppendAddNewRecordRequiredValidation(sbPrmNull, sbPrmStr, sbPrmArray, sbPrmDate, 
-                        sbControlAssignments, column, false, false, false, false, true, -1);
-                    AppendAddNewRecordDataTypeValidation(sbPrmEmpty, sbPrmStr, sbPrmArray, sbPrmDate, 
-                        sbControlAssignments, column, false, false, false, false, true, -1);
+                    AppendAddNewRecordConvertTo(saveRecord, column);
+                    AppendAddNewRecordRequiredValidation(requiredValidation, fieldValueVariables, fieldValueVariablesWithStringDataType, fieldValueAssignments, 
+                        parameters, column, false, false, false, false, true, -1);
+                    AppendAddNewRecordDataTypeValidation(dataTypeValidation, fieldValueVariables, fieldValueVariablesWithStringDataType, fieldValueAssignments, 
+                        parameters, column, false, false, false, false, true, -1);
                 }
             }
             foreach (Column column in _table.Columns)
             {
                 if (!column.IsPrimaryKey)
                 {
-                    AppendAddNewRecordConvertTo(sbPrmConvert, column);
-                    AppendAddNewRecordRequiredValidation(sbPrmNull, sbPrmStr, sbPrmArray, sbPrmDate, 
-                        sbControlAssignments, column, false, false, false, false, true, -1);
-                    AppendAddNewRecordDataTypeValidation(sbPrmEmpty, sbPrmStr, sbPrmArray, sbPrmDate, 
-                        sbControlAssignments, column, false, false, false, false, true, -1);
+                    AppendAddNewRecordConvertTo(saveRecord, column);
+                    AppendAddNewRecordRequiredValidation(requiredValidation, fieldValueVariables, fieldValueVariablesWithStringDataType, fieldValueAssignments, 
+                        parameters, column, false, false, false, false, true, -1);
+                    AppendAddNewRecordDataTypeValidation(dataTypeValidation, fieldValueVariables, fieldValueVariablesWithStringDataType, fieldValueAssignments, 
+                        parameters, column, false, false, false, false, true, -1);
                 }
             }
 
@@ -65,7 +65,7 @@ namespace CodeGenAPI45
 
             sb.AppendLine("");
             sb.AppendLine("        Protected Sub IBtnAddNewRecord_Click(sender As Object, e As ImageClickEventArgs)");
-            sb.AppendLine("            If IsFormValid(" + Functions.RemoveLastComma(sbControlAssignments.ToString()) + ") Then");
+            sb.AppendLine("            If IsFormValid(" + Functions.RemoveLastComma(parameters.ToString()) + ") Then");
             // The panel is hidden only when Insert did not throw, so after a failure the entered
             // values stay on screen for correction. ClearControlValues sits after Insert inside
             // the Try for the same reason.
@@ -74,7 +74,7 @@ namespace CodeGenAPI45
             sb.AppendLine("                Try");
             sb.AppendLine("                    Dim " + _table.VariableObjName + " As New  " + _table.Name + "()");
             sb.AppendLine("");
-            sb.Append(sbPrmConvert.ToString());
+            sb.Append(saveRecord.ToString());
             sb.AppendLine("                    ' save record");
             sb.AppendLine("                    " + _table.VariableObjName + ".Insert()");
             sb.AppendLine("");
