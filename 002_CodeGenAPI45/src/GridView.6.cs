@@ -462,7 +462,7 @@ namespace CodeGenAPI45
 		/// </summary>
 		private void AppendTotalRowDataBound(StringBuilder sb)
         {
-            int totalFieldCount = 0;
+            int cellIndex = 0;
             sb.AppendLine("");
             sb.AppendLine("            if (e.Row.RowType == DataControlRowType.Footer)");
             sb.AppendLine("            {");
@@ -488,23 +488,23 @@ namespace CodeGenAPI45
                     // types show the subtotal alone.
                     if (_appType == ApplicationType.ASPNET45)
                     {
-                        sb.AppendLine("                e.Row.Cells[" + totalFieldCount.ToString() + "].Text = \"Subtotal: \" + " + MyConstants.WordUnderScoreTotal + column.Name + ".ToString(\"" + toString + "\") + \"<br/>Grand Total: \" + " + _table.VariableObjName + "." + column.Name + MyConstants.WordTotal + ".ToString(\"" + toString + "\");");
+                        sb.AppendLine("                e.Row.Cells[" + cellIndex.ToString() + "].Text = \"Subtotal: \" + " + MyConstants.WordUnderScoreTotal + column.Name + ".ToString(\"" + toString + "\") + \"<br/>Grand Total: \" + " + _table.VariableObjName + "." + column.Name + MyConstants.WordTotal + ".ToString(\"" + toString + "\");");
                     }
                     else
                     {
-                        sb.AppendLine("                e.Row.Cells[" + totalFieldCount.ToString() + "].Text = " + MyConstants.WordUnderScoreTotal + column.Name + ".ToString(\"" + toString + "\");");
+                        sb.AppendLine("                e.Row.Cells[" + cellIndex.ToString() + "].Text = " + MyConstants.WordUnderScoreTotal + column.Name + ".ToString(\"" + toString + "\");");
                     }
                 }
                 // Counts every column, including ones with no total, so that each cell index stays
                 // aligned with the table column order.
-                totalFieldCount++;
+                cellIndex++;
             }
             sb.AppendLine("            }");
         }
 
 		private void AppendTotalRowDataBoundVB(StringBuilder sb)
         {
-            int totalFieldCount = 0;
+            int cellIndex = 0;
             sb.AppendLine("");
             sb.AppendLine("            If e.Row.RowType = DataControlRowType.Footer Then");
             sb.AppendLine("                ' display totals in the footer");
@@ -524,14 +524,14 @@ namespace CodeGenAPI45
 
                     if (_appType == ApplicationType.ASPNET45)
                     {
-                        sb.AppendLine("                e.Row.Cells(" + totalFieldCount.ToString() + ").Text = \"Subtotal: \" & " + MyConstants.WordUnderScoreTotal + column.Name + ".ToString(\"" + toString + "\") & \"<br/>Grand Total: \" & " + _table.VariableObjName + "." + column.Name + MyConstants.WordTotal + ".ToString(\"" + toString + "\")");
+                        sb.AppendLine("                e.Row.Cells(" + cellIndex.ToString() + ").Text = \"Subtotal: \" & " + MyConstants.WordUnderScoreTotal + column.Name + ".ToString(\"" + toString + "\") & \"<br/>Grand Total: \" & " + _table.VariableObjName + "." + column.Name + MyConstants.WordTotal + ".ToString(\"" + toString + "\")");
                     }
                     else
                     {
-                        sb.AppendLine("                e.Row.Cells(" + totalFieldCount.ToString() + ").Text = " + MyConstants.WordUnderScoreTotal + column.Name + ".ToString(\"" + toString + "\")");
+                        sb.AppendLine("                e.Row.Cells(" + cellIndex.ToString() + ").Text = " + MyConstants.WordUnderScoreTotal + column.Name + ".ToString(\"" + toString + "\")");
                     }
                 }
-                totalFieldCount++;
+                cellIndex++;
             }
             sb.AppendLine("            End If");
         }
