@@ -649,7 +649,7 @@ namespace CodeGenAPI45
                         // not nullable.
                         if (column.SystemType.ToLower().Contains("int") || column.SystemType.ToLower() == "decimal" || column.SystemType.ToLower() == "single" ||
                             column.SystemType.ToLower() == "long" || column.SystemType.ToLower() == "short" || column.SystemType.ToLower() == "double" ||
-                            column.SystemType.ToLower().ToLower().Contains("date") || !column.IsNullable)
+                            column.SystemType.ToLower().Contains("date") || !column.IsNullable)
                         {
                             // sprocs do not allow these types
                             if (isValidFK && !column.IsIdentity && !column.IsComputed && !column.IsUniqueIdWithNewId && !column.IsDateWithGetDate)
