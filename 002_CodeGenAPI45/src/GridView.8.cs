@@ -583,7 +583,7 @@ namespace CodeGenAPI45
         {
             // The required check is skipped when the foreign table is found among the selected
             // tables. Any other foreign key column is treated like a plain column.
-            bool isValidFK = true;
+            bool isColumnValid = true;
 
             // check to see if the user picked the table to which this FK belongs
             if(column.IsForeignKey)
@@ -591,14 +591,14 @@ namespace CodeGenAPI45
                 Table tFK = Functions.GetForeignTable(_table, column, _selectedTables);
 
                 if(tFK != null)
-                    isValidFK = false;
+                    isColumnValid = false;
             }
 
             // sprocs for editing items do not allow these types (nor do they allow bit, it is text box entry only)
             if (!column.IsPrimaryKeyUnique && !column.IsNullable && column.SQLDataType != SQLType.bit && !column.IsIdentity && !column.IsComputed && 
                 !column.IsUniqueIdWithNewId && !column.IsDateWithGetDate)
             {
-                if(isValidFK)
+                if(isColumnValid)
                 {
                     if(isFillValidation)
                     {
@@ -652,7 +652,7 @@ namespace CodeGenAPI45
                             column.SystemType.ToLower().Contains("date") || !column.IsNullable)
                         {
                             // sprocs do not allow these types
-                            if (isValidFK && !column.IsIdentity && !column.IsComputed && !column.IsUniqueIdWithNewId && !column.IsDateWithGetDate)
+                            if (isColumnValid && !column.IsIdentity && !column.IsComputed && !column.IsUniqueIdWithNewId && !column.IsDateWithGetDate)
                             {
                                 if (_language == Language.CSharp)
                                 {
