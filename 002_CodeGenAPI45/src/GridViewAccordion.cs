@@ -105,7 +105,6 @@ namespace CodeGenAPI45
                                 referencingTableOwner = Functions.ConvertToPascal(row[1].ToString());
                                 referencingTableName = Functions.ConvertToPascal(row[2].ToString());
                                 referencingColumnName = Functions.ConvertToPascal(row[3].ToString());
-                                Functions.ConvertToPascal(row[6].ToString());
 
                                 // The page name depends only on the referencing table and this
                                 // table, so a second foreign key from the same referencing table
