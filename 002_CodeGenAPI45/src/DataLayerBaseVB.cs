@@ -175,7 +175,7 @@ namespace CodeGenAPI45
 
         private void WriteSelectByPrimaryKeyMethod(StringBuilder sb)
         {
-            string s;
+            string storedProcName;
             sb.AppendLine("");
             sb.AppendLine("         ''' <summary>");
             sb.AppendLine("         ''' Selects a record by primary key(s)");
@@ -186,8 +186,8 @@ namespace CodeGenAPI45
                     sb.AppendLine("         Public Shared Function SelectByPrimaryKey(" + Functions.GetCommaDelimitedPrimaryKeysAndType(this._table, CodeGenAPI45.Enum.Language.VB) + ") As " + this._table.Name);
                     if (_isUseStoredProcedure)
                     {
-                        s = Functions.GetStoredProcName(_table, StoredProcName.SelectByPrimaryKey, this._spPrefixSuffixIndex, this._storedProcPrefix, this._storedProcSuffix);
-                        sb.AppendLine("              Dim storedProcName As String = \"" + s + "\"");
+                        storedProcName = Functions.GetStoredProcName(_table, StoredProcName.SelectByPrimaryKey, this._spPrefixSuffixIndex, this._storedProcPrefix, this._storedProcSuffix);
+                        sb.AppendLine("              Dim storedProcName As String = \"" + storedProcName + "\"");
                         sb.AppendLine("              Dim connection As SqlConnection = Dbase.GetConnection()");
                         sb.AppendLine("              Dim command As SqlCommand = Dbase.GetCommand(storedProcName, connection)");
                     }
@@ -202,8 +202,8 @@ namespace CodeGenAPI45
                     sb.AppendLine("         Public Shared Function SelectByPrimaryKey(" + Functions.GetCommaDelimitedPrimaryKeysAndType(this._table, CodeGenAPI45.Enum.Language.VB) + ") As " + this._table.Name);
                     if (this._isUseStoredProcedure)
                     {
-                        s = Functions.GetStoredProcName(this._table, StoredProcName.SelectByPrimaryKey, this._spPrefixSuffixIndex, this._storedProcPrefix, this._storedProcSuffix);
-                        sb.AppendLine("              Dim storedProcName As String = \"" + s + "\"");
+                        storedProcName = Functions.GetStoredProcName(this._table, StoredProcName.SelectByPrimaryKey, this._spPrefixSuffixIndex, this._storedProcPrefix, this._storedProcSuffix);
+                        sb.AppendLine("              Dim storedProcName As String = \"" + storedProcName + "\"");
                         sb.AppendLine("              Dim connection As SqlConnection = Dbase.GetConnection()");
                         sb.AppendLine("              Dim command As SqlCommand = Dbase.GetCommand(storedProcName, connection)");
                     }
@@ -1359,7 +1359,7 @@ namespace CodeGenAPI45
 
         private void WriteAddSearchCommandParamsSharedMethod(StringBuilder sb)
         {
-            StringBuilder str = new StringBuilder();
+            StringBuilder sbAddParams = new StringBuilder();
 
             foreach (Column c in this._table.Columns)
             {
@@ -1368,17 +1368,17 @@ namespace CodeGenAPI45
                     string fieldType = Functions.GetFieldType(c);
                     if (fieldType == "String")
                     {
-                        str.AppendLine("              If Not [String].IsNullOrEmpty(" + c.NameCamelStyle + ") Then");
+                        sbAddParams.AppendLine("              If Not [String].IsNullOrEmpty(" + c.NameCamelStyle + ") Then");
                     }
                     else
                     {
-                        str.AppendLine("              If Not " + c.NameCamelStyle + " Is Nothing Then");
+                        sbAddParams.AppendLine("              If Not " + c.NameCamelStyle + " Is Nothing Then");
                     }
-                    str.AppendLine("                  command.Parameters.AddWithValue(\"@" + c.NameCamelStyle + "\", " + c.NameCamelStyle + ")");
-                    str.AppendLine("              Else");
-                    str.AppendLine("                  command.Parameters.AddWithValue(\"@" + c.NameCamelStyle + "\", System.DBNull.Value)");
-                    str.AppendLine("              End If");
-                    str.AppendLine("");
+                    sbAddParams.AppendLine("                  command.Parameters.AddWithValue(\"@" + c.NameCamelStyle + "\", " + c.NameCamelStyle + ")");
+                    sbAddParams.AppendLine("              Else");
+                    sbAddParams.AppendLine("                  command.Parameters.AddWithValue(\"@" + c.NameCamelStyle + "\", System.DBNull.Value)");
+                    sbAddParams.AppendLine("              End If");
+                    sbAddParams.AppendLine("");
                 }
             }
 
@@ -1387,7 +1387,7 @@ namespace CodeGenAPI45
             sb.AppendLine("         ''' Adds search parameters to the Command object");
             sb.AppendLine("         ''' </summary>");
             sb.AppendLine("         Private Shared Sub AddSearchCommandParamsShared(command As SqlCommand, " + Functions.GetCommaDelimitedParamsForSearchMethod(this._table, CodeGenAPI45.Enum.Language.VB) + ")");
-            sb.Append(str.ToString());
+            sb.Append(sbAddParams.ToString());
             sb.AppendLine("         End Sub");
         }
 
