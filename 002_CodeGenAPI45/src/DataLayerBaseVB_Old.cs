@@ -520,8 +520,8 @@ namespace CodeGenAPI45
 
             if (_isUseStoredProcedure)
             {
-                string storedProcName2 = Functions.GetStoredProcName(_table, StoredProcName.Insert, _spPrefixSuffixIndex, _storedProcPrefix, _storedProcSuffix);
-                sb.Append("             Dim storedProcName As String = \"" + storedProcName2 + "\" \r\n");
+                string storedProcName = Functions.GetStoredProcName(_table, StoredProcName.Insert, _spPrefixSuffixIndex, _storedProcPrefix, _storedProcSuffix);
+                sb.Append("             Dim storedProcName As String = \"" + storedProcName + "\" \r\n");
                 sb.Append("             " + returnTypeWithReturnKeyWord + "InsertUpdate(" + _table.VariableObjName + ", False, storedProcName) \r\n");
             }
             else
