@@ -213,17 +213,17 @@ namespace CodeGenAPI45
 
             if (!string.IsNullOrEmpty(columnToSortBy))
             {
-                string agency_In_C_Sharp_Is_Annoying_And_Makes_It_So_You_Have_To_Type_It = string.Empty;
+                string addressOf = string.Empty;
 
                 if (_targetFramework == TargetFramework.DotNetFramework35 ||
                     _targetFramework == TargetFramework.DotNetFramework20)
                 {
-                    agency_In_C_Sharp_Is_Annoying_And_Makes_It_So_You_Have_To_Type_It = "AddressOf ";
+                    addressOf = "AddressOf ";
                 }
 
                 sb.Append(" \r\n");
                 sb.Append("        ' you can optionally sort ascending the collection by your chosen field \r\n");
-                sb.Append("        " + _table.VariableObjCollectionName + ".Sort(" + agency_In_C_Sharp_Is_Annoying_And_Makes_It_So_You_Have_To_Type_It + _table.Name + ".By" + columnToSortBy + ") \r\n");
+                sb.Append("        " + _table.VariableObjCollectionName + ".Sort(" + addressOf + _table.Name + ".By" + columnToSortBy + ") \r\n");
                 sb.Append(" \r\n");
                 sb.Append("        ' to sort descending, add this line to the Sort code above \r\n");
                 sb.Append("        " + _table.VariableObjCollectionName + ".Reverse() \r\n");
@@ -407,18 +407,17 @@ namespace CodeGenAPI45
                 {
                     if (operation == CrudOperation.Insert || operation == CrudOperation.Delete)
                     {
-                        string youHaveToFindMaxPlusOneOrThisRowWontGetSaved = "Select Top 1 [" + column.NameOriginal +
+                        string selectMaxKeySql = "Select Top 1 [" + column.NameOriginal +
                             "] From [" + column.TableOwnerOriginal +
                             "].[" + column.TableNameOriginal +
                             "] Order By [" + column.NameOriginal + "] Desc ";
 
-                        DataSet dataset = _dbase.GetDataSet(youHaveToFindMaxPlusOneOrThisRowWontGetSaved.ToString(), true);
+                        DataSet dataset = _dbase.GetDataSet(selectMaxKeySql, true);
                         if (dataset != null)
                         {
                             if (dataset.Tables[0].Rows.Count > 0)
                             {
-                                long existingPrimaryKeyMaxValuePlusOne = (Convert.ToInt64(dataset.Tables[0].Rows[0][column.NameOriginal]) + 1);
-                                return Convert.ToString(existingPrimaryKeyMaxValuePlusOne);
+                                return Convert.ToString(Convert.ToInt64(dataset.Tables[0].Rows[0][column.NameOriginal]) + 1);
                             }
 
                             return column.SampleData;
