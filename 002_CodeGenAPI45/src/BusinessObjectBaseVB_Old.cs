@@ -114,7 +114,7 @@ namespace CodeGenAPI45
 		private void WritePrivateVariables(StringBuilder sb)
 		{
 			StringBuilder sbRelated = new StringBuilder();
-			int num = 0;
+			int numberWithSameFKTable = 0;
 
 			sb.Append("         ' private members \r\n");
 			string backingVariableName;
@@ -142,13 +142,13 @@ namespace CodeGenAPI45
 						// sbRelated records each referenced table name followed by a comma. A
 						// repeat reference gets the shared counter as a suffix. For example, two
 						// columns pointing to Person, then two pointing to Address, give Person,
-						// Person1, Address and Address2, because num is never reset per table.
+						// Person1, Address and Address2, because the counter is never reset per table.
 						if (("," + sbRelated.ToString()).Contains("," + column.ForeignKeyTableName + ","))
 						{
 							// these2 lines was added for when you have two columns that are keys from 
 							// the same table
-							num++;
-							relatedVariableName += num.ToString();
+							numberWithSameFKTable++;
+							relatedVariableName += numberWithSameFKTable.ToString();
 						}
 
 
@@ -175,7 +175,7 @@ namespace CodeGenAPI45
 		private void WriteProperties(StringBuilder sb)
 		{
 			StringBuilder sbRelated = new StringBuilder();
-			int num = 0;
+			int numberWithSameFKTable = 0;
 
 			string backingVariableName;
 			string relatedVariableName;
@@ -212,16 +212,15 @@ namespace CodeGenAPI45
 						{
 							// these2 lines was added for when you have two columns that are keys from 
 							// the same table
-							num++;
-							relatedVariableName += num.ToString();
+							numberWithSameFKTable++;
+							relatedVariableName += numberWithSameFKTable.ToString();
 						}
 						
 						relatedVariableName = Functions.GetNoneKeywordVariableName(relatedVariableName, _language);
 
                         // The property keeps the unmodified related name. Only its backing field
                         // is converted to camel style, matching the field declared earlier.
-                        relatedVariableNameCamelStyle = relatedVariableName;
-						relatedVariableNameCamelStyle = Functions.ConvertToCamel(relatedVariableNameCamelStyle);
+						relatedVariableNameCamelStyle = Functions.ConvertToCamel(relatedVariableName);
 
 						// create the property
 						sb.Append(" \r\n");
@@ -311,7 +310,7 @@ namespace CodeGenAPI45
 		private void WriteCollectionByMethods(StringBuilder sb)
 		{
 			StringBuilder sbRelated = new StringBuilder();
-			int num = 0;
+			int numberWithSameFKTable = 0;
 			string relatedVariableName;
 
 			foreach (Column column in _table.Columns)
@@ -323,8 +322,8 @@ namespace CodeGenAPI45
 					{
 						// these2 lines was added for when you have two columns that are keys from 
 						// the same table
-						num++;
-						relatedVariableName += num.ToString();
+						numberWithSameFKTable++;
+						relatedVariableName += numberWithSameFKTable.ToString();
 					}				
 					
 					sb.Append(" \r\n");

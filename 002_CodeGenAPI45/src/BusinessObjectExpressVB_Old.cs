@@ -107,7 +107,7 @@ namespace CodeGenAPI45
 		private void WritePrivateVariables(StringBuilder sb)
 		{
 			StringBuilder sbRelated = new StringBuilder();
-			int num = 0;
+			int numberWithSameFKTable = 0;
 
 			sb.Append("         ' private members \r\n");
 			string backingVariableName;
@@ -133,8 +133,8 @@ namespace CodeGenAPI45
 						{
 							// these2 lines was added for when you have two columns that are keys from 
 							// the same table
-							num++;
-							relatedVariableName += num.ToString();
+							numberWithSameFKTable++;
+							relatedVariableName += numberWithSameFKTable.ToString();
 						}
 
                         relatedVariableName = Functions.GetNoneKeywordVariableName(relatedVariableName, _language);
@@ -167,7 +167,7 @@ namespace CodeGenAPI45
 		private void WritePropertiesFor4or35(StringBuilder sb)
 		{	
 			StringBuilder sbRelated = new StringBuilder();
-			int num = 0;
+			int numberWithSameFKTable = 0;
 
 			string backingVariableName;
 			string relatedVariableName;
@@ -204,8 +204,8 @@ namespace CodeGenAPI45
 						{
 							// these2 lines was added for when you have two columns that are keys from 
 							// the same table
-							num++;
-							relatedVariableName += num.ToString();
+							numberWithSameFKTable++;
+							relatedVariableName += numberWithSameFKTable.ToString();
 						}
 
 						// if column matches language keyword, add suffix
@@ -316,7 +316,7 @@ namespace CodeGenAPI45
 		private void WriteCollectionByMethods(StringBuilder sb)
 		{
 			StringBuilder sbRelated = new StringBuilder();
-			int num = 0;
+			int numberWithSameFKTable = 0;
 			string relatedVariableName;
 
 			foreach (Column column in _table.Columns)
@@ -331,8 +331,8 @@ namespace CodeGenAPI45
 					{
 						// these2 lines was added for when you have two columns that are keys from 
 						// the same table
-						num++;
-						relatedVariableName += num.ToString();
+						numberWithSameFKTable++;
+						relatedVariableName += numberWithSameFKTable.ToString();
 					}
 
 					sb.Append(" \r\n");
