@@ -529,16 +529,16 @@ namespace CodeGenAPI45
             sb.AppendLine("");
 
             //Public Members
-            string variableName;
+            string nullableChar;
 
             foreach (Column column in _table.Columns)
             {
-                variableName = column.NullableChar;
+                nullableChar = column.NullableChar;
 
                 sb.AppendLine("         /// <summary>");
                 sb.AppendLine("         /// Gets or Sets " + column.Name);
                 sb.AppendLine("         /// </summary>");
-                sb.AppendLine("         public " + column.SystemType + variableName + " " + column.Name);
+                sb.AppendLine("         public " + column.SystemType + nullableChar + " " + column.Name);
                 sb.AppendLine("         {");
                 sb.AppendLine("             get { return _" + column.NameCamelStyle + "; }");
                 sb.AppendLine("             set { _" + column.NameCamelStyle + " = value; }");

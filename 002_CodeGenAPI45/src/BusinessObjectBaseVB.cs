@@ -587,21 +587,21 @@ namespace CodeGenAPI45
             sb.AppendLine("");
 
             //Public Members
-            string variableName;
+            string propertyType;
 
             foreach (Column column in _table.Columns)
             {
-                variableName = column.NullableChar == "?" ? "System.Nullable(Of " + column.SystemType + ")" : column.SystemType;
+                propertyType = column.NullableChar == "?" ? "System.Nullable(Of " + column.SystemType + ")" : column.SystemType;
 
                 sb.AppendLine("         ''' <summary>");
                 sb.AppendLine("         ''' Gets or Sets " + column.Name);
                 sb.AppendLine("         ''' </summary>");
 
-                sb.AppendLine("         Public Property " + column.Name + "() As " + variableName);
+                sb.AppendLine("         Public Property " + column.Name + "() As " + propertyType);
                 sb.AppendLine("             Get");
                 sb.AppendLine("                 Return _" + column.NameCamelStyle);
                 sb.AppendLine("             End Get");
-                sb.AppendLine("             Set(ByVal value As " + variableName + ")");
+                sb.AppendLine("             Set(ByVal value As " + propertyType + ")");
                 sb.AppendLine("                 _" + column.NameCamelStyle + " = value");
                 sb.AppendLine("             End Set");
                 sb.AppendLine("         End Property");
