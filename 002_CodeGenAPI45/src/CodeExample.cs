@@ -243,7 +243,7 @@ namespace CodeGenAPI45
     private void WriteSelectAllSharedExample(StringBuilder sb)
     {
       // sorting examples
-      string noneKeyWordName = string.Empty;
+      string columnToSortBy = string.Empty;
       // The sort example uses the first column that is neither a primary key nor xml (nor binary,
       // which has no comparison in the business object); with no such column the sort examples
       // are skipped, but binding and looping are still written.
@@ -251,18 +251,18 @@ namespace CodeGenAPI45
       {
         if (!c.IsPrimaryKey && c.SQLDataType != SQLType.xml && !c.IsBinaryOrSpatialDataType)
         {
-          noneKeyWordName = c.Name;
+          columnToSortBy = c.Name;
           break;
         }
       }
-      if (!string.IsNullOrEmpty(noneKeyWordName))
+      if (!string.IsNullOrEmpty(columnToSortBy))
       {
         //========================================
         // sorting examples
         //========================================
         sb.AppendLine("");
         sb.AppendLine("        // Example 1:  you can optionally sort the collection in ascending order by your chosen field  ");
-        sb.AppendLine("        " + _table.VariableObjCollectionName + ".Sort(" + _table.Name + ".By" + noneKeyWordName + ");");
+        sb.AppendLine("        " + _table.VariableObjCollectionName + ".Sort(" + _table.Name + ".By" + columnToSortBy + ");");
         sb.AppendLine("");
         sb.AppendLine("        // Example 2:  to sort in descending order, add this line to the Sort code in Example 1");
         sb.AppendLine("        " + _table.VariableObjCollectionName + ".Reverse();");

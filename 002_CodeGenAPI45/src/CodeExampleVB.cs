@@ -249,18 +249,18 @@ namespace CodeGenAPI45
     private void WriteSelectAllSharedExample(StringBuilder sb)
     {
       // sorting examples
-      string noneKeyWordName = string.Empty;
+      string columnToSortBy = string.Empty;
       // The sort example uses the first column that is neither a primary key nor xml; with no such
       // column the sort examples are skipped, but binding and looping are still written.
       foreach (Column c in _table.Columns)
       {
         if (!c.IsPrimaryKey && c.SQLDataType != SQLType.xml)
         {
-          noneKeyWordName = c.Name;
+          columnToSortBy = c.Name;
           break;
         }
       }
-      if (!string.IsNullOrEmpty(noneKeyWordName))
+      if (!string.IsNullOrEmpty(columnToSortBy))
       {
         //========================================
         // sorting examples
@@ -274,7 +274,7 @@ namespace CodeGenAPI45
         }
         sb.AppendLine("");
         sb.AppendLine("        ' Example 1:  you can optionally sort the collection in ascending order by your chosen field  ");
-        sb.AppendLine("        " + _table.VariableObjCollectionName + ".Sort(" + addressOf + _table.Name + ".By" + noneKeyWordName + ")");
+        sb.AppendLine("        " + _table.VariableObjCollectionName + ".Sort(" + addressOf + _table.Name + ".By" + columnToSortBy + ")");
         sb.AppendLine("");
         sb.AppendLine("        ' Example 2:  to sort in descending order, add this line to the Sort code in Example 1");
         sb.AppendLine("        " + _table.VariableObjCollectionName + ".Reverse()");
