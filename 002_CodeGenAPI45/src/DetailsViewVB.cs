@@ -42,7 +42,7 @@ namespace CodeGenAPI45
         {
             string path;
 
-            path = path = _directory + _viewName + ".vbhtml";
+            path = _directory + _viewName + ".vbhtml";
             using (StreamWriter sw = new StreamWriter(path))
             {
                 StringBuilder sb = new StringBuilder();
