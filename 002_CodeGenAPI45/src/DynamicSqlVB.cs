@@ -45,7 +45,7 @@ namespace CodeGenAPI45
         // generates physical dynamic-sql file to disk
         private void Generate()
         {
-            using (StreamWriter sw = new StreamWriter(_directory + _table.Name + "Sql" + _fileExtension))
+            using (StreamWriter sw = new StreamWriter(_directory + _table.Name + MyConstants.WordSQL + _fileExtension))
             {
                 StringBuilder sb = new StringBuilder();
                 sb.AppendLine("Imports System ");
@@ -61,7 +61,7 @@ namespace CodeGenAPI45
                 {
                     sb.AppendLine("Namespace " + _nameSpace + ".DataLayer.Base");
                 }
-                sb.AppendLine("    Friend NotInheritable Class " + _table.Name + "Sql");
+                sb.AppendLine("    Friend NotInheritable Class " + _table.Name + MyConstants.WordSQL);
                 sb.AppendLine("        Private Sub New() ");
                 sb.AppendLine("        End Sub ");
                 
