@@ -790,7 +790,7 @@ namespace CodeGenAPI45
                 {
                     // Friendly URLs address pages without the extension, so ".aspx" is removed
                     // from the target, e.g. "~/<folder>/OrdersWeb".
-                    sb.AppendLine("                    Response.Redirect(\"~/" + gridViewWebFormName.Replace(".aspx","") + "\");");
+                    sb.AppendLine("                    Response.Redirect(\"~/" + gridViewWebFormName.Replace(MyConstants.WordDotAspx,"") + "\");");
                 }
                 else
                 {
@@ -1161,7 +1161,7 @@ namespace CodeGenAPI45
                 if (_isUseFriendlyUrls)
                 {
                     // Friendly URLs address the list page without the ".aspx" extension.
-                    sb.AppendLine("                    Response.Redirect(\"~/" + gridViewWebFormName.Replace(".aspx","") + "\")");
+                    sb.AppendLine("                    Response.Redirect(\"~/" + gridViewWebFormName.Replace(MyConstants.WordDotAspx,"") + "\")");
                 }
                 else
                 {
