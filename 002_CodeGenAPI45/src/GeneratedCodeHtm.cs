@@ -404,14 +404,14 @@ namespace CodeGenAPI45
                 {
                     if (column.IsForeignKey)
                     {
-                        string fkColumn = column.ForeignKeyTableName;
+                        string fkTableName = column.ForeignKeyTableName;
                         // Tracks repeated foreign key tables by searching the accumulated text for
                         // "Name,". Nothing is ever appended to sbTables, so this test is never
-                        // true here and count and fkColumn do not affect the output.
+                        // true here and count and fkTableName do not affect the output.
                         if (sbTables.ToString().Contains(column.ForeignKeyTableName + ","))
                         {
                             count++;
-                            fkColumn += count.ToString();
+                            fkTableName += count.ToString();
                         }
 
                         // Each "By" variant is named through the storedProc passed in, one line
