@@ -293,9 +293,9 @@ namespace AspxFormsGen45ProPlus
             {
                 TxtDirectory.Text = fileSelector.SelectedPath;
 
-                string slash = TxtDirectory.Text.Trim();
+                string directory = TxtDirectory.Text.Trim();
 
-                if (slash.Substring((slash.Length - 1), 1) != "\\")
+                if (directory.Substring((directory.Length - 1), 1) != "\\")
                     TxtDirectory.Text = TxtDirectory.Text + "\\";
             }
         }
@@ -522,9 +522,9 @@ namespace AspxFormsGen45ProPlus
             {
                 TxtAppFilesDirectory.Text = fileSelector.SelectedPath;
 
-                string slash = TxtAppFilesDirectory.Text.Trim();
+                string directory = TxtAppFilesDirectory.Text.Trim();
 
-                if (slash.Substring((slash.Length - 1), 1) != "\\")
+                if (directory.Substring((directory.Length - 1), 1) != "\\")
                     TxtAppFilesDirectory.Text = TxtAppFilesDirectory.Text + "\\";
             }
         }
