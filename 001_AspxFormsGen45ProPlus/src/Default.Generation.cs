@@ -25,9 +25,9 @@ namespace AspxFormsGen45ProPlus
             _spPrefix = TxtSpPrefix.Text;
             _spSuffix = TxtSpSuffix.Text;
 
-            Dbase d = new Dbase(_connectionString);
+            Dbase db = new Dbase(_connectionString);
             // Referenced tables are read once and passed to every generator for the whole run.
-            _referencedTables = d.GetReferencedTables(TxtDatabase.Text);
+            _referencedTables = db.GetReferencedTables(TxtDatabase.Text);
 
             // One grid style is used by the skin file and by every grid page, so both must agree.
             _gridViewStyle = GetGridViewStyle();
