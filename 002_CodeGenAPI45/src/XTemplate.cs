@@ -19,7 +19,7 @@ namespace CodeGenAPI45
         private string _nameSpace;
         private string _directory;
         private CodeGenAPI45.Enum.Language _language;
-        private string __languageAbbreviation;
+        private string _languageAbbreviation;
         private TargetFramework _targetFramework;
 
         public XTemplate() { }
@@ -33,7 +33,7 @@ namespace CodeGenAPI45
             _nameSpace = nameSpace;
             _directory = directory;
             _language = language;
-            __languageAbbreviation = languageAbbreviation;
+            _languageAbbreviation = languageAbbreviation;
             _targetFramework = targetFramework;
 
             // The markup file is written first. The code-behind path is that same path plus

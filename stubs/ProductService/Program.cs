@@ -23,7 +23,7 @@ while (true)
             break;
         case "ActivateProduct":
         case "IsUpdateAvailable":
-            // Default.cs's CheckForUpdates shows the unlicensed message on exactly this answer.
+            // Default.ControlEvents.cs's CheckForUpdates shows the unlicensed message on exactly this answer.
             result = "unauthorized";
             break;
         default:
