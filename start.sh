@@ -8,8 +8,8 @@ export MONO_IOMAP=all
 stubs/SqlServer/start.sh
 stubs/ProductService/start.sh
 
-dotnet build 001_AspxFormsGen45ProPlus/AspxFormsGen45ProPlus.csproj -c Release -nologo -v q
-program=001_AspxFormsGen45ProPlus/bin/Release/net48/AspxFormsGen45ProPlus.exe
+dotnet build AspxFormsGen45ProPlus/AspxFormsGen45ProPlus.csproj -c Release -nologo -v q
+program=AspxFormsGen45ProPlus/bin/Release/net48/AspxFormsGen45ProPlus.exe
 
 if [ -n "${DISPLAY:-}" ]; then
     exec mono "$program"
