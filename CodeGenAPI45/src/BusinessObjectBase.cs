@@ -203,7 +203,7 @@ namespace CodeGenAPI45
                     {
                         string fkTableName = column.ForeignKeyTableName;
 
-                        if (("," + sb1.ToString()).Contains("," + column.ForeignKeyTableName + ","))
+                        if (Functions.IsInCommaDelimitedList(sb1, column.ForeignKeyTableName))
                         {
                             numberWithSameFKTable++;
                             fkTableName = fkTableName + numberWithSameFKTable.ToString();
@@ -322,7 +322,7 @@ namespace CodeGenAPI45
                     {
                         string fkTableName = column.ForeignKeyTableName;
 
-                        if (("," + sb1.ToString()).Contains("," + column.ForeignKeyTableName + ","))
+                        if (Functions.IsInCommaDelimitedList(sb1, column.ForeignKeyTableName))
                         {
                             numberWithSameFKTable++;
                             fkTableName = fkTableName + numberWithSameFKTable.ToString();
@@ -424,7 +424,7 @@ namespace CodeGenAPI45
                             //from LoginID such as UpdatedBy and CreatedBy...
                             //These tables have 2 FK relationship: LoginMaster to UpdatedBy and LoginMaster to CreatedBy.
                             //If we don't check for duplication we'll get a compile error.
-                            if (!("," + sb1.ToString()).Contains("," + fkTableName + ","))
+                            if (!Functions.IsInCommaDelimitedList(sb1, fkTableName))
                             {
                                 // Referencing tables that were not selected are skipped since
                                 // their collection class does not exist.
@@ -503,7 +503,7 @@ namespace CodeGenAPI45
                     {
                         string fkTableName = column.ForeignKeyTableName;
 
-                        if (("," + sb1.ToString()).Contains("," + column.ForeignKeyTableName + ","))
+                        if (Functions.IsInCommaDelimitedList(sb1, column.ForeignKeyTableName))
                         {
                             numberWithSameFKTable++;
                             fkTableName = fkTableName + numberWithSameFKTable.ToString();
@@ -555,7 +555,7 @@ namespace CodeGenAPI45
                         string fkCamel = Functions.ConvertToCamel(column.ForeignKeyTableName);
                         string fkName = column.ForeignKeyTableName;
 
-                        if (("," + sb1.ToString()).Contains("," + column.ForeignKeyTableName + ","))
+                        if (Functions.IsInCommaDelimitedList(sb1, column.ForeignKeyTableName))
                         {
                             numberWithSameFKTable++;
                             fkName = fkName + numberWithSameFKTable.ToString();
@@ -975,7 +975,7 @@ namespace CodeGenAPI45
                     //from LoginID such as UpdatedBy and CreatedBy...
                     //These tables have 2 FK relationship: LoginMaster to UpdatedBy and LoginMaster to CreatedBy.
                     //If we don't check for duplication we'll get a compile error.
-                    if (("," + sb1.ToString()).Contains("," + column.ForeignKeyTableName + ","))
+                    if (Functions.IsInCommaDelimitedList(sb1, column.ForeignKeyTableName))
                     {
                         numberWithSameFKTable++;
                         fkTableName = fkTableName + numberWithSameFKTable.ToString();

@@ -232,7 +232,7 @@ namespace CodeGenAPI45
                         string fkTableName = column.ForeignKeyTableName;
                         // The list is searched for ",Name," so a table name that ends another
                         // name (e.g. "Order" and "SubOrder") is not taken for a repeat.
-                        if (("," + sb1.ToString()).Contains("," + column.ForeignKeyTableName + ","))
+                        if (Functions.IsInCommaDelimitedList(sb1, column.ForeignKeyTableName))
                         {
                             numberWithSameFKTable++;
                             fkTableName = fkTableName + numberWithSameFKTable.ToString();
@@ -371,7 +371,7 @@ namespace CodeGenAPI45
                     if (tableFK != null)
                     {
                         string fkTableName = column.ForeignKeyTableName;
-                        if (("," + sb1.ToString()).Contains("," + column.ForeignKeyTableName + ","))
+                        if (Functions.IsInCommaDelimitedList(sb1, column.ForeignKeyTableName))
                         {
                             numberWithSameFKTable++;
                             fkTableName = fkTableName + numberWithSameFKTable.ToString();
@@ -480,7 +480,7 @@ namespace CodeGenAPI45
                             //from LoginID such as UpdatedBy and CreatedBy...
                             //These tables have 2 FK relationship: LoginMaster to UpdatedBy and LoginMaster to CreatedBy.
                             //If we don't check for duplication we'll get a compile error.
-                            if (!("," + sb1.ToString()).Contains("," + fkTableName + ","))
+                            if (!Functions.IsInCommaDelimitedList(sb1, fkTableName))
                             {
                                 // Referencing tables that were not selected are skipped since
                                 // their collection class does not exist.
@@ -562,7 +562,7 @@ namespace CodeGenAPI45
                     if (tableFK != null)
                     {
                         string fkTableName = column.ForeignKeyTableName;
-                        if (("," + sb1.ToString()).Contains("," + column.ForeignKeyTableName + ","))
+                        if (Functions.IsInCommaDelimitedList(sb1, column.ForeignKeyTableName))
                         {
                             numberWithSameFKTable++;
                             fkTableName = fkTableName + numberWithSameFKTable.ToString();
@@ -621,7 +621,7 @@ namespace CodeGenAPI45
                         string fkCamel = Functions.ConvertToCamel(column.ForeignKeyTableName);
                         string fkName = column.ForeignKeyTableName;
 
-                        if (("," + sb1.ToString()).Contains("," + column.ForeignKeyTableName + ","))
+                        if (Functions.IsInCommaDelimitedList(sb1, column.ForeignKeyTableName))
                         {
                             numberWithSameFKTable++;
                             fkName = fkName + numberWithSameFKTable.ToString();
@@ -1039,7 +1039,7 @@ namespace CodeGenAPI45
                     //from LoginID such as UpdatedBy and CreatedBy...
                     //These tables have 2 FK relationship: LoginMaster to UpdatedBy and LoginMaster to CreatedBy.
                     //If we don't check for duplication we'll get a compile error.
-                    if (("," + sb1.ToString()).Contains("," + column.ForeignKeyTableName + ","))
+                    if (Functions.IsInCommaDelimitedList(sb1, column.ForeignKeyTableName))
                     {
                         numberWithSameFKTable++;
                         fkTableName = fkTableName + numberWithSameFKTable.ToString();

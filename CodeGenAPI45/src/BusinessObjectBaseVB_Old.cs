@@ -143,7 +143,7 @@ namespace CodeGenAPI45
 						// repeat reference gets the shared counter as a suffix. For example, two
 						// columns pointing to Person, then two pointing to Address, give Person,
 						// Person1, Address and Address2, because the counter is never reset per table.
-						if (("," + sbRelated.ToString()).Contains("," + column.ForeignKeyTableName + ","))
+						if (Functions.IsInCommaDelimitedList(sbRelated, column.ForeignKeyTableName))
 						{
 							// these2 lines was added for when you have two columns that are keys from 
 							// the same table
@@ -208,7 +208,7 @@ namespace CodeGenAPI45
 					if (tableReferenced != null)
 					{
 						relatedVariableName = column.ForeignKeyTableName;
-						if (("," + sbRelated.ToString()).Contains("," + column.ForeignKeyTableName + ","))
+						if (Functions.IsInCommaDelimitedList(sbRelated, column.ForeignKeyTableName))
 						{
 							// these2 lines was added for when you have two columns that are keys from 
 							// the same table
@@ -318,7 +318,7 @@ namespace CodeGenAPI45
 				if (column.IsForeignKey)
 				{
 					relatedVariableName = column.ForeignKeyTableName;
-					if (("," + sbRelated.ToString()).Contains("," + column.ForeignKeyTableName + ","))
+					if (Functions.IsInCommaDelimitedList(sbRelated, column.ForeignKeyTableName))
 					{
 						// these2 lines was added for when you have two columns that are keys from 
 						// the same table

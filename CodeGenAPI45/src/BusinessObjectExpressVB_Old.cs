@@ -129,7 +129,7 @@ namespace CodeGenAPI45
 						// Repeat references to the same table share one counter, as in the
 						// base-class writer, giving names such as Person, Person1 and Address2.
 						// The property writer must number them identically.
-						if (("," + sbRelated.ToString()).Contains("," + column.ForeignKeyTableName + ","))
+						if (Functions.IsInCommaDelimitedList(sbRelated, column.ForeignKeyTableName))
 						{
 							// these2 lines was added for when you have two columns that are keys from 
 							// the same table
@@ -200,7 +200,7 @@ namespace CodeGenAPI45
 					if (tableReferenced != null)
 					{
 						relatedVariableName = column.ForeignKeyTableName;
-						if (("," + sbRelated.ToString()).Contains("," + column.ForeignKeyTableName + ","))
+						if (Functions.IsInCommaDelimitedList(sbRelated, column.ForeignKeyTableName))
 						{
 							// these2 lines was added for when you have two columns that are keys from 
 							// the same table
@@ -327,7 +327,7 @@ namespace CodeGenAPI45
 					// Repeat references are numbered for every foreign key column, whether or not
 					// its table was selected, so suffixes here can differ from the linked property
 					// names.
-					if (("," + sbRelated.ToString()).Contains("," + column.ForeignKeyTableName + ","))
+					if (Functions.IsInCommaDelimitedList(sbRelated, column.ForeignKeyTableName))
 					{
 						// these2 lines was added for when you have two columns that are keys from 
 						// the same table

@@ -719,7 +719,7 @@ namespace CodeGenAPI45
           }
 
           propName = c.ForeignKeyTableName;
-          if (("," + tempBuilder.ToString()).Contains("," + c.ForeignKeyTableName + ","))
+          if (Functions.IsInCommaDelimitedList(tempBuilder, c.ForeignKeyTableName))
           {
             counter++;
             propName += counter.ToString();

@@ -720,7 +720,7 @@ namespace CodeGenAPI45
           // The property is named as the business object names it: a repeated referenced table
           // gets the running counter, then keyword renaming.
           propName = c.ForeignKeyTableName;
-          if (("," + tempBuilder.ToString()).Contains("," + c.ForeignKeyTableName + ","))
+          if (Functions.IsInCommaDelimitedList(tempBuilder, c.ForeignKeyTableName))
           {
             counter++;
             propName += counter.ToString();

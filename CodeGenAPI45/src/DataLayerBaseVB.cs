@@ -821,7 +821,7 @@ namespace CodeGenAPI45
                 if (c.IsForeignKey)
                 {
                     string functionNameDuplicateCounter = c.ForeignKeyTableName;
-                    if (("," + duplicatedProcBy.ToString()).Contains("," + c.ForeignKeyTableName + ","))
+                    if (Functions.IsInCommaDelimitedList(duplicatedProcBy, c.ForeignKeyTableName))
                     {
                         duplicateCounter++;
                         functionNameDuplicateCounter += duplicateCounter.ToString();
@@ -1568,7 +1568,7 @@ namespace CodeGenAPI45
                 if (c.IsForeignKey)
                 {
                     string functionNameDuplicateCounter = c.ForeignKeyTableName;
-                    if (("," + duplicatedProcBy.ToString()).Contains("," + c.ForeignKeyTableName + ","))
+                    if (Functions.IsInCommaDelimitedList(duplicatedProcBy, c.ForeignKeyTableName))
                     {
                         duplicateCounter++;
                         functionNameDuplicateCounter += duplicateCounter.ToString();

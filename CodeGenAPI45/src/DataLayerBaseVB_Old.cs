@@ -303,7 +303,7 @@ namespace CodeGenAPI45
 
                     // Whole names are compared, so a table named "Order" does not match after
                     // "SubOrder," was recorded.
-                    if (("," + sbUsed.ToString()).Contains("," + column.ForeignKeyTableName + ","))
+                    if (Functions.IsInCommaDelimitedList(sbUsed, column.ForeignKeyTableName))
                     {
                         // The counter is shared across all tables, not kept per table. For
                         // example, two extra keys to A and then one to B give

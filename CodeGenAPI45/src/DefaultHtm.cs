@@ -163,7 +163,7 @@ namespace CodeGenAPI45
                     string referencingTableName = Functions.ConvertToPascal(row[2].ToString());
 
                     // Names are compared whole, so Suppliers is not taken for PreferredSuppliers.
-                    if (!("," + referencingTablesDone.ToString()).Contains("," + referencingTableName + ","))
+                    if (!Functions.IsInCommaDelimitedList(referencingTablesDone, referencingTableName))
                     {
                         Table referencingTable = Functions.GetTableFromSelectedTables(Functions.ConvertToPascal(row[1].ToString()), referencingTableName, _selectedTables);
                         if (referencingTable != null)

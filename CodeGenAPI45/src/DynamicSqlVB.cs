@@ -280,7 +280,7 @@ namespace CodeGenAPI45
                     // in code.  If this becomes the case, then we need to name the
                     // method SelectAllByForeignKey2 for the second column so this
                     // sp will not fail
-                    if (("," + previousTableNames.ToString()).Contains("," + tableUniqueName + ","))
+                    if (Functions.IsInCommaDelimitedList(previousTableNames, tableUniqueName))
                     {
                         uniqueNameCounter++;
                         tableUniqueName += uniqueNameCounter.ToString();

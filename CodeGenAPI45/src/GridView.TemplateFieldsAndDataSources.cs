@@ -28,7 +28,7 @@ namespace CodeGenAPI45
                     // pointing at a table uses the bare table name. Each later column pointing at
                     // a table already in the list gets the shared counter appended. For example,
                     // the second and third references to Customer become Customer1 and Customer2.
-                    if (("," + _delimitedForeignKeyTableNames.ToString()).Contains("," + foreignTable.Name + ","))
+                    if (Functions.IsInCommaDelimitedList(_delimitedForeignKeyTableNames, foreignTable.Name))
                     {
                         // The counter is a field, so it keeps rising across every repeated table
                         // in this grid. It is not reset per table, so the suffixes must match

@@ -112,7 +112,7 @@ namespace CodeGenAPI45
                                 // page. Names are recorded with a trailing comma in one plain
                                 // string, and compared whole, so Suppliers is not taken for the
                                 // PreferredSuppliers already recorded.
-                                if (!("," + tablesCheckedInCaseTablesHasMultipleForeignKeysToOneTable.ToString()).Contains("," + referencingTableName + ","))
+                                if (!Functions.IsInCommaDelimitedList(tablesCheckedInCaseTablesHasMultipleForeignKeysToOneTable, referencingTableName))
                                 {
                                     _referencingTable = Functions.GetTableFromSelectedTables(referencingTableOwner, referencingTableName, _selectedTables);
                                     // A referencing table that isn't among the selected tables

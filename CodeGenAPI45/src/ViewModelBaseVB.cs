@@ -109,7 +109,7 @@ namespace CodeGenAPI45
                                 // to Address give one AddressDropDownListData. The check tests the
                                 // whole name between commas, so a name ending in another name does
                                 // not match.
-                                if (!("," + existing.ToString()).Contains("," + foreignClassName + ","))
+                                if (!Functions.IsInCommaDelimitedList(existing, foreignClassName))
                                 {
                                     propertyInit.AppendLine("");
                                     propertyInit.AppendLine("         Public Property " + foreignClassName + "() As " + col.ForeignKeyTableName + MyConstants.WordCollection);
