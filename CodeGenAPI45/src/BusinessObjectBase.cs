@@ -873,7 +873,7 @@ namespace CodeGenAPI45
                     {
                         // Value types are nullable so a caller can pass null to mean no filter
                         // on that column; strings, XElement and object already take null.
-                        if (column.SystemType.ToLower() == "string" || column.SystemType == "System.Xml.Linq.XElement" || column.SystemType == "object")
+                        if (!Functions.IsValueType(column))
                             sb1.Append(column.SystemType + " " + column.NameCamelStyle + ", ");
                         else
                             sb1.Append(column.SystemType + "? " + column.NameCamelStyle + ", ");
@@ -917,7 +917,7 @@ namespace CodeGenAPI45
                 {
                     if (!column.IsBinaryOrSpatialDataType)
                     {
-                        if (column.SystemType.ToLower() == "string" || column.SystemType == "System.Xml.Linq.XElement" || column.SystemType == "object")
+                        if (!Functions.IsValueType(column))
                             sb1.Append(column.SystemType + " " + column.NameCamelStyle + ", ");
                         else
                             sb1.Append(column.SystemType + "? " + column.NameCamelStyle + ", ");

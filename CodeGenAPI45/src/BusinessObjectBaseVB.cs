@@ -932,7 +932,7 @@ namespace CodeGenAPI45
                     // out of both the parameter list and the call.
                     if (!column.IsBinaryOrSpatialDataType)
                     {
-                        if (column.SystemType.ToLower() == "string" || column.SystemType == "System.Xml.Linq.XElement" || column.SystemType == "object")
+                        if (!Functions.IsValueType(column))
                         {
                             sb1.Append(column.NameCamelStyle + " As " + column.SystemType + ", ");
                         }
@@ -981,7 +981,7 @@ namespace CodeGenAPI45
                 {
                     if (!column.IsBinaryOrSpatialDataType)
                     {
-                        if (column.SystemType.ToLower() == "string" || column.SystemType == "System.Xml.Linq.XElement" || column.SystemType == "object")
+                        if (!Functions.IsValueType(column))
                         {
                             sb1.Append(column.NameCamelStyle + " As " + column.SystemType + ", ");
                         }

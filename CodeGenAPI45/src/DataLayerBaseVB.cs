@@ -657,7 +657,7 @@ namespace CodeGenAPI45
                 {
                     if (!c.IsBinaryOrSpatialDataType)
                     {
-                        if (c.SystemType.ToLower() == "string" || c.SystemType == "System.Xml.Linq.XElement")
+                        if (!Functions.IsValueType(c))
                         {
                             strFilter.Append(c.NameCamelStyle + " As " + c.SystemType + ", ");
                         }

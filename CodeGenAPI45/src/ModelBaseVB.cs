@@ -93,10 +93,9 @@ namespace CodeGenAPI45
         // same name.
         name = Functions.GetNoneKeywordVariableName(column.NameCamelStyle, Enum.Language.CSharp);
         systemType = column.SystemType;
-        // Nullable value columns get a Nullable field, while strings, Binary, object, XElement,
-        // Boolean (whose property stays plain, so a Nothing field would throw in its getter) and
-        // primary keys keep their plain type.
-        if (column.IsNullable && column.SystemType.ToLower() != "string" && column.SystemType != "System.Data.Linq.Binary" && column.SystemType != "object" && column.SystemType != "System.Xml.Linq.XElement" && column.SystemType != "Boolean" && !column.IsPrimaryKey)
+        // The field takes the property's type: Nullable for a column that has the nullable marker,
+        // except Boolean, whose property stays plain, so a Nothing field would throw in its getter.
+        if (column.NullableChar == "?" && column.SystemType != "Boolean")
         {
           systemType = "System.Nullable(Of " + column.SystemType + ")";
         }
