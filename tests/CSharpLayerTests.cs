@@ -171,11 +171,7 @@ namespace Tests
         [InlineData(ApplicationType.ASPNET, true)]
         public void GeneratedAppCodeCompilesAsOne(ApplicationType appType, bool isUseStoredProcedure)
         {
-            Tables tables = new Tables();
-            foreach (string name in new[] { "Categories", "Products", "Orders", "OrderDetails" })
-            {
-                tables.Add(TestHelpers.LoadTable("TABLE", name, Language.CSharp, _path));
-            }
+            Tables tables = TestHelpers.LoadTables("TABLE", Language.CSharp, _path, false, "Categories", "Products", "Orders", "OrderDetails");
             DataTable referencedTables = new Dbase(_connectionString).GetReferencedTables("SampleDb");
 
             foreach (Table table in tables)

@@ -142,11 +142,7 @@ namespace Tests
 
             foreach (Language language in new[] { Language.VB, Language.CSharp })
             {
-                Tables tables = new Tables();
-                foreach (string name in new[] { "Categories", "PreferredSuppliers", "Suppliers", "Employees" })
-                {
-                    tables.Add(TestHelpers.LoadTable("TABLE", name, language, _path));
-                }
+                Tables tables = TestHelpers.LoadTables("TABLE", language, _path, false, "Categories", "PreferredSuppliers", "Suppliers", "Employees");
                 foreach (Table table in tables)
                 {
                     if (language == Language.VB)
